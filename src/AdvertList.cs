@@ -1,0 +1,120 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Downloads advert lines in the form "msg|url|x|y" and keeps a persistent round-robin index into
+/// them.
+/// </summary>
+public class AdvertList
+{
+	public O2950 Downloader;
+	private List<String> messages = new List<String>();
+	private List<String> urls = new List<String>(); 
+	O2213 indexStore;
+
+	public AdvertList()
+	{
+		indexStore = new O2213();
+        indexStore.O2224( "INDEX", 0L );
+        indexStore.init( "ADVERTDATA", "popupadvertindex.txt", null );
+
+		Downloader = new O2950();
+		string apk_path = O1916.O1943();
+		Downloader.O2954( apk_path + "/popup.txt" );
+	}
+
+	public void ParseData( string data )
+	{
+		string[] lines = data.Split( '\n' );
+		foreach( string line in lines )
+		{
+			string line_replaced_string = Utils.TrimTrailingNewLines( line );
+			string[] entries = line_replaced_string.Split( '|' );
+			// Lines that do not have exactly four fields are skipped.
+			if( entries.Length == 4 )
+			{
+				string msg = entries[ 0 ];
+				string url = entries[ 1 ];
+
+				// replace \\n with System.Environment.NewLine
+				string line_replaced = msg.Replace( "\\n", System.Environment.NewLine );
+				msg = line_replaced;
+
+				messages.Add( msg );
+				urls.Add( url );
+			}
+		}
+	}
+
+	public string GetNextAdvert()
+	{
+		if( !IsReady() )
+		{
+			return null;
+		}
+
+		string data = Downloader.O2959();
+		// This parses again on every call without clearing the lists first, so entries pile up as
+		// duplicates.
+		ParseData( data );
+
+		int count = messages.Count;
+		if( count == 0 )
+		{
+			return null;
+		}
+
+		long index = indexStore.O2227( "INDEX" );
+
+		// The saved index can be past the end if the list is shorter than last time, so it wraps
+		// to 0.
+		if( index >= count )
+		{
+			index = 0;
+		}
+
+		string msg = messages[ (int)index ];
+		string url = urls[ (int)index ];
+		string theString = msg + "|" + url;
+
+		index = index + 1;
+		if( index >= count )
+		{
+			index = 0;
+		}
+
+		indexStore.O2224( "INDEX", index );
+		indexStore.O2229();
+
+		return theString;
+	}
+
+	public bool IsReady()
+	{
+		if( Downloader != null && Downloader.O2956() && Downloader.O2957() == false )
+		{
+			return true;
+		}
+		return false;
+	}
+
+	public void ProcessDownload()
+	{
+		if( Downloader != null )
+		{
+			if( Downloader.O2956() )
+			{
+				if( Downloader.O2957() == false )
+				{
+					string data = Downloader.O2959();
+					ParseData( data );
+				}
+
+				// The downloader is released after it finishes, and after that IsReady is always
+				// false.
+				Downloader = null;
+			}
+		}
+	}
+}

@@ -1,0 +1,212 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// A pop-up that cycles through downloaded "message|url" adverts, spaced out by a backoff interval.
+/// </summary>
+public class AdvertPopup : O2265
+{
+	// background 
+	// msg
+	// visit web
+	// no thanks
+	O559 messageLabel;
+	AdvertList adverts;
+	float backgroundWidth;
+	string advertUrl = string.Empty;
+	string advertMessage = string.Empty;
+	O2213 settings;
+
+	public AdvertPopup( O2117 app )
+		: base( app )
+	{
+		adverts = new AdvertList();
+
+		settings = new O2213();
+		
+		// in seconds
+		double RESET_TIME_DEFAULT = 43200;
+		settings.O2219( "RESET_TIME", RESET_TIME_DEFAULT );
+		settings.O2219( "LAST_SHOW_TIME", 0.0 );
+		settings.O2219( "TIME_TILL_SHOW", RESET_TIME_DEFAULT );
+		settings.init( "POPUPADVERT", "popupadvert.txt", null );
+	}
+
+	public bool TryShow()
+	{
+		advertUrl = string.Empty;
+		advertMessage = string.Empty;
+
+		double last_show_time = settings.O2222( "LAST_SHOW_TIME" );
+		double time_till_show = settings.O2222( "TIME_TILL_SHOW" );
+		double reset_time = settings.O2222( "RESET_TIME" );
+
+		double cur_time = Utils.GetUnixTime();
+		double diff_time = cur_time - last_show_time;
+
+		// The advert shows only after TIME_TILL_SHOW seconds have passed since the last time it
+		// was shown.
+		if( diff_time < time_till_show )
+		{
+			return false;
+		}
+
+		// Each time it shows, the wait is halved, with a floor of 30 minutes: 12h, then 6h, 3h and
+		// so on down to 1800 s. OpenAdvert puts the wait back to RESET_TIME.
+		time_till_show /= 2.0;
+		double min_time = 1800;
+		if( time_till_show < min_time )
+			time_till_show = min_time;
+
+		// When the list is not ready, this returns before anything is saved, so the halved
+		// interval is thrown away.
+		string ad_msg = adverts.GetNextAdvert();
+		if( ad_msg == null )
+		{
+			return false;
+		}
+
+		// Every entry that comes back has a '|' between the message and the URL, so split[1] is
+		// always present.
+		string[] split = ad_msg.Split( '|' );
+		string msg = split[ 0 ];
+		string url = split[ 1 ];
+
+		advertMessage = msg;
+		messageLabel.O577 = msg;
+
+		// cut off the message at a set width
+		string new_msg = Utils.WrapText( messageLabel, backgroundWidth - 16.0f );
+		messageLabel.O577 = new_msg;
+
+		advertUrl = url;
+
+
+		// The new wait and the show time are saved before the pop-up appears, so the backoff still
+		// advances if the app closes.
+		last_show_time = Utils.GetUnixTime();
+		settings.O2219( "LAST_SHOW_TIME", last_show_time );
+		settings.O2219( "TIME_TILL_SHOW", time_till_show );
+		settings.O2219( "RESET_TIME", reset_time );
+		settings.O2229();
+
+		Utils.PopIn( this, 1.0f );
+		this.O2281();
+
+		return true;
+	}
+
+	public override void createView( float width, float height )
+	{
+		base.createView( width, height );
+
+		// The pop-up is a square whose side is 83% of the screen height.
+		float bg_width = height * 0.83f;
+
+		backgroundWidth = bg_width;
+
+		this.x = width / 2.0f;
+		this.y = height / 2.0f;
+
+		O1073 theBG = createBackground( bg_width, bg_width );
+		theBG.O745 = new UnityEngine.Color( 0.8f, 0.0f, 0.6f );
+
+
+		// Text and buttons are sized at one twelfth of the square's side.
+		float msg_scale = bg_width / 12.0f;
+
+		messageLabel = new O559( "HelveticaStroke", "M" );
+		messageLabel.scale = msg_scale / messageLabel.O581.height;
+		messageLabel.O597( 0.5f, 0.5f );
+		messageLabel.x = 0;
+		messageLabel.y = 0 + 1 * msg_scale;
+		this.AddChild( messageLabel );
+		messageLabel.O577 = "VIDEO POKER\n\nVideo Poker is FREE TODAY!\nGet it NOW!";
+
+		// fit text
+		string new_msg = Utils.WrapText( messageLabel, backgroundWidth - 16.0f );
+		messageLabel.O577 = new_msg;
+
+
+
+
+		// The buttons are placed from the bottom edge upward, with OKAY above No, Thanks.
+		float start_y = -bg_width / 2.0f;
+		start_y += msg_scale / 2.0f;
+
+		start_y += 8.0f;
+
+		start_y += 1 * msg_scale;
+
+		start_y += 8.0f;
+
+		// START THINGS AT BOTTOM
+		O814 theButton = O1714.O1715( "OKAY!", msg_scale, 0.5f );
+		theButton.x = 0;
+		theButton.y = start_y;
+		theButton.SignalPress += OnOkayPressed;
+		this.AddChild( theButton );
+
+		start_y -= msg_scale;
+		O814 theButton2 = O1714.O1715( "No, Thanks!", msg_scale, 0.5f );
+		theButton2.x = 0;
+		theButton2.y = start_y;
+		theButton2.y -= 4;
+		theButton2.SignalPress += OnNoThanksPressed;
+		this.AddChild( theButton2 );
+
+		this.O2267 = false;
+	}
+
+	public void LogResponse( string msg, int response )
+	{
+		string url = "ADPOP&txt=" + msg + "&res=" + response;
+		Analytics.Send( url );
+	}
+
+	public void OpenAdvert()
+	{
+		double time_till_show = settings.O2222( "TIME_TILL_SHOW" );
+		double reset_time = settings.O2222( "RESET_TIME" );
+
+		time_till_show = reset_time;
+
+		settings.O2219( "TIME_TILL_SHOW", time_till_show );
+		settings.O2229();
+
+		this.O2282();
+
+		UnityEngine.Application.OpenURL( advertUrl );
+	}
+
+	public void OnOkayPressed( O814 button ) // Visit URL
+	{
+		LogResponse( advertMessage, 1 );
+
+		OpenAdvert();
+	}
+
+	public void OnNoThanksPressed( O814 button ) // No, thanks button
+	{
+		double chance_of_showing_again = Utils.RandomPercent();
+		// 2% chance that the advert is opened anyway
+		if( chance_of_showing_again < 0.02f )
+		{
+			LogResponse( advertMessage, 2 );
+			OpenAdvert();
+			return;
+		}
+		LogResponse( advertMessage, 0 );
+
+		settings.O2229();
+
+		this.O2282();
+
+		Sounds.PlayButton();
+	}
+
+	public override void process()
+	{
+		base.process();
+	}
+}

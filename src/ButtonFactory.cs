@@ -1,0 +1,64 @@
+using UnityEngine;
+
+public static class ButtonFactory 
+{
+    // Function to create a label button
+    public static O814 CreateLabelButton(string text, float height, float labelScale)
+    {
+        O814 o814 = new O814("button1");
+        // Scale the button so its sprite's O747 comes out at the requested height, e.g. height 60
+        // over 120 gives 0.5.
+        float num = height / o814.O838.O747;
+        o814.scale = num;
+        o814.AddLabel("Helvetica", text, new Color(1, 0f, 0f));
+        O559 label = o814.O836;
+        label.O600(new Vector2(0.5f, 0.6f));
+        // Dividing by num undoes the parent's scale, so the label's height on screen matches
+        // height before labelScale is applied.
+        float scale2 = height / (label.O581.height * num);
+        label.scale = scale2 * labelScale;
+        label.O580 = new Color(0.78f, 0.34f, 0.02f);
+        return o814;
+    }
+
+    // Function to create a customizable label tile
+    public static O814 CreateColoredButton(string text, float buttonWidth, float buttonHeight, Vector3 color)
+    {
+        O1802 textureMaker = new O1802();
+        // Texture names are keyed only by colour, so two buttons with the same colour but
+        // different sizes share one atlas name.
+        string upName = "SwitchCardUP" + color.x + color.y + color.z;
+        string downName = "SwitchCardDOWN" + color.x + color.y + color.z;
+        float resourceScale = Futile.resourceScale;
+        float width = buttonWidth * resourceScale;
+        float height = buttonHeight * resourceScale;
+        // The border is 8% of the pixel height with a floor of 4, e.g. height 30 gives 2.4, which
+        // becomes 4.
+        float num3 = height * 0.08f;
+        if (num3 < 4.0)
+        {
+            num3 = 4f;
+        }
+        // The pressed texture uses half of each channel, e.g. 220 becomes 110; the order b, g, r
+        // follows x, y, z as written.
+        byte b = (byte)((float)color.x * 0.5f);
+        byte g = (byte)((float)color.y * 0.5f);
+        byte r = (byte)((float)color.z * 0.5f);
+        Texture2D tex = textureMaker.O1874((int)width, (int)height, (int)num3, (byte)color.x, (byte)color.y, (byte)color.z);
+        Futile.atlasManager.O60(upName, tex);
+        Texture2D tex2 = textureMaker.O1881((int)width, (int)height, (int)num3, b, g, r);
+        Futile.atlasManager.O60(downName, tex2);
+        O814 o814 = new O814(upName, downName);
+        O730 element = o814.O838;
+        // Set the size in points after the textures were built in pixels, so the button's
+        // on-screen size does not depend on resourceScale.
+        element.O746 = buttonWidth;
+        element.O747 = buttonHeight;
+        o814.AddLabel("Helvetica", text, new Color(1, 0f, 0f));
+        O559 label = o814.O836;
+        label.O600(new Vector2(0.5f, 0.6f));
+        float scale2 = buttonHeight / label.O581.height;
+        label.scale = scale2 * 0.3f;
+        return o814;
+    }
+}

@@ -1,0 +1,251 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class CardSwitchOverlay : O486
+{
+    public O2117 controller = null;
+    private float buttonScale;
+    private List<O814> buttons = new List<O814>();
+
+    public CardSwitchOverlay() { }
+
+    // ON CLICK TO SHOW
+    public void PulseButton(int index)
+    {
+        // Throws if index is outside the buttons list, for example before Setup has run.
+        var button = buttons[index];
+        button.scale = 1.2f;
+        button.alpha = 1f;
+        TweenConfig tweenConfig = new TweenConfig();
+        tweenConfig.floatProp("alpha", 0.5f, false);
+        // Tweens back to the scale recorded by the last CreateCardButton call, since every button
+        // shares one buttonScale.
+        tweenConfig.floatProp("scale", buttonScale, false);
+        tweenConfig.setEaseType(EaseType.Linear);
+        Go.to(button, 0.1f, tweenConfig);
+    }
+
+    public void DisableButtons()
+    {
+        foreach (var b in buttons)
+        {
+            b.alpha = 0.5f;
+            // Along with alpha 0.5 this greys the buttons and flags them inactive; EnableButtons
+            // reverses both.
+            b.O837 = false;
+        }
+    }
+
+    public void EnableButtons()
+    {
+        foreach (var b in buttons)
+        {
+            b.alpha = 1;
+            b.O837 = true;
+        }
+    }
+
+    public void OnButtonPress(O814 button)
+    {
+        // O626 holds an unsigned id, so the switch button's stored -1 turns into -1 again only
+        // through this int cast.
+        int id = (int)button.O626;
+
+
+        if (id >= 0)
+        {
+            UnityEngine.Debug.Log("trying to switch to CARD " + id);
+            controller.O2121.O2062(id);
+        }
+        // The switch button is mapped to card 20.
+        if(id == -1)
+        {
+            UnityEngine.Debug.Log("trying to switch to CARD " + id);
+            controller.O2121.O2062(20);
+        }
+    }
+
+    //custom labels for 'carding'
+    public O814 CreateCardButton(string text, float buttonWidth, float buttonHeight, Vector3 color)
+    {
+
+        O1802 textureMaker = new O1802();
+        // Same colour-keyed names as ButtonFactory; an identical colour there would register the
+        // same atlas name.
+        string upName = "SwitchCardUP" + color.x + color.y + color.z;
+        string downName = "SwitchCardDOWN" + color.x + color.y + color.z;
+        float resourceScale = Futile.resourceScale;
+        float width = buttonWidth * resourceScale;
+        float height = buttonHeight * resourceScale;
+        float num3 = height * 0.08f;
+        if (num3 < 4.0)
+        {
+            num3 = 4f;
+        }
+        // Pressed textures are darkened to 75%, where ButtonFactory uses 50%.
+        byte b = (byte)((float)color.x * 0.75f);
+        byte g = (byte)((float)color.y * 0.75f);
+        byte r = (byte)((float)color.z * 0.75f);
+        
+        Texture2D tex = textureMaker.O1874((int)width, (int)height, (int)num3, (byte)color.x, (byte)color.y, (byte)color.z);
+        Futile.atlasManager.O60(upName, tex);
+        Texture2D tex2 = textureMaker.O1881((int)width, (int)height, (int)num3, b, g, r);
+        Futile.atlasManager.O60(downName, tex2);
+
+        O814 o814 = new O814(upName, downName);
+        O730 element = o814.O838;
+        element.O746 = buttonWidth;
+        element.O747 = buttonHeight;
+        o814.AddLabel("Helvetica", text, new Color(1, 1, 1));
+        O559 label = o814.O836;
+        label.O600(new Vector2(0.5f, 0.6f));
+        float scale2 = buttonHeight / label.O581.height;
+        // The label ends up at about 49% of the button height.
+        label.scale = scale2 * 0.7f * 0.7f;
+        // Records the button's scale, which PulseButton reuses for every button.
+        buttonScale = o814.scale;
+        return o814;
+    }
+
+    // button OVERLAY for DECK
+    private void CreateDeckButtons(float width, float height)
+    {
+        Vector3[] color = new Vector3[20];
+        color[0] = new Vector3(115, 16, 121);
+        color[1] = new Vector3(229, 115, 36);
+        color[2] = new Vector3(63, 0, 228);
+        color[3] = new Vector3(229, 96, 163);
+        color[4] = new Vector3(33, 188, 40);
+        color[5] = new Vector3(152, 84, 226);
+        color[6] = new Vector3(151, 32, 23);
+        color[7] = new Vector3(63, 183, 250);
+        color[8] = new Vector3(150, 68, 141);
+        color[9] = new Vector3(126, 213, 167);
+        color[10] = new Vector3(240, 53, 39);
+        color[11] = new Vector3(21, 233, 64);
+        color[12] = new Vector3(235, 51, 255);
+        color[13] = new Vector3(236, 252, 79);
+        color[14] = new Vector3(70, 253, 253);
+        color[15] = new Vector3(245, 77, 188);
+        color[16] = new Vector3(175, 192, 41);
+        color[17] = new Vector3(57, 14, 152);
+        color[18] = new Vector3(184, 138, 36);
+        color[19] = new Vector3(210, 220, 50);
+        string[] text = new string[]
+        {
+        "A",
+        "B",
+        "C",
+        "D",
+        "E",
+        "F",
+        "G",
+        "H",
+        "I",
+        "J",
+        "K",
+        "L",
+        "M",
+        "N",
+        "O",
+        "P",
+        "Q",
+        "R",
+        "S",
+        "T"
+        };
+        int text2 = 0;
+        // Two rows, each half the overlay height; row 0 sits above row 1.
+        float num = height / 2f;
+        for (int i = 0; i < 2; i++)
+        {
+            for (int j = 0; j < 10; j++)
+            {
+                float num2 = width / 10f;
+                O814 button = this.CreateCardButton(text[text2], num2, num, color[text2]);
+                if (i == 0)
+                {
+                    button.y = num / 2f + num;
+                }
+                if (i == 1)
+                {
+                    button.y = num / 2f;
+                }
+                button.x = (float)j * num2;
+                // Shift by half a column because buttons are positioned by their centre.
+                button.x += num2 / 2f;
+                AddChild(button);
+                // Ids 0 to 19 match the letters A to T and index both arrays.
+                button.O626 = (uint)text2;
+                button.SignalPress += OnButtonPress;
+                text2++;
+                this.buttons.Add(button);
+            }
+        }
+    }
+
+    //button OVERLAY for SWITCHING CARDS
+    private void CreateSwitchButtons(float width, float height)
+    {
+        Vector3[] color = new Vector3[]
+        {
+            new Vector3(220f, 220f, 0f), // SWITCH COLOR! CLEAN!
+            new Vector3(128f, 0f, 229f),
+            new Vector3(0, 178, 0),
+            new Vector3(255, 128, 0),
+            new Vector3(255, 102, 204)
+        };
+        string[] text = new string[]
+        {
+            "SWITCH",
+            "CARD A",
+            "CARD B",
+            "CARD C",
+            "CARD D"
+        };
+        for (int i = 0; i < 5; i++)
+        {
+            float num = width / 5f;
+            O814 button = this.CreateCardButton(text[i], num, height, color[i]);
+            if (i == 0)
+            {
+                button.O836.O580 = new Color(0f, 0f, 0f);
+            }
+            // Placed one and a half heights up, above the area the overlay covers.
+            button.y = height * 1.5f;
+            button.x = (float)i * num;
+            button.x += num / 2f;
+            AddChild(button);
+            // The switch button gets -1, stored as uint, and CARD A to CARD D get 0 to 3.
+            button.O626 = (uint)(i - 1);
+            button.SignalPress += OnButtonPress;
+            this.buttons.Add(button);
+        }
+    }
+
+    // BLACK SPRITE UNDERNEATH
+    public void Setup(float width, float height)
+    {
+        O1802 textureMaker = new O1802();
+        Texture2D tex = textureMaker.O1811(255, 255, 0, 255);
+        string elementName = O2860.O2865("myFlatBlack", tex);
+        new O730(elementName)
+        {
+            O745 = new Color(255f, 255f, 255f),
+            O746 = width,
+            O747 = height
+        }.O760(0f, 0f);
+        // Only 4 or 20 images create buttons; any other count leaves the overlay with no buttons.
+        int imgCount = controller.O2121.O2008;
+        if (imgCount == 4)
+        {
+            CreateSwitchButtons(width, height); // SWITCH
+        }
+        if (imgCount == 20)
+        {
+            CreateDeckButtons(width, height); // DECK
+        }
+        // Ensures all buttons start active at full alpha.
+        EnableButtons();
+    }
+}

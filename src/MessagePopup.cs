@@ -1,0 +1,119 @@
+using UnityEngine;
+
+/// <summary>
+/// A generic pop-up with a title and a message. createView must run before Show, because the labels
+/// are created there.
+/// </summary>
+public class MessagePopup : O2265
+{
+	// background 
+	// title
+	// msg
+	public O559 TitleLabel;
+	public O559 MessageLabel;
+
+	public MessagePopup( O2117 app )
+		: base( app )
+	{
+	}
+	
+	public void Show( string title, string msg )
+	{
+		TitleLabel.O577 = title;
+		MessageLabel.O577 = msg;
+
+		// The message is wrapped to the background width minus a 16-unit margin.
+		FitMessage();
+
+		// BaseScale is the scale recorded when the view was built, so each pop-in settles back at
+		// that size.
+		Utils.PopIn( this, BaseScale );
+		this.O2281();
+	}
+
+	public float BaseScale;
+	public float BackgroundWidth;
+	public float BackgroundHeight;
+
+	public void FitMessage()
+	{
+		// cut off the message at a set width
+		string new_url = Utils.WrapText( MessageLabel, this.BackgroundWidth - 16.0f );
+		MessageLabel.O577 = new_url;
+	}
+
+	public void CreateBackgroundView( float width, float height )
+	{
+		base.createView( width, height );
+
+		// The background is 70% of the screen width and half its height.
+		float bg_width = width * 0.7f;
+		float bg_height = height / 2.0f;
+		BackgroundWidth = bg_width;
+		BackgroundHeight = bg_height;
+
+		this.x = width / 2.0f;
+		this.y = height / 2.0f;
+
+		O1073 theBG = createBackground( bg_width, bg_height );
+		theBG.O745 = new UnityEngine.Color( 0.0f, 0.6f, 0.0f );
+
+		// The title band takes 15% of the background height. The title is drawn at 60% of that
+		// height and the message at 70%.
+		float title_scale_height = bg_height * 0.15f;
+
+		TitleLabel = new O559( "Helvetica", "DUMMY" );
+		float top_scale = title_scale_height / TitleLabel.O581.height;
+		TitleLabel.scale = top_scale * 0.6f;
+		TitleLabel.O580 = new UnityEngine.Color( 0.0f, 0.0f, 0.0f );
+		// This places the title in the centre of the top band.
+		TitleLabel.y = bg_height / 2.0f - title_scale_height / 2.0f;
+		TitleLabel.x = 0.0f;
+		TitleLabel.O597( 0.5f, 0.7f );
+		this.AddChild( TitleLabel );
+
+		MessageLabel = new O559( "Helvetica", "DUMMY" );
+		float msg_scale = title_scale_height / MessageLabel.O581.height;
+		MessageLabel.scale = msg_scale  * 0.7f;
+		MessageLabel.y = 0;
+		MessageLabel.x = 0.0f;
+		MessageLabel.O597( 0.5f, 0.5f );
+		this.AddChild( MessageLabel );
+
+		BaseScale = this.scale;
+
+		this.O2267 = false;
+	}
+
+	/// <summary>
+	/// This reads BackgroundHeight, so it has to run after CreateBackgroundView.
+	/// </summary>
+	public void CreateCloseButton( float width, float height )
+	{
+		float but_height = 16.0f;
+
+		O814 close_button = O1714.O1715( "CLOSE", but_height, 0.6f );
+		close_button.x = 0.0f;
+		close_button.y = -this.BackgroundHeight / 2.0f + but_height;
+		// Close fires on release, not on press.
+		close_button.SignalRelease += OnClosePressed;
+		this.AddChild( close_button );
+	}
+
+	public override void createView( float width, float height )
+	{
+		this.CreateBackgroundView( width, height );
+		this.CreateCloseButton( width, height );
+	}
+
+	public void OnClosePressed( O814 button ) // close
+	{
+		this.O2282();
+        Sounds.PlayButton();
+	}
+
+	public override void process()
+	{
+		base.process();
+	}
+}

@@ -1,0 +1,48 @@
+using UnityEngine;
+
+public class O2207
+{
+	/// <summary>
+	/// -1 means not computed yet; a hash that is itself -1 is simply recomputed on every call.
+	/// </summary>
+	private static int cachedHash = -1;
+	private static string cachedHashString = null;
+	
+    public O2207()
+    {
+    }
+	
+	public static string O2210()
+	{
+    	return SystemInfo.deviceUniqueIdentifier;
+	}
+	
+	public static string O2211()
+	{
+		if(cachedHashString == null)
+		{
+			string guess = SystemInfo.deviceUniqueIdentifier;
+
+			guess = O2860.O2893(guess);
+
+			cachedHashString = guess;
+		}
+	    return cachedHashString;
+	}
+	
+	public static int O2212()
+	{
+		if(cachedHash == -1){
+			string guess  = SystemInfo.deviceUniqueIdentifier;
+			
+			int chars = O2860.O2891(guess);
+
+			cachedHash = (int)chars;
+			
+		}
+	    return cachedHash;
+	}
+	
+
+
+}

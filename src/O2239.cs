@@ -1,0 +1,159 @@
+public class O2239
+{
+	private O2117 scene;
+	private O730 bg;
+	private O766 stage;
+	public O2239()
+	{
+		
+		
+	}
+	
+	
+	public void O2243()
+	{
+		
+		
+		O2860.O2864();
+		
+		O466 futileParams = new O466(true, true, false, false);
+		
+		futileParams.O481(480.0f,	1.0f,	1.0f,	"_Scale1");
+		// Scale buckets by screen size: 960 to 1280 use the 2x assets and 2048 the 4x ones.
+		futileParams.O481(960.0f,	2.0f,	2.0f,	"_Scale2"); /* small Android, Nook*#		960x640 , 1024x600   */
+		futileParams.O481(1024.0f,	2.0f,	2.0f,	"_Scale2"); /* small Android, Nook*#		960x640 , 1024x600   */
+		futileParams.O481(1280.0f,	2.0f,	2.0f,	"_Scale2");
+		futileParams.O481(2048.0f,	4.0f,	4.0f,	"_Scale4");
+        
+        futileParams.O468 = new UnityEngine.Vector2(0.5f,0.5f); //where the screen is pinned relative to the stage pivot
+        
+		futileParams.O475 = new UnityEngine.Color(0.216f,0.648f,0.8235f);
+		
+        Futile.instance.Init( futileParams );
+
+		Futile.atlasManager.O73("Sprite_Atlas");
+		Futile.atlasManager.O73("Sprite1_Atlas");
+		
+		Futile.atlasManager.O73("Font_Atlas");
+		
+		Futile.atlasManager.O73("Helvetica_Atlas");
+		// Each font atlas must be loaded before the font that uses it is registered.
+		Futile.atlasManager.O87("Helvetica", "Helvetica","Helvetica", 0, 0);
+		
+		Futile.atlasManager.O73("HelveticaStroke_Atlas");
+		Futile.atlasManager.O87("HelveticaStroke", "HelveticaStroke","HelveticaStroke", 0, 0);
+		
+		Futile.atlasManager.O73("HelveticaItalic_Atlas");
+		Futile.atlasManager.O87("HelveticaItalic", "HelveticaItalic","HelveticaItalic", 0, 0);
+        
+		Futile.atlasManager.O100();
+		
+		//turns off the sleep for the device. Normally the phone screen will dim when not touched
+		UnityEngine.Screen.sleepTimeout = UnityEngine.SleepTimeout.NeverSleep;
+		
+		stage = Futile.stage;
+		
+	}
+	
+	
+	public void O2244()
+    {
+		//init futile and all atlas
+		O2243();
+
+		float width = Futile.screen.O381;
+		float height = Futile.screen.O382;
+
+		//background is a node that has position relative to screen
+		O486 background = new O486();
+        stage.AddChild(background);
+		
+		//Scale the purple bg to fill the screen regardless of real estate
+        bg = new O730 ( "purple" );
+        float scaleX = width/bg.O746;
+        float scaleY = height/bg.O747;
+        bg.O630 = scaleX;
+        bg.O631 = scaleY;
+		// Content is moved back by half the background size so its origin is the screen's corner
+		// rather than its center.
+		float startX = -bg.O746/2;
+		float startY = bg.O747/2;
+		
+		O486 content = new O486();
+		
+		background.AddChild(content);
+		
+		content.O630 = 1f;
+		content.O631 = 1f;
+		content.x = startX;
+		content.y = -startY;
+
+		
+		scene = new O2117();
+		
+		//its x,y = pin point for all content
+		scene.O2120 = content;
+		
+		scene.O2153(width,height);
+		
+	
+		// Every frame of the game is driven from this one listener on the background node.
+		background.ListenForUpdate(  O2250 );
+		
+
+		
+		O2851.O2857();
+    }
+
+	public void O2245()
+	{
+		O2851.O2858("APP_QUIT");
+	}
+
+	public void O2246(bool state)
+	{
+		if (state == true)
+		{
+			
+			O2851.O2858("APP_FOCUS&state=ENTER");
+			
+            //call a UI Reset
+			scene.O2145++;
+
+						
+		}
+		else
+		{
+
+			O2851.O2858("APP_FOCUS&state=EXIT");
+			
+		}
+	}
+
+	public void O2248(bool state)
+    {
+        if(state == true)
+	    {
+			O2851.O2858("APP_PAUSE&state=ENTER");
+			
+			//a new notification needs to be schedule for return text
+			//based on the giftchip time least amount of time left;
+			scene.O2157();
+					
+        }
+        else
+	    {
+			O2851.O2858("APP_PAUSE&state=EXIT");
+			scene.O2145++;
+        }
+    }
+	
+
+	
+	
+	public void O2250()
+    {
+        scene.O2159();
+    }
+
+}

@@ -1,0 +1,143 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Stack of popup menus over a dimming layer; only the top menu is processed each frame.
+/// </summary>
+public class O2251 : O486
+{
+	private List<O2265> menuStack = new List<O2265>();
+	
+	private O730 grayBlocker;
+	
+	private float targetAlpha;
+	private float currentAlpha;
+	
+	public O2251()
+	{
+	}
+	
+	
+	public bool O2256()
+	{
+		// True only once the fade has fully finished at zero, meaning no menu is showing.
+		if(targetAlpha == currentAlpha && targetAlpha == 0)
+		return true;
+		else
+		return false;
+	}
+	
+	public void O2257(float width, float height)
+	{
+		
+		//Create the shade
+		//to align it with that view width and height
+		//this is created once
+		if(grayBlocker == null)
+		{
+			//create a simple dark texture and set it as a sprite
+			O1802 textureMaker = new O1802();
+			Texture2D tempBackground = textureMaker.O1811(0,0,0,180);
+			Futile.atlasManager.O60("SHADE_BLOCKER_TEXTURE_SMALL",tempBackground);
+			
+			grayBlocker = new O730("SHADE_BLOCKER_TEXTURE_SMALL");
+			grayBlocker.O763(new UnityEngine.Vector2(0,0));
+			grayBlocker.O746 = width;
+			grayBlocker.O747 = height;
+		}
+		
+	}
+	
+	public void O2260(O2265 menu)
+	{
+		targetAlpha = 1f;
+		
+		//if its the first one slowly bring in the blocker
+		if(O487.Count == 0)
+		{
+			
+			AddChild(grayBlocker);
+		}
+		
+		menuStack.Add(menu);
+		
+
+		
+		AddChild(menu);
+		
+		//tell the menusytem its being pushed
+		menu.O2283();
+	}
+	
+
+	public  void O2262()
+	{
+		
+		O2265 menu = O1410.Pop(menuStack);
+
+		
+		menu.O2284();
+
+		O498(menu);
+		
+		//hide all if its the last one
+		//this means we are transitioning back to zero
+		if(O487.Count == 1)
+		{
+
+			targetAlpha = 0f;
+			currentAlpha = 1f;
+		}
+		
+	}
+	
+	
+	void UpdateBlockerFade()
+	{
+		
+		if(grayBlocker == null)
+		{
+			return;
+		}
+		
+		//we use a low pass filter here to smooth it out
+		float delta = targetAlpha - currentAlpha;
+		
+		float a = System.Math.Abs(delta);
+		
+		if(a < 0.01f)
+		{
+			currentAlpha = targetAlpha;
+			// The blocker is removed only when the fade-out ends and nothing else has been pushed
+			// meanwhile.
+			if(targetAlpha == 0 && O487.Count == 1)
+			{
+				O498(grayBlocker);
+			}
+			delta = 0;
+		}
+		
+		// Closes 10% of the gap each frame: from 1 to 0 it goes 0.9, 0.81 and so on until under
+		// 0.01.
+		currentAlpha += delta*0.1f;
+		grayBlocker.alpha = currentAlpha;
+		
+	}
+	
+	public void O2264()
+	{
+		
+		UpdateBlockerFade();
+		
+		int vecLength = menuStack.Count;
+		
+		//process the top most menu item only
+		if(vecLength > 0)
+		{
+			O2265 topMenu = menuStack[vecLength-1];
+			topMenu.process();
+		}
+		
+	}
+
+}

@@ -1,0 +1,302 @@
+using UnityEngine;
+
+/// <summary>
+/// Base for scrolling popup menus: vertical drag, fling with decay, and soft snapping back inside
+/// bounds.
+/// </summary>
+public class O2265 : O486,FSingleTouchableInterface,FMultiTouchableInterface
+{
+	public O2117 O2266;
+	
+	public bool O2267 = false;
+	
+	//touch position when the drag began
+	private Vector2 touchStart;
+	
+	//position of the menu when the drag began
+	private Vector2 startPosition;
+	
+	public float O2268 = 0;
+	
+	public float O2269 = 0;
+	public float O2270 = 0;
+	
+	//used for scrolling
+	private Vector2 scrollTarget;
+			
+	public O730 O2271;
+
+	private bool isTouching = false;
+	
+	
+	private int historyIndex = 0;
+	private float[] moveHistory = new float[16];
+	
+	private bool isDragging = false;
+	
+	private bool isPushed = false;
+	
+	public O2265(O2117 scene)
+	{
+		O2266 = scene;
+		
+		O666();
+		O664();
+		
+		for(int i=0;i<16;i++)
+		{
+			moveHistory[i] = 0;
+		}
+		historyIndex = 0;
+
+		O2269 = 0;
+	}
+	
+	
+	public void O2281()
+	{
+		O2266.O2131.O2260(this);
+	}
+	
+	public void O2282()
+	{
+		O2266.O2131.O2262();
+	}
+	
+	public void O2283()
+	{
+		isDragging = false;
+		isPushed = true;
+	}
+	
+	public void O2284()
+	{
+		isPushed = false;
+	}
+	
+    public bool HandleSingleTouchBegan(FTouch touch)
+    {
+        return true;
+    }
+    
+    public void HandleSingleTouchMoved(FTouch touch)
+    {
+		
+        
+    }
+    
+    public void HandleSingleTouchEnded(FTouch touch)
+    {
+    }
+    
+    public void HandleSingleTouchCanceled(FTouch touch)
+    {
+		
+		
+    }
+	
+	public bool HandleMultiTouch(FTouch[] touches)
+    {
+		// While disabled, touches are still claimed so they do not reach the board underneath.
+		if(O2267 == false)
+		{
+			return true;
+		}
+			
+			isTouching = true;
+
+			FTouch touch;
+			
+			FTouch[] touchArray = touches;
+			int i = 0;
+			int touchCount = touchArray.Length;
+			
+			while(i < touchCount)
+			{
+				touch = touchArray[i];
+				
+
+				if(touch.phase == TouchPhase.Began)
+				{
+					touchStart.y = touch.position.y;
+					
+					startPosition = O729();
+					
+					for(int j=0;j<16;j++)
+					{
+						moveHistory[j] = 0;
+					}
+					historyIndex = 0;
+
+					isDragging = true;
+					
+				}
+				
+				if(touch.phase == TouchPhase.Moved)
+				{
+					
+					if(isDragging == false)
+					{
+						// A move with no drag started stops the rest of the touches this frame
+						// from being handled.
+						break;
+					}
+					
+					Vector2 change = new Vector2();
+					change.y = touch.position.y-touchStart.y;
+					
+					float bef = y;
+					y = startPosition.y + change.y;
+					
+					float aft = y;
+					
+					//get the gap between frames
+					float dif = aft-bef;
+					
+					// Fling speed is the average of the last 16 frame moves; older moves are
+					// overwritten in a ring.
+					moveHistory[historyIndex] = dif;
+					historyIndex++;
+					
+					if(historyIndex >= 16)
+					{
+						historyIndex = 0;
+					}
+					
+					float totDiff = 0;
+					for(int k=0;k<16;k++)
+					{
+						totDiff += moveHistory[k];
+					}
+					
+					totDiff /= 16;
+					
+					
+					
+					O2269 = totDiff;
+					
+				}
+				
+				if(touch.phase == TouchPhase.Ended)
+				{
+					isDragging = false;
+					isTouching = false;
+				}
+				
+				i++;
+			}
+		
+		return true;
+    }
+    
+    public virtual O1073 createBackground(float width, float height)
+    {
+		string spriteName = "MS9";
+		if(!Futile.atlasManager.O58(spriteName))
+		{
+			O1802 textureMaker = new O1802();
+			Texture2D texture = textureMaker.O1805((int)(64*Futile.resourceScale),(int)(64*Futile.resourceScale));
+			Futile.atlasManager.O60(spriteName,texture);
+		}
+		
+		O1073 background = new O1073(spriteName,width,height,16,16,16,16);
+		background.O763(new Vector2(.5f,.5f));
+        
+		background.x = 0;
+        background.y = 0;
+		
+		AddChild(background);
+		
+		return background;
+    }
+	
+	public void O2292(float width, float height)
+    {
+		O1802 textureMaker = new O1802();
+		Texture2D texture = textureMaker.O1811(0,0,0,0);
+
+		Futile.atlasManager.O60("MenuSystemBG_SMALL",texture);
+
+
+		//Used for the background of the menus
+		O2271 = new O730("MenuSystemBG_SMALL");
+		O2271.O763(new Vector2(0,0));
+		
+		O2271.O746 = width;
+		O2271.O747 = height;
+
+		
+		AddChild(O2271);
+		
+		scrollTarget = O729();
+    }
+    
+	
+    public virtual void process()
+    {
+		
+		//no need to process this if we are not enabled
+		if(O2267 == false)
+		{
+			return;
+		}
+		
+		//if we are touch scrolling, the touch moves the menu
+		//if we are just doing a fling,
+		//we want the fling value to move the screen
+		//then reduce until bounds are hit
+		if(isTouching == false)
+		{
+			y += O2269;
+			// Fling speed decays 1% a frame once the finger is lifted.
+			O2269 *= 0.99f;
+		}
+		
+		float pos = 0.800f;
+		
+		scrollTarget.y = y;
+		
+		//top check bounds
+		if(y>0){
+			scrollTarget.y = 0;
+			O2269 *= pos;
+		}
+		
+		
+		//get bottom
+		float bottomMenuBounds = (System.Math.Abs(O2271.O747)-Futile.screen.O382 )*-1;
+		
+		
+		if(y < bottomMenuBounds)
+		{
+			scrollTarget.y = bottomMenuBounds;
+			O2269 *= pos;
+		}
+
+		float dif = scrollTarget.y-y;
+		float abd = System.Math.Abs(dif)/Futile.screen.O382;
+		abd /= 2;
+		abd = 1-abd;
+
+		// Springs back more slowly the farther out it is: at zero distance it moves 1/8 of the gap
+		// a frame, at one screen height out 1/4 of it.
+		float skew = 8*abd;
+		float odd = dif/skew;
+		
+		y += odd;
+		
+    }
+    
+
+    public virtual void createView(float width, float height)
+    {
+	    O2292(width,height);
+		
+		float sceneHeight = O2266.O2119;
+		// Moves the menu down by the difference in height, so a menu taller than the scene starts
+		// with its top at the top of the screen.
+		y = (height - sceneHeight) * -1;
+		scrollTarget.y = y * -1;
+    }
+
+}

@@ -1,0 +1,289 @@
+public class StoreView : O2265 {
+    private float nextButtonY;
+    private float buttonSpacing;
+    private float viewWidth;
+    private float viewHeight;
+    private string lastReportedError = string.Empty;
+    private bool productRequestFailed;
+    private System.Collections.Generic.List<O814> productButtons = new System.Collections.Generic.List<O814>();
+    private System.Collections.Generic.List<IAPProduct> products = new System.Collections.Generic.List<IAPProduct>();
+    private static System.Action<string> restoreCallback;
+    public StoreView(O2117 game) : base(game) {
+        InitStore();
+        RequestProducts();
+    }
+    public string StripAppName(string title) {
+        System.Text.RegularExpressions.Regex pattern = new System.Text.RegularExpressions.Regex("\\s+\\(.+?\\)$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+        string stripped = pattern.Replace(title, string.Empty);
+        return stripped;
+    }
+    public void InitStore() {
+        string storeKey = O1916.O1922;
+        IAP.init(storeKey);
+    }
+    public void RequestProducts() {
+        productRequestFailed = false;
+        string[] iosProductIds = O1916.O1924;
+        string[] androidProductIds = O1916.O1923;
+        products = new System.Collections.Generic.List<IAPProduct>();
+        System.Action<System.Collections.Generic.List<IAPProduct>> callback = new System.Action<System.Collections.Generic.List<IAPProduct>>(this.OnProductsReceived); 
+        O2851.O2858("STORE&step=REQUEST_PRODUCTS");
+        IAP.requestProductData(iosProductIds, androidProductIds, callback);
+    }
+    public void AwardPurchase(string productId) {
+        long credits = GetCreditsForProduct(productId);
+        O2266.O2129.O2794(0L);
+        O2266.O2121.O2036(credits);
+        O2851.O2858("STORE&step=AWARD&productid=" + productId + "&penny=" + credits);
+        Close();
+        O2266.O2134.O2837("WOOO HOOO!", "WE LOVE YOU\nAWARD " + credits + " CREDITS");
+    }
+    public void OnPurchaseSucceeded(string productId) {
+        this.AwardPurchase(productId);
+    }
+    public bool MatchesPattern(string pattern, string input) {
+        System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(pattern, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+        System.Text.RegularExpressions.MatchCollection matches = regex.Matches(input);
+        if (matches.Count > 0) {
+            return true;
+        }
+        return false;
+    }
+    public void OnPurchaseFailed(string productId) {
+        this.ReportLastError();
+        string lastError = IAP.lastError;
+        string errorText = lastError;
+        Close();
+        bool showMessage = true;
+        if (this.MatchesPattern("user canceled", errorText)) {
+            showMessage = false;
+        }
+        if (showMessage) {
+            string message = "PURCHASE FAILED\n" + errorText;
+            O2266.O2134.O2837("FAILED", message);
+        }
+    }
+    public void PurchaseProduct(string productId) {
+        string theProductID = productId;
+        O2851.O2858("STORE&step=TRY&item=" + theProductID);
+        IAP.purchaseConsumableProduct(theProductID, new System.Action<bool>((bool didSucceed) => {
+            if (didSucceed) {
+                O2851.O2858("STORE&step=GOOD&item=" + theProductID);
+                this.OnPurchaseSucceeded(theProductID);
+            } else {
+                O2851.O2858("STORE&step=BAD&item=" + theProductID);
+                this.OnPurchaseFailed(theProductID);
+            }
+            return;
+        } ));
+    }
+    public void RestorePurchases() {
+        if (restoreCallback == null) {
+            restoreCallback = new System.Action<string>(OnRestoreCompleted);
+        }
+        System.Action<string> callback = restoreCallback;
+        IAP.restoreCompletedTransactions(callback);
+    }
+    public void SlideIn() {
+        float targetY = this.y;
+        this.y = -Futile.screen.O382 / 2f;
+        TweenConfig config = new TweenConfig();
+        config.floatProp("y", targetY);
+        config.setEaseType(EaseType.BackIn);
+        Go.to(this, 0.4f, config);
+    }
+    public long GetCreditsForProduct(string productId) {
+        long credits = 0L;
+        if (productId.Equals("com.aldero.keno20free.chip1")) {
+            credits = O2266.O2135.O2300();
+        }
+        if (productId.Equals("com.aldero.keno20free.chip2")) {
+            credits = O2266.O2135.O2307();
+        }
+        if (productId.Equals("com.aldero.keno20free.chip3")) {
+            credits = O2266.O2135.O2314();
+        }
+        if (productId.Equals("com.aldero.keno20free.chip4")) {
+            credits = O2266.O2135.O2321();
+        }
+        if (productId.Equals("com.aldero.keno20free.chip5")) {
+            credits = O2266.O2135.O2328();
+        }
+        if (productId.Equals("com.aldero.keno20free.chip6")) {
+            credits = O2266.O2135.O2335();
+        }
+        if (productId.Equals("com.aldero.keno20free.chip7")) {
+            credits = O2266.O2135.O2342();
+        }
+        return credits;
+    }
+    public void UpdateButtonLabels() {
+        int count = this.products.Count;
+        for (int i = 0; i < count; i++) {
+            IAPProduct product = this.products[i];
+            O814 button = this.productButtons[i];
+            string title = this.StripAppName(product.title);
+            string productId = product.productId;
+            long credits = this.GetCreditsForProduct(productId);
+            button.O836.O577 = title + "       " + product.price + "\n" + credits + " CREDITS";
+            button.O626 = string.Empty + product.productId;
+        }
+    }
+    public void Show() {
+        int count = this.products.Count;
+        if (count == 0) {
+            UnityEngine.Debug.Log("NO PRODUCTS ARE AVAILABLE NOW!");
+            O2266.O2134.O2837("CANT CONNECT TO STORE", "INTERNET DOWN?\nBE SURE INTERNET IS UP\nAND TRY AGAIN IN A FEW MINUTES");
+            O2851.O2858("STORE&step=NOLOAD");
+            this.RequestProducts();
+            return;
+        }
+        O2851.O2858("STORE&step=ENTER");
+        this.UpdateButtonLabels();
+        this.SlideIn();
+        this.O2281();
+    }
+    public O814 CreateButton(string text, float width, float height) {
+        string elementName = "TheCycleButton" + width + height;
+        if (!Futile.atlasManager.O58(elementName)) {
+            O1802 textureMaker = new O1802();
+            UnityEngine.Texture2D texture = textureMaker.O1805((int)(width * Futile.resourceScale), (int)(height * Futile.resourceScale));
+            Futile.atlasManager.O60(elementName, texture);
+        }
+        O814 button = new O814(elementName);
+        button.AddLabel("HelveticaStroke", text, new UnityEngine.Color(1f, 1f, 1f));
+        button.O836.scale = height / button.O836.O581.height * 0.7f;
+        button.O836.O597(0.5f, 0.55f);
+        button.y = this.nextButtonY;
+        button.x = 0f;
+        this.nextButtonY -= this.buttonSpacing;
+        this.AddChild(button);
+        return button;
+    }
+    public override void createView(float width, float height) {
+        base.createView(width, height);
+        this.viewWidth = width;
+        this.viewHeight = height;
+        this.nextButtonY = height - 256f;
+        this.buttonSpacing = height / 8f;
+        this.nextButtonY = height / 2f;
+        this.nextButtonY -= this.buttonSpacing / 2f;
+        this.nextButtonY = 0f;
+        float buttonCount = 7f;
+        float stackHeight = buttonCount * this.buttonSpacing;
+        this.nextButtonY = this.nextButtonY + stackHeight / 2f;
+        this.nextButtonY -= this.buttonSpacing / 2f;
+        float buttonWidth = this.buttonSpacing * 5f;
+        float buttonHeight = this.buttonSpacing * 0.8f;
+        float panelWidth = width / 2f;
+        float panelHeight = height / 1f;
+        this.x = width / 2f;
+        this.y = height / 2f;
+        O1073 background = this.createBackground(panelWidth, panelHeight);
+        background.O745 = new UnityEngine.Color(0f, 0.6f, 0f);
+        O814 vialButton = this.CreateButton("VIAL OF CREDITS     $0.99\n100 CREDITS", buttonWidth, buttonHeight);
+        vialButton.SetColors(new UnityEngine.Color(0f, 0.5f, 1f), new UnityEngine.Color(1f, 1f, 1f));
+        vialButton.O626 = 0;
+        vialButton.SignalPress += new O814.ButtonSignalDelegate(this.OnProductButtonPressed);
+        this.productButtons.Add(vialButton);
+        O814 pouchButton = this.CreateButton("POUCH OF CREDITS     $1.99\n1000 CREDITS", buttonWidth, buttonHeight);
+        pouchButton.SetColors(new UnityEngine.Color(0f, 0.5f, 1f), new UnityEngine.Color(1f, 1f, 1f));
+        pouchButton.O626 = 0;
+        pouchButton.SignalPress += new O814.ButtonSignalDelegate(this.OnProductButtonPressed);
+        this.productButtons.Add(pouchButton);
+        O814 canButton = this.CreateButton("CAN OF CREDITS     $4.99\n123123 CREDITS", buttonWidth, buttonHeight);
+        canButton.SetColors(new UnityEngine.Color(0f, 0.5f, 1f), new UnityEngine.Color(1f, 1f, 1f));
+        canButton.O626 = 0;
+        canButton.SignalPress += new O814.ButtonSignalDelegate(this.OnProductButtonPressed);
+        this.productButtons.Add(canButton);
+        O814 bottleButton = this.CreateButton("BOTTLE OF CREDITS     14.99\n15.00 CREDITS", buttonWidth, buttonHeight);
+        bottleButton.SetColors(new UnityEngine.Color(0f, 0.5f, 1f), new UnityEngine.Color(1f, 1f, 1f));
+        bottleButton.O626 = 0;
+        bottleButton.SignalPress += new O814.ButtonSignalDelegate(this.OnProductButtonPressed);
+        this.productButtons.Add(bottleButton);
+        O814 jarButton = this.CreateButton("JAR OF CREDITS     29.99\n1231 CREDITS", buttonWidth, buttonHeight);
+        jarButton.SetColors(new UnityEngine.Color(0f, 0.5f, 1f), new UnityEngine.Color(1f, 1f, 1f));
+        jarButton.O626 = 0;
+        jarButton.SignalPress += new O814.ButtonSignalDelegate(this.OnProductButtonPressed);
+        this.productButtons.Add(jarButton);
+        O814 pileButton = this.CreateButton("PILE OF CREDITS    59.99\n1231 CREDITS", buttonWidth, buttonHeight);
+        pileButton.SetColors(new UnityEngine.Color(0f, 0.5f, 1f), new UnityEngine.Color(1f, 1f, 1f));
+        pileButton.O626 = 0;
+        pileButton.SignalPress += new O814.ButtonSignalDelegate(this.OnProductButtonPressed);
+        this.productButtons.Add(pileButton);
+        O814 tonButton = this.CreateButton("TON OF CREDITS      99.99\n1231 CREDITS", buttonWidth, buttonHeight);
+        tonButton.SetColors(new UnityEngine.Color(0f, 0.5f, 1f), new UnityEngine.Color(1f, 1f, 1f));
+        tonButton.O626 = 0;
+        tonButton.SignalPress += new O814.ButtonSignalDelegate(this.OnProductButtonPressed);
+        this.productButtons.Add(tonButton);
+        this.nextButtonY = -(height / 2f);
+        this.nextButtonY = this.nextButtonY + this.buttonSpacing / 2f;
+        float closeMargin = 8f;
+        O814 closeButton = this.CreateButton("X", buttonHeight, buttonHeight);
+        closeButton.SetColors(new UnityEngine.Color(1f, 0f, 0.5f), new UnityEngine.Color(1f, 1f, 1f));
+        closeButton.x = panelWidth / 2f;
+        closeButton.y += panelHeight - closeMargin - buttonHeight;
+        closeButton.SignalPress += new O814.ButtonSignalDelegate(this.OnCloseButtonPressed);
+        this.O2267 = false;
+    }
+    public void OnProductButtonPressed(O814 button) {
+        this.PurchaseProduct(button.O626.ToString());
+    }
+    public void Close() {
+        O2851.O2858("STORE&step=EXIT");
+        O2282();
+    }
+    public void OnCloseButtonPressed(O814 button) {
+        O2913.O2934();
+        this.Close();
+    }
+    public void ReportLastError() {
+        string lastError = IAP.lastError;
+        if (lastError.Equals(this.lastReportedError)) {
+        } else {
+            if (lastError.Length > 3) {
+                O2851.O2858("STORE&error=" + lastError);
+            }
+            this.lastReportedError = lastError;
+        }
+    }
+    public void RetryLoadIfFailed() {
+        if (this.productRequestFailed) {
+            UnityEngine.Debug.Log("Trying to load store again");
+            this.RequestProducts();
+        }
+    }
+    public override void process() {
+        base.process();
+        this.ReportLastError();
+    }
+    private void OnProductsReceived(System.Collections.Generic.List<IAPProduct> receivedProducts) {
+        if (receivedProducts == null) {
+            O2851.O2858("STORE&mz=Error_Receiving_Product_List");
+            this.productRequestFailed = true;
+            this.ReportLastError();
+            return;
+        }
+        int count = receivedProducts.Count;
+        O2851.O2858("STORE&step=productCount_" + count);
+        for (int i = 0; i < count; i++) {
+            IAPProduct product = receivedProducts[i];
+            string price = product.price;
+            string currencyCode = product.currencyCode;
+            string description = product.description;
+            string productId = product.productId;
+            string fullTitle = product.title;
+            string title = this.StripAppName(product.title);
+            UnityEngine.Debug.Log("==========================================");
+            UnityEngine.Debug.Log("           ID :" + productId);
+            UnityEngine.Debug.Log("   FULL TITLE :" + fullTitle);
+            UnityEngine.Debug.Log("        TITLE :" + title);
+            UnityEngine.Debug.Log("        PRICE :" + price);
+            UnityEngine.Debug.Log("     CURRENCY :" + currencyCode);
+            UnityEngine.Debug.Log("         DESC :" + description);
+            this.products.Add(product);
+        }
+    }
+    private static void OnRestoreCompleted(string result) {
+    }
+}
