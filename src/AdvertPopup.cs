@@ -141,14 +141,14 @@ public class AdvertPopup : O2265
 		start_y += 8.0f;
 
 		// START THINGS AT BOTTOM
-		O814 theButton = O1714.O1715( "OKAY!", msg_scale, 0.5f );
+		O814 theButton = ButtonFactory.CreateLabelButton( "OKAY!", msg_scale, 0.5f );
 		theButton.x = 0;
 		theButton.y = start_y;
 		theButton.SignalPress += OnOkayPressed;
 		this.AddChild( theButton );
 
 		start_y -= msg_scale;
-		O814 theButton2 = O1714.O1715( "No, Thanks!", msg_scale, 0.5f );
+		O814 theButton2 = ButtonFactory.CreateLabelButton( "No, Thanks!", msg_scale, 0.5f );
 		theButton2.x = 0;
 		theButton2.y = start_y;
 		theButton2.y -= 4;

@@ -15,11 +15,11 @@ public class CardSummaryView : O486 {
     public void Refresh() {
         int cardsPlayed = 0;
         for (int i = 0; i < 20; i++) {
-            O2160 card = this.game.O2121.O2052(i);
-            int marked = card.O2175();
-            int bet = card.O2161;
-            int hits = this.game.O2121.O2071(i);
-            long pay = this.game.O2121.O2046(1L, i);
+            KenoGameBoard card = this.game.O2121.getCardBoardAtIndex(i);
+            int marked = card.getCardSpotCount();
+            int bet = card.m_bet;
+            int hits = this.game.O2121.calculateGuessVolatility(i);
+            long pay = this.game.O2121.getCardWin(1L, i);
             if (bet == 0) {
                 pay = 0L;
                 hits = 0;
@@ -61,6 +61,7 @@ public class CardSummaryView : O486 {
         background.O763(new UnityEngine.Vector2(0f, 0f));
         background.O746 = width;
         background.O747 = height;
+        this.AddChild(background);
         UnityEngine.Texture2D barTexture = textureMaker.O1811(255, 255, 255, 255);
         Futile.atlasManager.O60("payTableBar_SMALL", barTexture);
         O559 hitsHeader = new O559("Helvetica", "HITS");
@@ -109,12 +110,14 @@ public class CardSummaryView : O486 {
         this.cardsPlayedTitle.scale = this.rows[0].textScale;
         this.cardsPlayedTitle.x = this.rows[0].rowHeight;
         this.cardsPlayedTitle.y = 0f;
+        this.AddChild(this.cardsPlayedTitle);
         this.cardsPlayedCount = new O559("Helvetica", "3");
         this.cardsPlayedCount.O580 = new UnityEngine.Color(1f, 1f, 1f);
         this.cardsPlayedCount.O600(new UnityEngine.Vector2(1f, 0f));
         this.cardsPlayedCount.scale = this.rows[0].textScale;
         this.cardsPlayedCount.x = width - this.rows[0].rowHeight;
         this.cardsPlayedCount.y = 0f;
+        this.AddChild(this.cardsPlayedCount);
         this.bonusLabel = new O559("Helvetica", "BONUS XX");
         this.bonusLabel.O580 = new UnityEngine.Color(1f, 1f, 0f);
         this.bonusLabel.O600(new UnityEngine.Vector2(0.5f, 0.5f));

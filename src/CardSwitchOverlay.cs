@@ -55,13 +55,13 @@ public class CardSwitchOverlay : O486
         if (id >= 0)
         {
             UnityEngine.Debug.Log("trying to switch to CARD " + id);
-            controller.O2121.O2062(id);
+            controller.O2121.setCurrentCard(id);
         }
         // The switch button is mapped to card 20.
         if(id == -1)
         {
             UnityEngine.Debug.Log("trying to switch to CARD " + id);
-            controller.O2121.O2062(20);
+            controller.O2121.setCurrentCard(20);
         }
     }
 
@@ -228,7 +228,7 @@ public class CardSwitchOverlay : O486
     {
         O1802 textureMaker = new O1802();
         Texture2D tex = textureMaker.O1811(255, 255, 0, 255);
-        string elementName = O2860.O2865("myFlatBlack", tex);
+        string elementName = Utils.AddAtlas("myFlatBlack", tex);
         new O730(elementName)
         {
             O745 = new Color(255f, 255f, 255f),
@@ -236,7 +236,7 @@ public class CardSwitchOverlay : O486
             O747 = height
         }.O760(0f, 0f);
         // Only 4 or 20 images create buttons; any other count leaves the overlay with no buttons.
-        int imgCount = controller.O2121.O2008;
+        int imgCount = controller.O2121.m_currentCardCount;
         if (imgCount == 4)
         {
             CreateSwitchButtons(width, height); // SWITCH

@@ -4,37 +4,39 @@ using System.Runtime.Serialization.Formatters.Binary;
 /// First-run screen: assigns a persistent analytics cohort and, once the server confirms the device
 /// is new, grants starting chips.
 /// </summary>
-public class InstallScreen : SYBEDORGameObject {
+public class InstallScreen : MessagePopup {
 
-    SimpleFile m_file;
+    O2213 m_file;
     bool m_isNewInstall;
 
-    WebRequest m_installTestWebRequest = null;
+    O2950 m_installTestWebRequest = null;
 
-	public InstallScreen(GlobalVariables globalVar): base(globalVar) {
-        m_file = new SimpleFile();
+    System.Collections.Generic.List<CoinAnimation> m_coins = new System.Collections.Generic.List<CoinAnimation>();
+
+	public InstallScreen(O2117 globalVar): base(globalVar) {
+        m_file = new O2213();
         // The default is set before init so a missing or unreadable file reads back as 0, which
         // falls below the 100 threshold and marks a new install.
-        m_file.setDouble("COHORT", 0d);
+        m_file.O2219("COHORT", 0d);
         m_file.init("FIRST_INSTALL", "install.txt", null);
-        double cohort = m_file.getDouble("COHORT");
+        double cohort = m_file.O2222("COHORT");
 
         // Any stored cohort under 100 counts as unassigned, so a fresh cohort is drawn and written
         // back at once.
         if (cohort < 100d) {
-            cohort = CUtils.getRandomCohort();
-            m_file.setDouble("COHORT", cohort);
-            m_file.write();
+            cohort = Utils.getRandomCohort();
+            m_file.O2219("COHORT", cohort);
+            m_file.O2229();
             m_isNewInstall = true;
         }
 
         // The analytics cohort is the whole-number part of the stored value, so it is set on every
         // launch, not only on first install.
-        GAConst.cohort = getIntCohort().ToString();
+        Analytics.Cohort = getIntCohort().ToString();
 	}
 
     public long getIntCohort() {
-        double cohortD = m_file.getDouble("COHORT");
+        double cohortD = m_file.O2222("COHORT");
         // The cast truncates toward zero, e.g. 123.9 becomes 123.
         long cohort = (long)cohortD;
         return cohort;
@@ -47,34 +49,66 @@ public class InstallScreen : SYBEDORGameObject {
         return;
     }
 
+    /// <summary>
+    /// Coins scattered over the welcome popup, hidden until it shows.
+    /// </summary>
+    public void viewAddCoins(float width, float height) {
+        for (int coinLoop = 0; coinLoop < 12; ++coinLoop) {
+            CoinAnimation coin = new CoinAnimation();
+            coin.m_coin = new O730("coin");
+            coin.m_localScale = height / 12.0f / coin.m_coin.O747;
+            float coinX = (float)(Utils.RandomPercent() - 0.5) * width * 0.6f;
+            float coinY = (float)(Utils.RandomPercent() - 0.5) * height * 0.4f;
+            coin.m_location = new UnityEngine.Vector2(coinX, coinY);
+            coin.m_maxHeight = height / 10.0f;
+            coin.stopCoin();
+            AddChild(coin.m_coin);
+            m_coins.Add(coin);
+        }
+    }
+
+    public void viewAddWelcome(float width, float height) {
+        CreateBackgroundView(width, height);
+        CreateCloseButton(width, height);
+    }
+
+    public void startCoins() {
+        foreach (CoinAnimation coin in m_coins) {
+            // Brought in front of the background, which was built after the coins.
+            coin.m_coin.O696();
+            coin.startCoin();
+        }
+    }
+
     public void testSubmit() {
 
     }
 
     public void verifiedNewUser() {
         // Provide a bonus:
-        GAConst.constLogEvent("FIRST_INSTALL");
-        showTimedDialog("WELCOME", "Here are some FREE Chips!\nGet More FREE chips\nEvery FOUR hours!");
-        m_globalVar.m_kenoLogic.processNewCount(15000);
+        Analytics.Send("FIRST_INSTALL");
+        Show("WELCOME", "Here are some FREE Chips!\nGet More FREE chips\nEvery FOUR hours!");
+        O2266.O2121.processNewCount(15000);
+        startCoins();
     }
 
     /// <summary>
     /// Starts an asynchronous check; process polls the request each frame until it is done.
     /// </summary>
     public void verifyNewUser() {
-        m_installTestWebRequest = new WebRequest();
-        string url = DebugRunner.getServerUrl();
-        string uuid = FutileParams.getUuid();
-        string fullUrl = url + "/verify.php?cid=" + uuid + "&appname=" + DebugRunner.m_appName;
-        m_installTestWebRequest.start(fullUrl);
+        m_installTestWebRequest = new O2950();
+        string url = O1916.O1917;
+        string uuid = O2207.O2211();
+        string fullUrl = url + "/verify.php?cid=" + uuid + "&appname=" + O1916.O1919;
+        m_installTestWebRequest.O2954(fullUrl);
     }
 
     override public void process() {
         base.process();
         if(m_installTestWebRequest != null) {
-            if (m_installTestWebRequest.isDone()) {
-                if (!m_installTestWebRequest.isError()) {
-                    string s = m_installTestWebRequest.getString();
+            if (m_installTestWebRequest.O2956()) {
+                if (!m_installTestWebRequest.O2957()) {
+                    string s = m_installTestWebRequest.O2959();
                     if (!string.IsNullOrEmpty(s)) {
                         // Only the first character of the reply decides the result; "1" grants the
                         // bonus and anything else grants nothing.

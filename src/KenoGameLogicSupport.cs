@@ -7,9 +7,9 @@ using System.Diagnostics;
 /// Owns the 8x10 grid of 80 spots, the 21 card boards and the drawn-spot state, and turns touches
 /// into spot marks.
 /// </summary>
-public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
-    public FSprite m_contrainer;
-    public GlobalVariables m_globalVariables;
+public class KenoGameLogicSupport : O486, FMultiTouchableInterface {
+    public O730 m_contrainer;
+    public O2117 m_globalVariables;
 
     public bool m_infoOnDisplay;
     public bool m_boardEnable;
@@ -40,22 +40,22 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
     /// </summary>
     bool[] m_checkedSquares = new bool[80];
 
-    RandomGenerator m_globalRandomGenerator = new RandomGenerator();
+    O3037 m_globalRandomGenerator = new O3037();
 
-    public KenoGameSupportTextFont m_infoFont;
+    public O559 m_infoFont;
 
-    public KenoGameLogicSupport(GlobalVariables globalVariables) {
+    public KenoGameLogicSupport(O2117 globalVariables) {
         m_globalVariables = globalVariables;
         m_betMultiplier = 1;
         setNewInfoText("MARK SPOTS OR TOUCH START");
 
-        m_infoFont = new KenoGameSupportTextFont("Helvetica",m_infoText);
-        m_infoFont.anchorScreenPercent(new Vector2(0.5f, 0.6f));
-        m_infoFont.color = new Color(1.0f, 1.0f, 1.0f);
+        m_infoFont = new O559("Helvetica",m_infoText);
+        m_infoFont.O600(new Vector2(0.5f, 0.6f));
+        m_infoFont.O580 = new Color(1.0f, 1.0f, 1.0f);
         m_infoOnDisplay = true;
         m_boardEnable = true;
 
-        RandomGenerator rg = new RandomGenerator();
+        O3037 rg = new O3037();
 
         // Builds 21 boards so index 20 exists; card 20 acts as the all-cards overview rather than
         // a playable card.
@@ -98,35 +98,35 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
     }
 
     public void createSpotTilesFour() {
-        KenoGameTexture texGen = new KenoGameTexture();
+        O1802 texGen = new O1802();
         Texture2D tex = texGen.createRectangleWithMode(264, 264, 0, 0, 229);
-        Futile.atlasManager.LoadAtlasFromTexture("kenoBlue", tex);
+        Futile.atlasManager.O60("kenoBlue", tex);
 
-        KenoGameTexture texGen1 = new KenoGameTexture();
+        O1802 texGen1 = new O1802();
         Texture2D tex1 = texGen1.createRectangleWithMode(264, 264, 229, 0, 0);
-        Futile.atlasManager.LoadAtlasFromTexture("kenoRed", tex1);
+        Futile.atlasManager.O60("kenoRed", tex1);
 
-        KenoGameTexture texGen2 = new KenoGameTexture();
+        O1802 texGen2 = new O1802();
         Texture2D tex2 = texGen2.createRectangleWithMode(264, 264, 128, 0, 229);
-        Futile.atlasManager.LoadAtlasFromTexture("kenoBGA", tex2);
+        Futile.atlasManager.O60("kenoBGA", tex2);
 
-        KenoGameTexture texGen3 = new KenoGameTexture();
+        O1802 texGen3 = new O1802();
         Texture2D tex3 = texGen3.createRectangleWithMode(264, 264, 0, 179, 0);
-        Futile.atlasManager.LoadAtlasFromTexture("kenoBGB", tex3);
+        Futile.atlasManager.O60("kenoBGB", tex3);
 
-        KenoGameTexture texGen4 = new KenoGameTexture();
+        O1802 texGen4 = new O1802();
         Texture2D tex4 = texGen4.createRectangleWithMode(264, 264, 255, 128, 0);
-        Futile.atlasManager.LoadAtlasFromTexture("kenoBGC", tex4);
+        Futile.atlasManager.O60("kenoBGC", tex4);
 
-        KenoGameTexture texGen5 = new KenoGameTexture();
+        O1802 texGen5 = new O1802();
         Texture2D tex5 = texGen5.createRectangleWithMode(264, 264, 255, 102, 204);
-        Futile.atlasManager.LoadAtlasFromTexture("kenoBGD", tex5);
+        Futile.atlasManager.O60("kenoBGD", tex5);
     }
 
     public void createFiveSquareTile(string squareName, int pixelsw, int pixelsh, byte r, byte g, byte b) {
-        KenoGameTexture texGen = new KenoGameTexture();
+        O1802 texGen = new O1802();
         Texture2D tex = texGen.createRectangleWithGradientMode(pixelsw, pixelsh, 24, r, g, b);
-        Futile.atlasManager.LoadAtlasFromTexture(squareName, tex);
+        Futile.atlasManager.O60(squareName, tex);
     }
 
     /// <summary>
@@ -239,8 +239,8 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
     /// </summary>
     public void processNewCount(long credits) {
         setCurrentCardCount(credits);
-        m_globalVariables.m_chione.setCredits(0);
-        m_globalVariables.m_chione.ViewUpdateCredits();
+        m_globalVariables.O2128.setCredits(0);
+        m_globalVariables.O2128.ViewUpdateCredits();
     }
 
     /// <summary>
@@ -248,10 +248,10 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
     /// survives a restart.
     /// </summary>
     public void setCurrentCardCount(long credits) {
-        m_globalVariables.m_kenoLogic.setBetMultiplier(1);
-        m_globalVariables.m_chione.setCredits(credits);
-        m_globalVariables.m_bank.setCredits(credits);
-        m_globalVariables.m_bank.write();
+        m_globalVariables.O2121.setBetMultiplier(1);
+        m_globalVariables.O2128.setCredits(credits);
+        m_globalVariables.O2129.SetPennies(credits);
+        m_globalVariables.O2129.O2229();
     }
 
     /// <summary>
@@ -294,8 +294,8 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
 
     public void setBetMultiplier(int multiplier) {
         m_betMultiplier = multiplier;
-        m_globalVariables.m_betPanel.setMultiplier(multiplier);
-        m_globalVariables.m_bank.setMultiplier(multiplier);
+        m_globalVariables.O2124.setMultiplier(multiplier);
+        m_globalVariables.O2129.SetLastDenom(multiplier);
     }
 
     public long getBetMultiplier() {
@@ -336,7 +336,7 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
             long cardBet = theCardBoard.m_bet;
             long spotCount = theCardBoard.getCardSpotCount();
             long hits = calculateGuessVolatility(cardIndex);
-            win = m_globalVariables.m_return.calculateReturn(spotCount, hits, cardBet, factor);
+            win = m_globalVariables.O2126.ShowPayouts(spotCount, hits, cardBet, factor);
         }
         return win;
     }
@@ -370,7 +370,7 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
         KenoGameBoard theCardBoard = m_cardBoards[cardIndex];
         if (theCardBoard.m_bet > 0) {
             long subAmount = theCardBoard.getCardSpotCount();
-            long minSpots = m_globalVariables.m_return.getMinimumSpots();
+            long minSpots = m_globalVariables.O2126.FindFirstPayingSpot();
             if (subAmount >= minSpots) {
                 retVal = true;
             }
@@ -486,20 +486,20 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
         m_currentCard = cardIndex;
         KenoGameBoard board = getCurrentCardBoard();
 
-        if (m_globalVariables.m_betPanel != null) {
-            m_globalVariables.m_betPanel.ViewUpdate();
+        if (m_globalVariables.O2124 != null) {
+            m_globalVariables.O2124.ViewUpdate();
         }
 
-        if (m_globalVariables.m_return != null) {
+        if (m_globalVariables.O2126 != null) {
             // Overview shows the card info panel in place of the return table.
             if (cardIndex == 20) {
-                m_globalVariables.m_return.isVisible = false;
-                m_globalVariables.m_cardInfo.isVisible = true;
-                m_globalVariables.m_cardInfo.ViewUpdateResult();
+                m_globalVariables.O2126.O628 = false;
+                m_globalVariables.O2127.O628 = true;
+                m_globalVariables.O2127.Refresh();
             }
             else {
-                m_globalVariables.m_return.isVisible = true;
-                m_globalVariables.m_cardInfo.isVisible = false;
+                m_globalVariables.O2126.O628 = true;
+                m_globalVariables.O2127.O628 = false;
             }
         }
 
@@ -598,8 +598,8 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
     public void refreshSpotCreationWithSeed(int seed) {
         KenoGameBoard theCardBoard = getCurrentCardBoard();
         theCardBoard.updateSeedWithValue(seed);
-        if (m_globalVariables.m_chione != null) {
-            m_globalVariables.m_chione.setBetAmount(seed);
+        if (m_globalVariables.O2128 != null) {
+            m_globalVariables.O2128.setBetAmount(seed);
             calcNextGuess();
         }
 
@@ -663,7 +663,7 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
             setNewInfoText("MAKE BET ON THIS CARD");
         }
         else if (spotCount >= 2) {
-            if (m_globalVariables.m_betPanel.m_isBetMode) {
+            if (m_globalVariables.O2124.m_isBetMode) {
                 setNewInfoText("MAKE BET OR TOUCH START");
             }
             else if (spotCount == 10) {
@@ -673,7 +673,7 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
                 setNewInfoText("CHANGE SPOTS OR TOUCH START");
             }
         }
-        else if (m_globalVariables.m_betPanel.m_isBetMode) {
+        else if (m_globalVariables.O2124.m_isBetMode) {
             setNewInfoText("MAKE BET");
         }
         else {
@@ -681,7 +681,7 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
         }
 
         if (m_infoOnDisplay == false) {
-            m_infoFont.text = string.Empty;
+            m_infoFont.O577 = string.Empty;
             m_infoCounter = 128;
             return;
         }
@@ -702,10 +702,10 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
         // new text.
         for (int pass = 0; pass < 2; ++pass) {
             m_infoFont.scale = 1.0f;
-            m_infoFont.text = shownText;
-            float fontscale = m_buttonSize / m_infoFont.m_background.height;
+            m_infoFont.O577 = shownText;
+            float fontscale = m_buttonSize / m_infoFont.O581.height;
             m_infoFont.scale = fontscale * 0.45f;
-            m_infoFont.color = new Color(1.0f, 1.0f, 1.0f);
+            m_infoFont.O580 = new Color(1.0f, 1.0f, 1.0f);
         }
     }
 
@@ -749,10 +749,10 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
         int spotCount = getCurrentSpotCount();
         KenoGameBoard theCardBoard = getCurrentCardBoard();
         int cardBet = theCardBoard.m_bet;
-        if (m_globalVariables.m_return == null) {
+        if (m_globalVariables.O2126 == null) {
             return;
         }
-        m_globalVariables.m_return.calculateReturn(spotCount, hits, cardBet, 1);
+        m_globalVariables.O2126.ShowPayouts(spotCount, hits, cardBet, 1);
     }
 
     public bool drawSpot(int spotIndex) {
@@ -768,14 +768,14 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
                     m_currentCard = cardScan;
                     KenoGameBoard board = getCurrentCardBoard();
                     if (board.isSpotInBoard(spotIndex) == true) {
-                        m_globalVariables.m_webLauncher.flashCard(cardScan);
+                        m_globalVariables.O2130.PulseButton(cardScan);
                     }
                 }
             }
             m_currentCard = cardSaved;
         }
 
-        m_globalVariables.m_cardInfo.ViewUpdateResult();
+        m_globalVariables.O2127.Refresh();
         return isHit;
     }
 
@@ -784,7 +784,7 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
         int seed = 0;
         // Masks to 0 to 127, then folds 80 to 127 down into 0 to 47, so low spots come up more
         // often than high ones.
-        seed = (int)m_globalRandomGenerator.getGlobalRandomValue() & 0x7f;
+        seed = (int)m_globalRandomGenerator.O3058() & 0x7f;
 
         //Simple hack to prevent values from going out of bounds
         while (seed >= 80) {
@@ -843,8 +843,8 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
         int theCardBet = theCardBoard.m_bet;
         // Spots can only be marked on a card that has a bet.
         if (theCardBet == 0) {
-            m_globalVariables.m_info.showTimedDialog("BET ON THIS CARD", "Bet on this card\nBefore marking spots");
-            SoundWrapper.playClick();
+            m_globalVariables.O2134.Show("BET ON THIS CARD", "Bet on this card\nBefore marking spots");
+            Sounds.PlayButton();
             return;
         }
 
@@ -855,8 +855,8 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
         // The ten-spot cap applies only when adding a spot; removing one is always allowed.
         if (theCardBoard.isSpotInBoard(siden) == false) {
             if (siden2 == 10) {
-                m_globalVariables.m_info.showTimedDialog("MAX SPOTS SELECTED", "MAXIMUM SPOTS YOU CAN\nSELECT IS 10");
-                SoundWrapper.playClick();
+                m_globalVariables.O2134.Show("MAX SPOTS SELECTED", "MAXIMUM SPOTS YOU CAN\nSELECT IS 10");
+                Sounds.PlayButton();
                 return;
             }
         }
@@ -873,15 +873,15 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
         siden2 = theCardBoard.getCardSpotCount();
         // The launcher is enabled only while fewer than two spots are marked.
         if(siden2 < 2) {
-            m_globalVariables.m_webLauncher.turnOn();
+            m_globalVariables.O2130.EnableButtons();
         }
         else {
-            m_globalVariables.m_webLauncher.turnOff();
+            m_globalVariables.O2130.DisableButtons();
         }
-        if (m_globalVariables.m_betPanel == null) {
+        if (m_globalVariables.O2124 == null) {
             return;
         }
-        m_globalVariables.m_betPanel.ViewUpdate();
+        m_globalVariables.O2124.ViewUpdate();
     }
 
     // Session of touch support.
@@ -948,15 +948,15 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
 
             // In bet mode spot touches are refused with a hint; the cell is still recorded so the
             // hint isn't repeated while the finger stays in that cell.
-            if(m_globalVariables.m_betPanel.m_isBetMode && m_boardEnable == true) {
+            if(m_globalVariables.O2124.m_isBetMode && m_boardEnable == true) {
                 if(newY >= 0) {
                     if(m_currentCard == 20) {
-                        m_globalVariables.m_info.showTimedDialog("SELECT A CARD", "SELECT A CARD\nBEFORE SELECTING SPOTS");
-                        SoundWrapper.playClick();
+                        m_globalVariables.O2134.Show("SELECT A CARD", "SELECT A CARD\nBEFORE SELECTING SPOTS");
+                        Sounds.PlayButton();
                     }
                     else {
-                        m_globalVariables.m_info.showTimedDialog("MAKE A BET FIRST", "MAKE A BET ON THIS CARD\nBEFORE SELECTING SPOTS");
-                        SoundWrapper.playClick();
+                        m_globalVariables.O2134.Show("MAKE A BET FIRST", "MAKE A BET ON THIS CARD\nBEFORE SELECTING SPOTS");
+                        Sounds.PlayButton();
                     }
                 }
                 invalidTouch = true;
@@ -1063,7 +1063,7 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
     //for the system to register a touch
     public bool HandleMultiTouch(FTouch[] touches) {
         // Touches are swallowed until the start timer finishes.
-        if (m_globalVariables.m_startTimer.isDone() == false) {
+        if (m_globalVariables.O2122.isDone() == false) {
             return true;
         }
 
@@ -1103,19 +1103,19 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
     }
 
     //Create the objects on screen
-    public void init(float pixels, GlobalVariables globalVariable) {
+    public void init(float pixels, O2117 globalVariable) {
         m_globalVariables = globalVariable;
-        m_contrainer = new FSprite("green");
-        m_contrainer.color = new Color(0.0f, 0.0f, 0.0f);
-        m_contrainer.anchorScreenPercent(new Vector2(0.0f, 0.0f));
+        m_contrainer = new O730("green");
+        m_contrainer.O745 = new Color(0.0f, 0.0f, 0.0f);
+        m_contrainer.O763(new Vector2(0.0f, 0.0f));
         adjustVerticalGap(pixels);
         // Width is ten buttons so the spots are square.
         float conSize = 10.0f * m_buttonSize;
-        m_contrainer.width = conSize;
-        m_contrainer.height = pixels;
+        m_contrainer.O746 = conSize;
+        m_contrainer.O747 = pixels;
 
         AddChild(m_contrainer);
-        Aligner();
+        O666();
 
         for (int i = 0; i < 8; ++i) {
             for (int j = 0; j < 10; ++j) {
@@ -1131,11 +1131,11 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
             }
         }
 
-        m_infoFont.x = m_contrainer.width / 2.0f;
-        m_infoFont.y = m_contrainer.height / 2.0f;
-        float fontscale = m_buttonSize / m_infoFont.m_background.height;
-        m_infoFont.scaleY = fontscale * 0.55f;
-        m_infoFont.scaleX = fontscale * 0.55f;
+        m_infoFont.x = m_contrainer.O746 / 2.0f;
+        m_infoFont.y = m_contrainer.O747 / 2.0f;
+        float fontscale = m_buttonSize / m_infoFont.O581.height;
+        m_infoFont.O631 = fontscale * 0.55f;
+        m_infoFont.O630 = fontscale * 0.55f;
 
         AddChild(m_infoFont);
 

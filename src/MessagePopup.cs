@@ -92,12 +92,27 @@ public class MessagePopup : O2265
 	{
 		float but_height = 16.0f;
 
-		O814 close_button = O1714.O1715( "CLOSE", but_height, 0.6f );
+		O814 close_button = ButtonFactory.CreateLabelButton( "CLOSE", but_height, 0.6f );
 		close_button.x = 0.0f;
 		close_button.y = -this.BackgroundHeight / 2.0f + but_height;
 		// Close fires on release, not on press.
 		close_button.SignalRelease += OnClosePressed;
 		this.AddChild( close_button );
+	}
+
+	/// <summary>
+	/// A button of the menu, rows counted up from the middle of the background.
+	/// </summary>
+	public O814 AddMenuButton( string text, float row, O814.ButtonSignalDelegate handler )
+	{
+		float but_height = 16.0f;
+
+		O814 button = ButtonFactory.CreateLabelButton( text, but_height, 0.6f );
+		button.x = 0.0f;
+		button.y = row * but_height * 1.5f;
+		button.SignalRelease += handler;
+		this.AddChild( button );
+		return button;
 	}
 
 	public override void createView( float width, float height )

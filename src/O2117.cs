@@ -9,20 +9,20 @@ public class O2117
 	public float O2118;
 	public float O2119;
 	public O486 O2120;
-	public O1998 O2121;
+	public KenoGameLogicSupport O2121;
 	public O2936 O2122;
 	public O1634 O2123;
 	public O1666 O2124;
 	public O1615 O2125;
-	public O2675 O2126;
-	public O2710 O2127;
+	public PayTableView O2126;
+	public CardSummaryView O2127;
 	public O2960 O2128;
-	public O2758 O2129;
-	public O1724 O2130;
+	public GameStats O2129;
+	public CardSwitchOverlay O2130;
 	public O2251 O2131;
 	public int O2132;
 	public double O2133;
-	public O2830 O2134;
+	public MessagePopup O2134;
 	public O2297 O2135;
 	public O3097 O2136;
 	public O2801 O2137;
@@ -30,9 +30,9 @@ public class O2117
 	public O2557 O2139;
 	public O2459 O2140;
 	public O2503 O2141;
-	public O2594 O2142;
-	public O2614 O2143;
-	public O1980 O2144;
+	public AdvertPopup O2142;
+	public StoreView O2143;
+	public InstallScreen O2144;
 	
 	//counters for refreshes	
 	public int O2145;
@@ -52,7 +52,7 @@ public class O2117
 	{
 		O2132 = 0;
 		
-		O2133 = O2860.O2868();
+		O2133 = Utils.GetUnixTime();
 	}
 
 	public void O2150(float heightPercent)
@@ -105,7 +105,7 @@ public class O2117
 		O2118 = width;
 		O2119 = height;
 		
-		O2144 = new O1980(this);
+		O2144 = new InstallScreen(this);
 		O2144.createView(O2118,O2119);
 		
 		/*
@@ -136,15 +136,15 @@ public class O2117
 		
 		O2150(logoBarPercent);
 		
-		O2129 = new O2758();
+		O2129 = new GameStats();
 		O2129.init("PLAYER_DATA","playerData.txt",null);
 		
-		O2121 = new O1998(this);
+		O2121 = new KenoGameLogicSupport(this);
 		O2121.init(gameBoardHeight,this);
 
 		// Board is right-aligned: ten columns of O2011 width each, measured back from the screen's
 		// right edge.
-		float boardX = O2118 - 10 * O2121.O2011;
+		float boardX = O2118 - 10 * O2121.m_buttonSize;
 		O2121.x = boardX - adjustChipRunnerWidth;
 		// The board sits above the banner and footer bands, which are stacked from the bottom of
 		// the screen.
@@ -163,21 +163,21 @@ public class O2117
 
 		float gap = 4;
 
-		float availableSpaceWidth = O2118 - (O2121.O1999.O746+adjustChipRunnerWidth) - 2 * gap;
+		float availableSpaceWidth = O2118 - (O2121.m_contrainer.O746+adjustChipRunnerWidth) - 2 * gap;
 		
-		O2126 = new O2675();
+		O2126 = new PayTableView();
 		// The fader panel is taller than the board by half the logo bar, so it reaches up into the
 		// logo band.
 		float faderHeight = O2119*logoBarPercent*.5f;
-		O2126.O2691(availableSpaceWidth,gameBoardHeight+faderHeight);
+		O2126.Build(availableSpaceWidth,gameBoardHeight+faderHeight);
 		O2126.x = gap;
 		O2126.y = O2121.y;
 		O2120.AddChild(O2126);
 		
-		float cardTableWidth = O2118 - (O2121.O1999.O746 + adjustChipRunnerWidth);
-		O2127 = new O2710();
-		O2127.O2716 = this;
-		O2127.O2723(cardTableWidth,gameBoardHeight);
+		float cardTableWidth = O2118 - (O2121.m_contrainer.O746 + adjustChipRunnerWidth);
+		O2127 = new CardSummaryView();
+		O2127.game = this;
+		O2127.Build(cardTableWidth,gameBoardHeight);
 		O2127.x = 0;
 		O2127.y = O2121.y;
 		O2120.AddChild(O2127);
@@ -197,16 +197,16 @@ public class O2117
 		O2120.AddChild(O2124);
 		
 		
-		if(O2121.O2008 > 1)
+		if(O2121.m_currentCardCount > 1)
 		{
-		O2130 = new O1724();
-		O2130.O1725 = this;
+		O2130 = new CardSwitchOverlay();
+		O2130.controller = this;
 		
 		float logoBarHeight = O2119*logoBarPercent/1.0f;
 		
 		O2130.x = O2121.x;
 		O2130.y = O2121.y + gameBoardHeight;
-		O2130.O1745(10 * O2121.O2011,logoBarHeight);
+		O2130.Setup(10 * O2121.m_buttonSize,logoBarHeight);
 		O2120.AddChild(O2130);
 		}
         
@@ -214,13 +214,13 @@ public class O2117
 		// Adding the menu layer after the board keeps popup menus drawn above every game panel.
 		O2121.O696();
         
-        O2121.O2062(20);
+        O2121.setCurrentCard(20);
         
         O2131 = new O2251();
         O2131.O2257(O2118,O2119);
         O2120.AddChild(O2131);
 		
-		O2134 = new O2830(this);
+		O2134 = new MessagePopup(this);
 		O2134.createView(O2118,O2119);
 		
 		O2122 = new O2936();
@@ -231,16 +231,16 @@ public class O2117
 
 		// Any balance under 100 is reset to 1000 and saved, so a player cannot be left unable to
 		// bet.
-		long chips = O2129.O2761();
+		long chips = O2129.GetPennies();
 		if(chips < 100)
 		{
 			chips = 1000;
-			O2129.O2759(chips);
+			O2129.SetPennies(chips);
 		}
 
 		O2129.O2229();
 		
-		O2128.O2982();
+		O2128.ViewUpdateCredits();
 		
 
 		O2135 = new O2297();
@@ -278,23 +278,23 @@ public class O2117
 		if(O2141.O2522() == true)
 		{
 			// Tell the player they got daily free chips
-			O2134.O2837("FREE GIFT!","YOUR FREE GIFT\nIS READY!\n\nLOOK IN OPTIONS!");
+			O2134.Show("FREE GIFT!","YOUR FREE GIFT\nIS READY!\n\nLOOK IN OPTIONS!");
 		}
 
 
-		O2142 = new O2594(this);
+		O2142 = new AdvertPopup(this);
 		O2142.createView(O2118,O2119);
 
-		O2143 = new O2614(this);
+		O2143 = new StoreView(this);
 		O2143.createView(O2118,O2119);
 
 
-		O2144.O1990();
+		O2144.verifyNewUser();
 
-		O2851.O2855();
+		Analytics.SendDeviceInfo();
 
 
-		O2913.O2922("snd_casino3");
+		Sounds.PlayMusic("snd_casino3");
 
 
 		//keep working in the background
@@ -304,10 +304,10 @@ public class O2117
 		// startup.
 		if(O2140.O2464 == 0)
 		{
-			O2134.O2837("MAIN VOLUME IS OFF","WARNING\nALL AUDIO DISABLED.\nGO IN OPTIONS AND\nENABLE MAIN VOLUME");
+			O2134.Show("MAIN VOLUME IS OFF","WARNING\nALL AUDIO DISABLED.\nGO IN OPTIONS AND\nENABLE MAIN VOLUME");
 			
 			// all audio disabled
-			O2913.O2935();
+			Sounds.PlayWrong();
 		}
 				
         EtceteraAndroid.setSystemUiVisibilityToLowProfile(true);
@@ -320,7 +320,7 @@ public class O2117
 	{
 		O2132++;
 		
-		double now = O2860.O2868();
+		double now = Utils.GetUnixTime();
 		
 		double diff = now - O2133;
 		
@@ -372,7 +372,7 @@ public class O2117
     
     public void O2158()
     {
-        O2851.O2858("WELCOME_BACK");
+        Analytics.Send("WELCOME_BACK");
         
         EtceteraAndroid.setSystemUiVisibilityToLowProfile(true);
         
@@ -411,12 +411,12 @@ public class O2117
 			// About once every 3600 frames; at 60 fps that is one minute.
 			if(O2149 > 3600)
 			{
-			O2143.O2658();
+			O2143.RetryLoadIfFailed();
 			O2149 = 0;
 			}
 		}
 	
-		O2121.O2074();
+		O2121.updateInfoText();
 		
 		O2122.O2949();
 		

@@ -4,21 +4,21 @@ using System.Collections.Generic;
 /// <summary>
 /// One keno card: 80 spot flags plus a bet of at most 10, stored as JSON in a per-card file.
 /// </summary>
-public class O2160
+public class KenoGameBoard
 {
-	public int O2161 = 10;
+	public int m_bet = 10;
 	private bool isFlagged = false;
 	
-	public bool[] O2164 = new bool[80];
+	public bool[] m_markSquare = new bool[80];
 	
 	private string filePath;
 	
-	public O2160()
+	public KenoGameBoard()
 	{
-		O2161 = 10;
+		m_bet = 10;
 		isFlagged = false;
 		
-		O2164 = new bool[80];
+		m_markSquare = new bool[80];
 		
 		O2179();
 		
@@ -28,7 +28,7 @@ public class O2160
 		O2179();
 	}	
 	
-	public void O2165(O3037 random)
+	public void init(O3037 random)
 	{
 		
 		O2179();
@@ -37,7 +37,7 @@ public class O2160
 		for(int i=0;i<10;i++)
 		{
 		ulong s = NextSpot(random);
-		O2164[s] = true;
+		m_markSquare[s] = true;
 		
 		UnityEngine.Debug.Log("   INDEX "+i+" = "+s);
 		}
@@ -66,35 +66,35 @@ public class O2160
 	}
 	
 	
-	public bool O2169(int spot)
+	public bool isSpotInBoard(int spot)
 	{
-		return O2164[spot];
+		return m_markSquare[spot];
 	}
 	
-	public void O2171(int spot)
+	public void toggleSpot(int spot)
 	{
-		if(O2164[spot])
+		if(m_markSquare[spot])
 		{
-			O2164[spot] = false;
+			m_markSquare[spot] = false;
 		}
 		else
 		{
-			O2164[spot] = true;
+			m_markSquare[spot] = true;
 		}
 	}
 	
 	public void O2173(int spot)
 	{
-		O2164[spot] = false;
+		m_markSquare[spot] = false;
 	}
 	
-	public int O2175()
+	public int getCardSpotCount()
 	{
 		int count = 0;
 		
 		for(int i=0;i<80;i++)
 		{
-			if(O2164[i])
+			if(m_markSquare[i])
 			{
 				count++;
 			}
@@ -102,12 +102,12 @@ public class O2160
 		return count;
 	}
 	
-	public void O2176(int cardIndex)
+	public void setCardIndex(int cardIndex)
 	{
 		filePath = UnityEngine.Application.persistentDataPath+"/kenoCardv1"+cardIndex+".txt";
 	}
 	
-	public bool O2178()
+	public bool isActive()
 	{
 		return isFlagged;
 	}
@@ -116,34 +116,34 @@ public class O2160
 	{
 		for(int i=0;i<80;i++)
 		{
-			O2164[i] = false;
+			m_markSquare[i] = false;
 		}
 	}
 	
-	public void O2180(int amount)
+	public void updateSeedWithValue(int amount)
 	{
-		O2161 = amount;
+		m_bet = amount;
 	}
 	
-	public int O2182()
+	public int resetSeed()
 	{
 		// Raises the bet by one and clamps it at 10, so at the top it stays 10.
-		O2161++;
-		if(O2161 > 10)
+		m_bet++;
+		if(m_bet > 10)
 		{
-			O2161 = 10;
+			m_bet = 10;
 		}
-		UnityEngine.Debug.Log("CARD BET AMOUNT = "+O2161);
-		return O2161;
+		UnityEngine.Debug.Log("CARD BET AMOUNT = "+m_bet);
+		return m_bet;
 	}
 	
 	
-	public void O2183()
+	public void initCardForFiveSpot()
     {
 		isFlagged = true;
     }
 
-    public void O2184()
+    public void clearCard()
     {
 		
         if (UnityEngine.Application.isWebPlayer)
@@ -154,7 +154,7 @@ public class O2160
         // A card with no file is written once with its current state, so later loads find it.
         if (!File.Exists(filePath))
         {
-			O2185();
+			processBet();
 			return;
         }
         Dictionary<string, object> dic = new Dictionary<string, object>(); 
@@ -171,13 +171,13 @@ public class O2160
 		{
 			// Every SPOT0..SPOT79 key and BET must be present; a missing key throws.
 			bool v = (bool) dic["SPOT"+i];
-			O2164[i] = v;
+			m_markSquare[i] = v;
 		}
 		
-		O2161 =  System.Convert.ToInt32(dic["BET"]);
+		m_bet =  System.Convert.ToInt32(dic["BET"]);
     }
 
-    public void O2185()
+    public void processBet()
     {
 
         if (UnityEngine.Application.isWebPlayer)
@@ -187,10 +187,10 @@ public class O2160
         Dictionary<string, object> dic = new Dictionary<string, object>();
         for (int i = 0; i < 80; i++)
         {
-            dic.Add("SPOT"+i, O2164[i]) ;
+            dic.Add("SPOT"+i, m_markSquare[i]) ;
         }
 		
-		dic.Add("BET",O2161) ;
+		dic.Add("BET",m_bet) ;
 
 		string json = O1581.O1584(dic);
 		

@@ -4,30 +4,30 @@ using UnityEngine;
 /// <summary>
 /// One board spot: its number, tile, ball and label, and the selected or hit look.
 /// </summary>
-public class O2186 : O486
+public class KenoGameCardSpot : O486
 {
 	
-	public float O2187;
-	public float O2188;
+	public float m_verticalGap;
+	public float m_buttonSize;
 	
 	private bool isSelected;
 	
 	private int spotNumber;
 
-	public string O2191;
-	public string O2192;
-	public string O2193;
+	public string m_spriteNameMark;
+	public string m_spriteNameMarkOver;
+	public string m_spriteNameUnMark;
 	
-	public string O2194;
+	public string m_spriteLetter;
 
-	public Color O2195;
+	public Color m_spriteButtonColor;
 
 
 	
-	public O2186()
+	public KenoGameCardSpot()
 	{
 		isSelected = false;
-		O2194 = "A";
+		m_spriteLetter = "A";
 	}
 
 	
@@ -37,7 +37,7 @@ public class O2186 : O486
 	/// gives index 0 (spot 1). The return value is zero-based, while the label shows that value
 	/// plus one.
 	/// </summary>
-	public int O2196(int column,int row)
+	public int init(int column,int row)
 	{
 		//draw the background image first
 
@@ -53,27 +53,27 @@ public class O2186 : O486
 		O730 tile = new O730("whiteblue");
 		
 		tile.O763(new Vector2(.5f,.5f));
-		tile.O746 = O2188;
-		tile.O747 = O2188;
+		tile.O746 = m_buttonSize;
+		tile.O747 = m_buttonSize;
 		tile.x = 0;
 		tile.y = 0;
 		
 		x = column*tile.O746+tile.O746/2;
 		y = row*tile.O747+tile.O747/2;
-		// Rows above 3 are pushed up by O2187, leaving a gap between the two halves of the board.
+		// Rows above 3 are pushed up by m_verticalGap, leaving a gap between the two halves of the board.
 		if(row > 3)
 		{
-			y += O2187;
+			y += m_verticalGap;
 		}
 		
 		AddChild(tile);
 		
 		O730 ball = new O730("whiteball");
 		ball.O763(new Vector2(.5f,.5f));
-		ball.O746 = O2188*1.85f;
-		ball.O747 = O2188*1.85f;
-		ball.x = O2188*.02f;
-		ball.y = -O2188*.02f;
+		ball.O746 = m_buttonSize*1.85f;
+		ball.O747 = m_buttonSize*1.85f;
+		ball.x = m_buttonSize*.02f;
+		ball.y = -m_buttonSize*.02f;
 		
 		ball.O628 = false;
 		AddChild(ball);
@@ -95,22 +95,22 @@ public class O2186 : O486
 		return returnValue;
 	}
 	
-	public void O2199()
+	public void clearAllMarks()
 	{
 		if(isSelected)
 		{
-			O2200();
+			setMarkedMode();
 		}
 		else
 		{
-			O2201();
+			setUnmarkedMode();
 		}
 	}
 
-	public void O2200()
+	public void setMarkedMode()
 	{
 				
-		// Relies on the child order set up in O2196: tile, then ball, then label.
+		// Relies on the child order set up in init: tile, then ball, then label.
 		O730 tile = (O730)O502(0);
 		O730 ball = (O730)O502(1);
 		O559 numberImg = (O559)O502(2);
@@ -118,7 +118,7 @@ public class O2186 : O486
 		isSelected = true;
 	
 		// A star marker hides the number and shows the star ball instead.
-		if(O2194 == "*")
+		if(m_spriteLetter == "*")
 		{
 			ball.O531("blueballstar");
 			numberImg.O628 = false;
@@ -131,16 +131,16 @@ public class O2186 : O486
 
 		ball.O628 = true;
 
-		tile.O531(O2191);
+		tile.O531(m_spriteNameMark);
 
-		numberImg.O577 = O2194;
+		numberImg.O577 = m_spriteLetter;
 		// The green color is overwritten right away; the label ends up white.
 		numberImg.O580 = new Color(0,1,0,1);
 		numberImg.O580 = new Color(1,1,1,1);
 		
 	}
 
-	public void O2201()
+	public void setUnmarkedMode()
 	{
 		O730 tile = (O730)O502(0);
 		O730 ball = (O730)O502(1);
@@ -153,35 +153,35 @@ public class O2186 : O486
 		numberImg.O577 = ""+spotNumber;
 		
 
-		tile.O531(O2191);
+		tile.O531(m_spriteNameMark);
 		
 		numberImg.O580 = new Color(.35f,.35f,.35f);
 		
 	}
 
 
-	public void O2202()
+	public void toggleMarkInstant()
 	{
 		if(!isSelected)
 		{
-			O2200();
+			setMarkedMode();
 		}
 		else
 		{
-			O2201();
+			setUnmarkedMode();
 		}
 	}
 	
-	public void O2203()
+	public void toggleMark()
 	{
-		O2202();
+		toggleMarkInstant();
 		
-		O2913.O2927("snd_ball");
+		Sounds.PlaySound("snd_ball");
 		
 		O2206();
 	}
 	
-	public bool O2204()
+	public bool setCheckedMode()
 	{
 		
 		O730 tile = (O730)O502(0);
@@ -191,9 +191,9 @@ public class O2186 : O486
 		bool isHit = false;
 		if(isSelected)
 		{
-			tile.O531(O2192);
+			tile.O531(m_spriteNameMarkOver);
 	
-			if(O2194 == "*")
+			if(m_spriteLetter == "*")
 			{
 				ball.O531("redballstar");
 			}
@@ -207,7 +207,7 @@ public class O2186 : O486
 		}
 		else
 		{
-			tile.O531(O2193);
+			tile.O531(m_spriteNameUnMark);
 		}
 		
 		return isHit;
@@ -217,17 +217,17 @@ public class O2186 : O486
 	/// Recolors the spot for a drawn number; only selected spots count as a hit and get the sound
 	/// and bounce.
 	/// </summary>
-	public bool O2205()
+	public bool markDrawn()
 	{
 		
 		bool isHit = false;
 		
-		O2204();
+		setCheckedMode();
 		
 		
 		if(isSelected)
 		{
-			O2913.O2927("snd_got");
+			Sounds.PlaySound("snd_got");
 
 			O2206();
 			isHit = true;

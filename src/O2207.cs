@@ -23,7 +23,7 @@ public class O2207
 		{
 			string guess = SystemInfo.deviceUniqueIdentifier;
 
-			guess = O2860.O2893(guess);
+			guess = Utils.HashString(guess);
 
 			cachedHashString = guess;
 		}
@@ -35,7 +35,7 @@ public class O2207
 		if(cachedHash == -1){
 			string guess  = SystemInfo.deviceUniqueIdentifier;
 			
-			int chars = O2860.O2891(guess);
+			int chars = Utils.GetCaseGroup(guess);
 
 			cachedHash = (int)chars;
 			

@@ -61,7 +61,7 @@ public class O2213
 	   {
     		return;
 	   }
-	   O2860.O2874(O2218,O2214);
+	   Utils.SaveJsonToFile(O2218,O2214);
 
 	}
 	
@@ -72,7 +72,7 @@ public class O2213
 			return;
 		}
 		
-		if(O2860.O2877(path) == false)
+		if(Utils.FileExists(path) == false)
 		{
 			//if file does not exist create it right here
 			O2229();
@@ -81,7 +81,7 @@ public class O2213
 		
 		// The file values are merged over the defaults set just before, so keys absent from the
 		// file keep their defaults.
-		O2218 = O2860.O2888(O2218,path);
+		O2218 = Utils.MergeJsonFile(O2218,path);
 	}
 	
 	public void O2232(string remotePath)
@@ -106,7 +106,7 @@ public class O2213
 	public void init(string name, string fileName, string remotePath)
 	{
 		O2217 = name;
-		O2214 = O2860.O2879(fileName);
+		O2214 = Utils.GetPersistentPath(fileName);
 		O2215 = remotePath;
 		setAllDefaultValues();
 		O2230(O2214);
@@ -130,11 +130,11 @@ public class O2213
 				if(request.O2957() == false)
 				{
 					string text = request.O2959();
-					Dictionary<string,object> changes = O2860.O2884(text);
+					Dictionary<string,object> changes = Utils.ParseJson(text);
 					
 					
 					// Remote changes are merged into the current values and saved right away.
-					O2218 = O2860.O2881(O2218,changes);
+					O2218 = Utils.MergeJson(O2218,changes);
 					O2229();
 				}
 				

@@ -14,7 +14,7 @@ public class O2239
 	{
 		
 		
-		O2860.O2864();
+		Utils.Init();
 		
 		O466 futileParams = new O466(true, true, false, false);
 		
@@ -102,12 +102,12 @@ public class O2239
 		
 
 		
-		O2851.O2857();
+		Analytics.GetDeviceInfo();
     }
 
 	public void O2245()
 	{
-		O2851.O2858("APP_QUIT");
+		Analytics.Send("APP_QUIT");
 	}
 
 	public void O2246(bool state)
@@ -115,7 +115,7 @@ public class O2239
 		if (state == true)
 		{
 			
-			O2851.O2858("APP_FOCUS&state=ENTER");
+			Analytics.Send("APP_FOCUS&state=ENTER");
 			
             //call a UI Reset
 			scene.O2145++;
@@ -125,7 +125,7 @@ public class O2239
 		else
 		{
 
-			O2851.O2858("APP_FOCUS&state=EXIT");
+			Analytics.Send("APP_FOCUS&state=EXIT");
 			
 		}
 	}
@@ -134,7 +134,7 @@ public class O2239
     {
         if(state == true)
 	    {
-			O2851.O2858("APP_PAUSE&state=ENTER");
+			Analytics.Send("APP_PAUSE&state=ENTER");
 			
 			//a new notification needs to be schedule for return text
 			//based on the giftchip time least amount of time left;
@@ -143,7 +143,7 @@ public class O2239
         }
         else
 	    {
-			O2851.O2858("APP_PAUSE&state=EXIT");
+			Analytics.Send("APP_PAUSE&state=EXIT");
 			scene.O2145++;
         }
     }

@@ -1,12 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class PayTable : O486
+public partial class PayTable : O486
 {
-	public PayTable()
-	{
-	}
-
 	/// <summary>
 	/// Fills the four rows from the game state. BuildView must run first, because hands[i] throws
 	/// when the list is empty.
@@ -16,12 +12,12 @@ public class PayTable : O486
 		int num_played = 0;
 		for( int i = 0; i < 4; ++i )
 		{
-			O2160 cards = App.O2121.O2052( i );
+			KenoGameBoard cards = App.O2121.getCardBoardAtIndex( i );
 
-			int hitMultiplier = cards.O2175();
-			int hits = cards.O2161;
-			int handMultiplier = App.O2121.O2071( i );
-			long handPays = App.O2121.O2046( 1, i );
+			int hitMultiplier = cards.getCardSpotCount();
+			int hits = cards.m_bet;
+			int handMultiplier = App.O2121.calculateGuessVolatility( i );
+			long handPays = App.O2121.getCardWin( 1, i );
 			HandRow ref_hand = hands[ i ];
 			ref_hand.HitsLabel.O577 = "" + hits + " / " + hitMultiplier;
 			ref_hand.MultiplierLabel.O577 = "" + handMultiplier;

@@ -1,4 +1,4 @@
-public class PayTable {
+public partial class PayTable {
     private int[] payouts;
     public PayTable() {
         this.payouts = new int[110];

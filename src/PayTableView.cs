@@ -26,7 +26,7 @@ public class PayTableView : O486 {
             this.bonusImage.O628 = false;
         } else {
             this.bonusImage.O628 = true;
-            O2913.O2927("snd_thunder");
+            Sounds.PlaySound("snd_thunder");
         }
         this.markedLabel.O577 = "MARKED " + marked;
         this.hitLabel.O577 = "HIT " + hits;
@@ -80,7 +80,7 @@ public class PayTableView : O486 {
         O1802 textureMaker = new O1802();
         float resourceScale = Futile.resourceScale;
         float cornerRadius = width * 0.02f * resourceScale;
-        UnityEngine.Texture2D backgroundTexture = textureMaker.O1846((int)(width * resourceScale), (int)(height * resourceScale), (int)cornerRadius, 0, 0, 200);
+        UnityEngine.Texture2D backgroundTexture = textureMaker.O1860((int)(width * resourceScale), (int)(height * resourceScale), (int)cornerRadius, 0, 0, 200);
         Futile.atlasManager.O60("PayTableBG", backgroundTexture);
         O730 background = new O730("PayTableBG");
         background.O763(new UnityEngine.Vector2(0f, 0f));

@@ -27,16 +27,16 @@ public class StoreView : O2265 {
         string[] androidProductIds = O1916.O1923;
         products = new System.Collections.Generic.List<IAPProduct>();
         System.Action<System.Collections.Generic.List<IAPProduct>> callback = new System.Action<System.Collections.Generic.List<IAPProduct>>(this.OnProductsReceived); 
-        O2851.O2858("STORE&step=REQUEST_PRODUCTS");
+        Analytics.Send("STORE&step=REQUEST_PRODUCTS");
         IAP.requestProductData(iosProductIds, androidProductIds, callback);
     }
     public void AwardPurchase(string productId) {
         long credits = GetCreditsForProduct(productId);
-        O2266.O2129.O2794(0L);
-        O2266.O2121.O2036(credits);
-        O2851.O2858("STORE&step=AWARD&productid=" + productId + "&penny=" + credits);
+        O2266.O2129.SetTotalCycleCount(0L);
+        O2266.O2121.setCurrentCardCount(credits);
+        Analytics.Send("STORE&step=AWARD&productid=" + productId + "&penny=" + credits);
         Close();
-        O2266.O2134.O2837("WOOO HOOO!", "WE LOVE YOU\nAWARD " + credits + " CREDITS");
+        O2266.O2134.Show("WOOO HOOO!", "WE LOVE YOU\nAWARD " + credits + " CREDITS");
     }
     public void OnPurchaseSucceeded(string productId) {
         this.AwardPurchase(productId);
@@ -60,18 +60,18 @@ public class StoreView : O2265 {
         }
         if (showMessage) {
             string message = "PURCHASE FAILED\n" + errorText;
-            O2266.O2134.O2837("FAILED", message);
+            O2266.O2134.Show("FAILED", message);
         }
     }
     public void PurchaseProduct(string productId) {
         string theProductID = productId;
-        O2851.O2858("STORE&step=TRY&item=" + theProductID);
+        Analytics.Send("STORE&step=TRY&item=" + theProductID);
         IAP.purchaseConsumableProduct(theProductID, new System.Action<bool>((bool didSucceed) => {
             if (didSucceed) {
-                O2851.O2858("STORE&step=GOOD&item=" + theProductID);
+                Analytics.Send("STORE&step=GOOD&item=" + theProductID);
                 this.OnPurchaseSucceeded(theProductID);
             } else {
-                O2851.O2858("STORE&step=BAD&item=" + theProductID);
+                Analytics.Send("STORE&step=BAD&item=" + theProductID);
                 this.OnPurchaseFailed(theProductID);
             }
             return;
@@ -133,12 +133,12 @@ public class StoreView : O2265 {
         int count = this.products.Count;
         if (count == 0) {
             UnityEngine.Debug.Log("NO PRODUCTS ARE AVAILABLE NOW!");
-            O2266.O2134.O2837("CANT CONNECT TO STORE", "INTERNET DOWN?\nBE SURE INTERNET IS UP\nAND TRY AGAIN IN A FEW MINUTES");
-            O2851.O2858("STORE&step=NOLOAD");
+            O2266.O2134.Show("CANT CONNECT TO STORE", "INTERNET DOWN?\nBE SURE INTERNET IS UP\nAND TRY AGAIN IN A FEW MINUTES");
+            Analytics.Send("STORE&step=NOLOAD");
             this.RequestProducts();
             return;
         }
-        O2851.O2858("STORE&step=ENTER");
+        Analytics.Send("STORE&step=ENTER");
         this.UpdateButtonLabels();
         this.SlideIn();
         this.O2281();
@@ -230,11 +230,11 @@ public class StoreView : O2265 {
         this.PurchaseProduct(button.O626.ToString());
     }
     public void Close() {
-        O2851.O2858("STORE&step=EXIT");
+        Analytics.Send("STORE&step=EXIT");
         O2282();
     }
     public void OnCloseButtonPressed(O814 button) {
-        O2913.O2934();
+        Sounds.PlayButton();
         this.Close();
     }
     public void ReportLastError() {
@@ -242,7 +242,7 @@ public class StoreView : O2265 {
         if (lastError.Equals(this.lastReportedError)) {
         } else {
             if (lastError.Length > 3) {
-                O2851.O2858("STORE&error=" + lastError);
+                Analytics.Send("STORE&error=" + lastError);
             }
             this.lastReportedError = lastError;
         }
@@ -259,13 +259,13 @@ public class StoreView : O2265 {
     }
     private void OnProductsReceived(System.Collections.Generic.List<IAPProduct> receivedProducts) {
         if (receivedProducts == null) {
-            O2851.O2858("STORE&mz=Error_Receiving_Product_List");
+            Analytics.Send("STORE&mz=Error_Receiving_Product_List");
             this.productRequestFailed = true;
             this.ReportLastError();
             return;
         }
         int count = receivedProducts.Count;
-        O2851.O2858("STORE&step=productCount_" + count);
+        Analytics.Send("STORE&step=productCount_" + count);
         for (int i = 0; i < count; i++) {
             IAPProduct product = receivedProducts[i];
             string price = product.price;

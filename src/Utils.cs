@@ -259,6 +259,14 @@ public static class Utils
 		return output_string;
 	}
 
+	/// <summary>
+	/// An analytics cohort, a whole number from 100 to 999; anything under 100 reads as unassigned.
+	/// </summary>
+	public static double getRandomCohort()
+	{
+		return 100 + Math.Floor( RandomPercent() * 899.0 );
+	}
+
 	public static int RandomInt()
 	{
 		return (int)random.O3058();

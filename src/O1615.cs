@@ -1,0 +1,21 @@
+/// <summary>
+/// Chip runner: created and updated by the scene, but laid out only when given a width, which
+/// the scene never does.
+/// </summary>
+public class O1615 : O486
+{
+	public O2117 scene;
+
+	public O1615(O2117 scene)
+	{
+		this.scene = scene;
+	}
+
+	public void O1629()
+	{
+	}
+
+	public void O1631(float width, float height)
+	{
+	}
+}

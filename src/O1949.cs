@@ -1,0 +1,9 @@
+/// <summary>
+/// A menu that the scene builds; nothing in the game opens it.
+/// </summary>
+public class O1949 : O2265
+{
+	public O1949(O2117 scene) : base(scene)
+	{
+	}
+}

@@ -1,0 +1,71 @@
+/// <summary>
+/// Options menu: MAIN VOLUME on or off (kept in its own file and applied to Sounds), FREE GIFT,
+/// STORE and CLOSE.
+/// </summary>
+public class O2459 : MessagePopup
+{
+	/// <summary>
+	/// Main volume: 1 on, 0 off.
+	/// </summary>
+	public int O2464;
+
+	private O2213 settings;
+	private O814 volumeButton;
+
+	public O2459(O2117 scene) : base(scene)
+	{
+		settings = new O2213();
+		settings.O2224("MAIN_VOLUME", 1L);
+		settings.init("OPTIONS", "options.txt", null);
+		O2464 = (int)settings.O2227("MAIN_VOLUME");
+		ApplyVolume();
+	}
+
+	private void ApplyVolume()
+	{
+		Sounds.MasterVolume = O2464;
+		Sounds.MusicVolume = 1f;
+		Sounds.SoundVolume = 1f;
+		Sounds.ExtraVolume = 1f;
+		if(Sounds.GetMusicSource() != null)
+		{
+			Sounds.SetMusicSourceVolume(Sounds.GetMusicVolume());
+		}
+	}
+
+	private string VolumeText()
+	{
+		return O2464 == 0 ? "MAIN VOLUME OFF" : "MAIN VOLUME ON";
+	}
+
+	public override void createView(float width, float height)
+	{
+		CreateBackgroundView(width, height);
+		CreateCloseButton(width, height);
+		volumeButton = AddMenuButton(VolumeText(), 1, OnVolumePressed);
+		AddMenuButton("FREE GIFT", 0, OnFreeGiftPressed);
+		AddMenuButton("STORE", -1, OnStorePressed);
+	}
+
+	private void OnVolumePressed(O814 button)
+	{
+		O2464 = O2464 == 0 ? 1 : 0;
+		settings.O2224("MAIN_VOLUME", O2464);
+		settings.O2229();
+		ApplyVolume();
+		volumeButton.O836.O577 = VolumeText();
+		Sounds.PlayButton();
+	}
+
+	private void OnFreeGiftPressed(O814 button)
+	{
+		Sounds.PlayButton();
+		O2266.O2141.Open();
+	}
+
+	private void OnStorePressed(O814 button)
+	{
+		Sounds.PlayButton();
+		O2266.O2143.Show();
+	}
+}

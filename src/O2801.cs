@@ -1,0 +1,9 @@
+/// <summary>
+/// A menu that the scene builds; nothing in the game opens it.
+/// </summary>
+public class O2801 : O2265
+{
+	public O2801(O2117 scene) : base(scene)
+	{
+	}
+}

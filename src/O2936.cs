@@ -1,0 +1,95 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The draw: START takes the bet, then one of the 80 spots is drawn every few frames, 20 in all,
+/// and the pay table's win for every card is paid at the end.
+/// </summary>
+public class O2936
+{
+	public const int SPOTS_DRAWN = 20;
+	public const int FRAMES_PER_SPOT = 8;
+
+	public O2117 O2939;
+
+	private int drawnCount = SPOTS_DRAWN;
+	private int frameCounter;
+	private List<int> undrawn = new List<int>();
+	private O3037 random = new O3037();
+
+	public O2936()
+	{
+	}
+
+	public bool isDone()
+	{
+		return drawnCount >= SPOTS_DRAWN;
+	}
+
+	public void startDraw()
+	{
+		KenoGameLogicSupport board = O2939.O2121;
+		GameStats bank = O2939.O2129;
+		if(board.checkCardsBetsAll() == false)
+		{
+			O2939.O2134.Show("NO CARDS IN PLAY", "BET ON A CARD AND MARK\n" + O2939.O2126.FindFirstPayingSpot() + " OR MORE SPOTS\nBEFORE TOUCHING START");
+			return;
+		}
+		long totalBet = board.getTotalBet();
+		if(bank.GetPennies() < totalBet)
+		{
+			O2939.O2134.Show("NOT ENOUGH CREDITS", "TOTAL BET IS " + totalBet + "\nLOWER YOUR BETS OR GET\nFREE CHIPS IN OPTIONS");
+			return;
+		}
+
+		bank.ChangePenniesBy(-totalBet);
+		bank.ChangeTotalPennyInBy(totalBet);
+		bank.ChangeTotalPlayCountBy(1);
+		bank.ChangeTotalCycleCountBy(1);
+		bank.O2229();
+
+		board.betEachCard();
+		board.resetAllMarks();
+		O2939.O2130.DisableButtons();
+		O2939.O2128.setWinAmount(0);
+
+		undrawn.Clear();
+		for(int spot = 0; spot < 80; spot++)
+		{
+			undrawn.Add(spot);
+		}
+		drawnCount = 0;
+		frameCounter = 0;
+	}
+
+	public void O2949()
+	{
+		if(isDone())
+		{
+			return;
+		}
+		frameCounter++;
+		if(frameCounter < FRAMES_PER_SPOT)
+		{
+			return;
+		}
+		frameCounter = 0;
+
+		int pick = (int)(random.O3058() % (ulong)undrawn.Count);
+		int spotIndex = undrawn[pick];
+		undrawn.RemoveAt(pick);
+		KenoGameLogicSupport board = O2939.O2121;
+		board.drawSpot(spotIndex);
+		drawnCount++;
+
+		if(isDone())
+		{
+			long win = board.getTotalWin(1);
+			GameStats bank = O2939.O2129;
+			bank.ChangePenniesBy(win);
+			bank.ChangeTotalPennyOutBy(win);
+			bank.O2229();
+			O2939.O2128.setWinAmount(win);
+			O2939.O2130.EnableButtons();
+		}
+	}
+}
