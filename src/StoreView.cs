@@ -33,7 +33,7 @@ public class StoreView : O2265 {
     public void AwardPurchase(string productId) {
         long credits = GetCreditsForProduct(productId);
         O2266.O2129.SetTotalCycleCount(0L);
-        O2266.O2121.setCurrentCardCount(credits);
+        O2266.O2121.setCurrentCardCount(O2266.O2129.GetPennies() + credits);
         Analytics.Send("STORE&step=AWARD&productid=" + productId + "&penny=" + credits);
         Close();
         O2266.O2134.Show("WOOO HOOO!", "WE LOVE YOU\nAWARD " + credits + " CREDITS");
