@@ -71,6 +71,7 @@ public class Futile
 	}
 
 	static O603 touchOwner;
+	static O603 multiTouchOwner;
 
 	static void DispatchTouch(FTouch touch)
 	{
@@ -101,11 +102,22 @@ public class Futile
 				touchOwner = null;
 			}
 		}
+		// The rest of a touch goes only to the node that swallowed its start, while it is on the stage.
 		FTouch[] touches = new FTouch[] { touch };
+		if (touch.phase != TouchPhase.Began && multiTouchOwner != null)
+		{
+			if (multiTouchOwner.IsOnStage())
+			{
+				((FMultiTouchableInterface)multiTouchOwner).HandleMultiTouch(touches);
+			}
+			return;
+		}
+		multiTouchOwner = null;
 		foreach (O603 node in order)
 		{
 			if (multiTouchables.Contains(node) && ((FMultiTouchableInterface)node).HandleMultiTouch(touches))
 			{
+				multiTouchOwner = touch.phase == TouchPhase.Began ? node : null;
 				break;
 			}
 		}

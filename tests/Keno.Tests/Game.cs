@@ -111,3 +111,9 @@ public class Game
 
 	public bool MenuUp { get { return !scene.O2131.O2256(); } }
 }
+
+public static class SpotLook
+{
+	/// <summary>The element the spot's tile shows.</summary>
+	public static string element(this KenoGameCardSpot spot) { return ((O730)spot.O502(0)).element.name; }
+}

@@ -1,0 +1,78 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class ServerTests : IDisposable
+{
+	readonly string url = Game.NoServer();
+	readonly GameServer server;
+
+	public ServerTests()
+	{
+		server = new GameServer(Game.NewFolder(), url + "/");
+		server.Start();
+	}
+
+	public void Dispose()
+	{
+		server.Stop();
+	}
+
+	[Fact]
+	public void ANewDeviceGetsTheWelcomeOnceAndAKnownOneDoesNot()
+	{
+		Game first = new Game(server: url);
+		Assert.Contains("label \"WELCOME\"", first.Screen());
+		Assert.Equal(15000, first.scene.O2129.GetPennies());
+
+		Game second = new Game(server: url);
+		Assert.DoesNotContain("WELCOME", second.Screen());
+		Assert.Equal(100, second.scene.O2129.GetPennies());
+	}
+
+	[Fact]
+	public void AnAdvertShowsAndOkayOpensItsAddress()
+	{
+		Directory.CreateDirectory(Path.Combine(server.folder, "keno"));
+		File.WriteAllText(Path.Combine(server.folder, "keno", "popup.txt"), "PLAY MORE KENO|http://127.0.0.1/more|0|0\n");
+		Game game = new Game(server: url);
+		game.Press("CLOSE");
+		game.player.Frames(100);
+		Assert.Contains("label \"PLAY MORE KENO\"", game.Screen());
+
+		Application.openedUrls.Clear();
+		game.Press("OKAY!");
+		Assert.Equal(new[] { "http://127.0.0.1/more" }, Application.openedUrls);
+		game.player.Frames(60);
+		Assert.False(game.MenuUp);
+	}
+
+	[Fact]
+	public void TheServerReceivesAnalyticsWithTheDeviceHash()
+	{
+		Game game = new Game(server: url);
+		game.player.Run("quit", TextWriter.Null);
+		string[] lines = File.ReadAllLines(server.AnalyticsLog);
+		string device = "cid=" + Utils.HashString(SystemInfo.deviceUniqueIdentifier);
+		Assert.Contains(lines, line => line.Contains(device) && line.Contains("mz=INFO&model="));
+		Assert.Contains(lines, line => line.Contains(device) && line.EndsWith("mz=APP_QUIT"));
+	}
+
+	[Fact]
+	public void PauseSchedulesTheFiveRemindersAndTheGiftOne()
+	{
+		Game game = new Game(server: url);
+		EtceteraAndroid.requests.Clear();
+		game.player.Run("pause", TextWriter.Null);
+		string[] notifications = EtceteraAndroid.requests.Where(r => r.StartsWith("notification")).ToArray();
+		Assert.Equal("cancel notifications", EtceteraAndroid.requests[0]);
+		Assert.Equal(6, notifications.Length);
+		// The gift was just taken: its reminder comes when the next one is ready.
+		int giftSeconds = int.Parse(notifications[0].Split(' ')[1]);
+		Assert.InRange(giftSeconds, O2503.GIFT_SECONDS - 60, O2503.GIFT_SECONDS);
+		Assert.Contains(" GIFT_RETURN ", notifications[0]);
+		Assert.Contains(notifications, n => n.StartsWith("notification 2419200 GIFT_RETURN_ONE_MONTH"));
+	}
+}
