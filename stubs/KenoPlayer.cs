@@ -58,7 +58,7 @@ public class KenoPlayer
 		return new Vector2(stagePoint.x + Futile.screen.O381 / 2f, stagePoint.y + Futile.screen.O382 / 2f);
 	}
 
-	/// <summary>What a player would see: visible texts and buttons, top-most last, then what the
+	/// <summary>What a player would see: visible sprites, texts and buttons, top-most last, then what the
 	/// sound and device stand-ins received since the last call.</summary>
 	public string Screen()
 	{
@@ -66,13 +66,21 @@ public class KenoPlayer
 		foreach (O603 node in Futile.DrawOrder())
 		{
 			O559 label = node as O559;
-			if (label == null || label.O577.Length == 0 || node.ConcatenatedAlpha() <= 0f)
+			O730 sprite = node as O730;
+			if (node.ConcatenatedAlpha() <= 0f || node.container is O814 && sprite != null)
 			{
 				continue;
 			}
 			Vector2 at = ScreenPosition(node);
-			string kind = node.container is O814 ? "button" : "label";
-			text.AppendLine(string.Format(CultureInfo.InvariantCulture, "{0} \"{1}\" {2:0},{3:0}", kind, label.O577.Replace("\n", "\\n"), at.x, at.y));
+			if (sprite != null)
+			{
+				text.AppendLine(string.Format(CultureInfo.InvariantCulture, "sprite {0} {1:0},{2:0}", sprite.element.name, at.x, at.y));
+			}
+			else if (label != null && label.O577.Length > 0)
+			{
+				string kind = node.container is O814 ? "button" : "label";
+				text.AppendLine(string.Format(CultureInfo.InvariantCulture, "{0} \"{1}\" {2:0},{3:0}", kind, label.O577.Replace("\n", "\\n"), at.x, at.y));
+			}
 		}
 		foreach (string played in O1106.played)
 		{
