@@ -51,36 +51,36 @@ public class RoundTests
 		Assert.Contains("label \"CARDS PLAYED\"", game.Screen());
 	}
 
-	/// <summary>Clears every bet, then plays card A alone at the highest bet.</summary>
-	static int[] PlayCardA(Game game)
+	/// <summary>Presses START and waits out the draw; returns the drawn spots, which no longer show their usual tile.</summary>
+	static int[] Draw(Game game)
 	{
-		game.Press("CLEAR BETS");
-		game.OpenCard('A');
-		game.Press("MAX BET");
 		game.Press("START");
 		Assert.False(game.scene.O2122.isDone());
 		game.player.Frames(O2936.SPOTS_DRAWN * O2936.FRAMES_PER_SPOT + 10);
 		Assert.True(game.scene.O2122.isDone());
-		// A drawn spot no longer shows its card's tile.
 		return Enumerable.Range(0, 80).Where(i => game.Spot(i).element() != game.Spot(i).m_spriteNameMark).ToArray();
 	}
 
 	[Fact]
 	public void ARoundTakesTheBetAndPaysWhatThePayTableGives()
 	{
+		// Every card starts with a bet of 10 on its own spots.
 		Game game = new Game(credits: 1000);
-		int[] drawn = PlayCardA(game);
+		int[] drawn = Draw(game);
 
-		KenoGameBoard card = game.Card(0);
 		Assert.Equal(20, drawn.Length);
-		int hits = drawn.Count(card.isSpotInBoard);
-		long win = new PayTable().GetPayout(card.getCardSpotCount(), hits) * 10;
-		Assert.Equal(1000 - 10 + win, game.scene.O2129.GetPennies());
+		long win = 0;
+		for (int i = 0; i < 20; i++)
+		{
+			KenoGameBoard card = game.Card(i);
+			win += new PayTable().GetPayout(card.getCardSpotCount(), drawn.Count(card.isSpotInBoard)) * card.m_bet;
+		}
+		Assert.Equal(1000 - 200 + win, game.scene.O2129.GetPennies());
 		Assert.Equal(1, game.scene.O2129.GetTotalPlayCount());
 		game.player.Frames(200);
 		string screen = game.Screen();
 		Assert.Contains("label \"WIN " + win + "\"", screen);
-		Assert.Contains("label \"CREDITS " + (1000 - 10 + win) + "\"", screen);
+		Assert.Contains("label \"CREDITS " + (1000 - 200 + win) + "\"", screen);
 		Assert.All(game.scene.O2130.O487.OfType<O814>(), b => Assert.True(b.O837));
 	}
 
@@ -95,7 +95,16 @@ public class RoundTests
 		Assert.Equal(100, game.scene.O2129.GetPennies());
 		game.Press("CLOSE");
 
+		// The only card with a bet has one spot, and the pay table pays from two.
 		game.Press("CLEAR BETS");
+		game.OpenCard('A');
+		game.Press("BET");
+		KenoGameBoard card = game.Card(0);
+		foreach (int spot in Enumerable.Range(0, 80).Where(card.isSpotInBoard).Skip(1).ToList())
+		{
+			game.TapSpot(spot);
+		}
+		Assert.Equal(1, card.getCardSpotCount());
 		game.Press("START");
 		Assert.Contains("NO CARDS IN PLAY", game.Screen());
 		Assert.True(game.scene.O2122.isDone());
@@ -106,7 +115,10 @@ public class RoundTests
 	public void CreditsAndCardsOutlastARestart()
 	{
 		Game game = new Game(credits: 1000);
-		PlayCardA(game);
+		game.Press("CLEAR BETS");
+		game.OpenCard('A');
+		game.Press("MAX BET");
+		Draw(game);
 		int[] spots = Enumerable.Range(0, 80).Where(game.Card(0).isSpotInBoard).ToArray();
 		long credits = game.scene.O2129.GetPennies();
 

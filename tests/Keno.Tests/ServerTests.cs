@@ -36,15 +36,18 @@ public class ServerTests : IDisposable
 	public void AnAdvertShowsAndOkayOpensItsAddress()
 	{
 		Directory.CreateDirectory(Path.Combine(server.folder, "keno"));
-		File.WriteAllText(Path.Combine(server.folder, "keno", "popup.txt"), "PLAY MORE KENO|http://127.0.0.1/more|0|0\n");
+		File.WriteAllText(Path.Combine(server.folder, "keno", "popup.txt"), "NOT AN ADVERT|http://127.0.0.1/bad\nPLAY MORE KENO|http://127.0.0.1/more|0|0\n");
 		Game game = new Game(server: url);
 		game.Press("CLOSE");
 		game.player.Frames(100);
 		Assert.Contains("label \"PLAY MORE KENO\"", game.Screen());
+		// Each showing halves the wait.
+		Assert.Equal(21600.0, Game.Field<O2213>(game.scene.O2142, "settings").O2222("TIME_TILL_SHOW"));
 
 		Application.openedUrls.Clear();
 		game.Press("OKAY!");
 		Assert.Equal(new[] { "http://127.0.0.1/more" }, Application.openedUrls);
+		Assert.Equal(43200.0, Game.Field<O2213>(game.scene.O2142, "settings").O2222("TIME_TILL_SHOW"));
 		game.player.Frames(60);
 		Assert.False(game.MenuUp);
 	}
