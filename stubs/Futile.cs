@@ -220,7 +220,6 @@ public class FAtlasManager
 
 public class FTouch
 {
-	public int fingerId;
 	public Vector2 position;
 	public TouchPhase phase;
 }
