@@ -110,14 +110,12 @@ public class CardSummaryView : O486 {
         this.cardsPlayedTitle.scale = this.rows[0].textScale;
         this.cardsPlayedTitle.x = this.rows[0].rowHeight;
         this.cardsPlayedTitle.y = 0f;
-        this.AddChild(this.cardsPlayedTitle);
         this.cardsPlayedCount = new O559("Helvetica", "3");
         this.cardsPlayedCount.O580 = new UnityEngine.Color(1f, 1f, 1f);
         this.cardsPlayedCount.O600(new UnityEngine.Vector2(1f, 0f));
         this.cardsPlayedCount.scale = this.rows[0].textScale;
         this.cardsPlayedCount.x = width - this.rows[0].rowHeight;
         this.cardsPlayedCount.y = 0f;
-        this.AddChild(this.cardsPlayedCount);
         this.bonusLabel = new O559("Helvetica", "BONUS XX");
         this.bonusLabel.O580 = new UnityEngine.Color(1f, 1f, 0f);
         this.bonusLabel.O600(new UnityEngine.Vector2(0.5f, 0.5f));

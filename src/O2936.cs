@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The draw: START takes the bet, then one of the 80 spots is drawn every few frames, 20 in all,
-/// and the pay table's win for every card is paid at the end.
+/// and the pay table's win for every card is paid at the end, after which the table shows the current card again.
 /// </summary>
 public class O2936
 {
@@ -84,6 +84,7 @@ public class O2936
 		if(isDone())
 		{
 			long win = board.getTotalWin(1);
+			board.updateBetDisplay();
 			GameStats bank = O2939.O2129;
 			bank.ChangePenniesBy(win);
 			bank.ChangeTotalPennyOutBy(win);

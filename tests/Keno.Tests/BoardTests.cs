@@ -14,7 +14,7 @@ public class BoardTests
 		{
 			Assert.Contains("button \"" + letter + "\"", screen);
 		}
-		Assert.Contains("label \"CARDS PLAYED\"", screen);
+		Assert.Contains("label \"MARKED\"", screen);
 		Assert.Contains("label \"SELECT A CARD OR TOUCH START\"", screen);
 		Assert.Contains("label \"CREDITS ", screen);
 		Assert.Equal(20, game.Board.getCurrentCard());

@@ -39,9 +39,9 @@ public class MenuTests
 		game.Press("COLLECT");
 		Assert.Equal(500 + O2503.GIFT_CREDITS, game.scene.O2129.GetPennies());
 
-		game.WriteJson("freegift.txt", "{\"LAST_GIFT_TIME\":" + (Utils.GetUnixTime() - O2503.GIFT_SECONDS + 60) + "}");
+		game.WriteJson("freegift.txt", "{\"LAST_GIFT_TIME\":" + (Utils.GetUnixTime() - 4 * 60 * 60 + 60) + "}");
 		Assert.False(new Game(game.folder, giftTaken: false).scene.O2141.O2522());
-		game.WriteJson("freegift.txt", "{\"LAST_GIFT_TIME\":" + (Utils.GetUnixTime() - O2503.GIFT_SECONDS - 1) + "}");
+		game.WriteJson("freegift.txt", "{\"LAST_GIFT_TIME\":" + (Utils.GetUnixTime() - 4 * 60 * 60 - 1) + "}");
 		Assert.True(new Game(game.folder, giftTaken: false).scene.O2141.O2522());
 	}
 

@@ -48,7 +48,7 @@ public class RoundTests
 		Assert.Equal(20, game.Board.getCurrentCard());
 		Assert.True(game.scene.O2127.O628);
 		Assert.False(game.scene.O2126.O628);
-		Assert.Contains("label \"CARDS PLAYED\"", game.Screen());
+		Assert.Contains("label \"MARKED\"", game.Screen());
 	}
 
 	/// <summary>Presses START and waits out the draw; returns the drawn spots, which no longer show their usual tile.</summary>
@@ -61,27 +61,44 @@ public class RoundTests
 		return Enumerable.Range(0, 80).Where(i => game.Spot(i).element() != game.Spot(i).m_spriteNameMark).ToArray();
 	}
 
+	/// <summary>The pay table's labels: those after its background and before the credit meter.</summary>
+	static string[] TableRows(string screen)
+	{
+		return screen.Split('\n').SkipWhile(line => !line.StartsWith("sprite PayTableBG")).TakeWhile(line => !line.StartsWith("label \"CREDITS")).Where(line => line.StartsWith("label")).ToArray();
+	}
+
 	[Fact]
 	public void ARoundTakesTheBetAndPaysWhatThePayTableGives()
 	{
-		// Every card starts with a bet of 10 on its own spots.
-		Game game = new Game(credits: 1000);
+		// Card B bets 2 on spots 1 and 2; no other card has a bet.
+		string folder = Game.NewFolder();
+		for (int i = 0; i < 20; i++)
+		{
+			Game.WriteCard(folder, i, i == 1 ? 2 : 0, i == 1 ? new[] { 0, 1 } : new[] { 79 });
+		}
+		Game game = new Game(folder, credits: 1000);
+		game.OpenCard('B');
+		string[] rows = TableRows(game.Screen());
+		// Two spots: one hit pays 1 and two hits pay 9, times the bet of 2.
+		Assert.Equal(new[] { "HITS", "WIN", "1", "2", "2", "18" }, rows.Select(line => line.Split('"')[1]));
 		int[] drawn = Draw(game);
 
 		Assert.Equal(20, drawn.Length);
-		long win = 0;
-		for (int i = 0; i < 20; i++)
-		{
-			KenoGameBoard card = game.Card(i);
-			win += new PayTable().GetPayout(card.getCardSpotCount(), drawn.Count(card.isSpotInBoard)) * card.m_bet;
-		}
-		Assert.Equal(1000 - 200 + win, game.scene.O2129.GetPennies());
+		int hits = drawn.Count(spot => spot < 2);
+		long win = new long[] { 0, 2, 18 }[hits];
+		Assert.Equal(1000 - 2 + win, game.scene.O2129.GetPennies());
 		Assert.Equal(1, game.scene.O2129.GetTotalPlayCount());
 		game.player.Frames(200);
 		string screen = game.Screen();
 		Assert.Contains("label \"WIN " + win + "\"", screen);
-		Assert.Contains("label \"CREDITS " + (1000 - 200 + win) + "\"", screen);
+		Assert.Contains("label \"CREDITS " + (1000 - 2 + win) + "\"", screen);
 		Assert.All(game.scene.O2130.O487.OfType<O814>(), b => Assert.True(b.O837));
+		// The table shows card B again, with the bar on the row that paid.
+		Assert.Equal(rows, TableRows(screen));
+		if (hits > 0)
+		{
+			Assert.Contains(screen.Split('\n'), line => line.StartsWith("sprite payTableBar_SMALL ") && line.EndsWith("," + rows[2 * hits].Split(',')[1]));
+		}
 	}
 
 	[Fact]

@@ -74,7 +74,7 @@ public class ServerTests : IDisposable
 		Assert.Equal(6, notifications.Length);
 		// The gift was just taken: its reminder comes when the next one is ready.
 		int giftSeconds = int.Parse(notifications[0].Split(' ')[1]);
-		Assert.InRange(giftSeconds, O2503.GIFT_SECONDS - 60, O2503.GIFT_SECONDS);
+		Assert.InRange(giftSeconds, 4 * 60 * 60 - 60, 4 * 60 * 60);
 		Assert.Contains(" GIFT_RETURN ", notifications[0]);
 		Assert.Contains(notifications, n => n.StartsWith("notification 2419200 GIFT_RETURN_ONE_MONTH"));
 	}
