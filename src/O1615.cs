@@ -4,11 +4,8 @@
 /// </summary>
 public class O1615 : O486
 {
-	public O2117 scene;
-
 	public O1615(O2117 scene)
 	{
-		this.scene = scene;
 	}
 
 	public void O1629()

@@ -14,7 +14,7 @@ public static class O1916
 			{
 				url = "http://127.0.0.1:8642";
 			}
-			return url.TrimEnd('/');
+			return url;
 		}
 	}
 

@@ -12,7 +12,7 @@ public class O2950
 
 	public bool O2956()
 	{
-		return www != null && www.isDone;
+		return www.isDone;
 	}
 
 	public bool O2957()

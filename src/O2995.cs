@@ -12,8 +12,8 @@ public class O2995
 
 	public O2995(int w, int h)
 	{
-		width = Math.Max(0, w);
-		height = Math.Max(0, h);
+		width = w;
+		height = h;
 		pixels = new byte[width * height * 4];
 	}
 

@@ -9,9 +9,9 @@ using UnityEngine;
 public class Futile
 {
 	public static Futile instance = new Futile();
-	public static FAtlasManager atlasManager = new FAtlasManager();
+	public static ImageAtlases atlasManager = new ImageAtlases();
 	public static O766 stage;
-	public static FScreen screen;
+	public static ScreenSize screen;
 	public static float resourceScale = 1f;
 	public static List<O603> updateListeners = new List<O603>();
 	public static List<O603> singleTouchables = new List<O603>();
@@ -20,23 +20,23 @@ public class Futile
 	public void Init(O466 futileParams)
 	{
 		float longest = Math.Max(UnityEngine.Screen.width, UnityEngine.Screen.height);
-		futileParams.levels.Sort((a, b) => a.maxLength.CompareTo(b.maxLength));
-		FResolutionLevel level = futileParams.levels[futileParams.levels.Count - 1];
-		foreach (FResolutionLevel candidate in futileParams.levels)
+		futileParams.levels.Sort((a, b) => a.longestSide.CompareTo(b.longestSide));
+		ScreenLevel level = futileParams.levels[futileParams.levels.Count - 1];
+		foreach (ScreenLevel candidate in futileParams.levels)
 		{
-			if (candidate.maxLength >= longest)
+			if (candidate.longestSide >= longest)
 			{
 				level = candidate;
 				break;
 			}
 		}
-		resourceScale = level.resourceScale;
-		screen = new FScreen();
+		resourceScale = level.imageScale;
+		screen = new ScreenSize();
 		screen.O385 = UnityEngine.Screen.width;
 		screen.O386 = UnityEngine.Screen.height;
-		screen.O381 = screen.O385 / level.displayScale;
-		screen.O382 = screen.O386 / level.displayScale;
-		atlasManager = new FAtlasManager();
+		screen.O381 = screen.O385 / level.pointScale;
+		screen.O382 = screen.O386 / level.pointScale;
+		atlasManager = new ImageAtlases();
 		updateListeners.Clear();
 		singleTouchables.Clear();
 		multiTouchables.Clear();
@@ -124,7 +124,7 @@ public class Futile
 	}
 }
 
-public class FScreen
+public class ScreenSize
 {
 	public float O381;
 	public float O382;
@@ -132,17 +132,17 @@ public class FScreen
 	public float O386;
 }
 
-public class FResolutionLevel
+/// <summary>The scales used on screens whose longest side is up to longestSide pixels.</summary>
+public class ScreenLevel
 {
-	public float maxLength;
-	public float displayScale;
-	public float resourceScale;
-	public string resourceSuffix;
+	public float longestSide;
+	public float pointScale;
+	public float imageScale;
 }
 
 public class O466
 {
-	public List<FResolutionLevel> levels = new List<FResolutionLevel>();
+	public List<ScreenLevel> levels = new List<ScreenLevel>();
 	public Vector2 O468 = new Vector2(0.5f, 0.5f);
 	public Color O475;
 
@@ -150,26 +150,26 @@ public class O466
 	{
 	}
 
-	public void O481(float maxLength, float displayScale, float resourceScale, string resourceSuffix)
+	public void O481(float longestSide, float pointScale, float imageScale, string scaleName)
 	{
-		levels.Add(new FResolutionLevel { maxLength = maxLength, displayScale = displayScale, resourceScale = resourceScale, resourceSuffix = resourceSuffix });
+		levels.Add(new ScreenLevel { longestSide = longestSide, pointScale = pointScale, imageScale = imageScale });
 	}
 }
 
-public class FAtlasElement
+public class AtlasImage
 {
 	public string name;
 	public float width;
 	public float height;
 }
 
-/// <summary>Elements by name, each with its size in points; fonts by name with their glyph cell.</summary>
-public class FAtlasManager
+/// <summary>Images by name, each with its size in points; fonts by name with their glyph cell.</summary>
+public class ImageAtlases
 {
-	public Dictionary<string, FAtlasElement> elements = new Dictionary<string, FAtlasElement>();
-	public Dictionary<string, FAtlasElement> fonts = new Dictionary<string, FAtlasElement>();
+	public Dictionary<string, AtlasImage> images = new Dictionary<string, AtlasImage>();
+	public Dictionary<string, AtlasImage> fonts = new Dictionary<string, AtlasImage>();
 
-	/// <summary>Loads Resources/NAME.txt: one element a line, "name width height".</summary>
+	/// <summary>Loads Resources/NAME.txt: one image a line, "name width height".</summary>
 	public void O73(string atlasName)
 	{
 		string path = Path.Combine(AppContext.BaseDirectory, "Resources", atlasName + ".txt");
@@ -178,43 +178,39 @@ public class FAtlasManager
 			string[] parts = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (parts.Length == 3 && !line.StartsWith("#"))
 			{
-				AddElement(parts[0], float.Parse(parts[1]), float.Parse(parts[2]));
+				AddImage(parts[0], float.Parse(parts[1]), float.Parse(parts[2]));
 			}
 		}
 	}
 
-	public void O87(string fontName, string elementName, string configPath, float offsetX, float offsetY)
+	public void O87(string font, string image, string dataFile, float shiftX, float shiftY)
 	{
-		fonts[fontName] = GetElement(elementName);
+		fonts[font] = GetImage(image);
 	}
 
 	public void O100()
 	{
-		UnityEngine.Debug.Log("ATLAS ELEMENTS: " + string.Join(", ", elements.Keys));
+		UnityEngine.Debug.Log("ATLAS IMAGES: " + string.Join(", ", images.Keys));
 	}
 
 	public void O60(string name, Texture2D texture)
 	{
-		AddElement(name, texture.width / Futile.resourceScale, texture.height / Futile.resourceScale);
+		AddImage(name, texture.width / Futile.resourceScale, texture.height / Futile.resourceScale);
 	}
 
 	public bool O58(string name)
 	{
-		return elements.ContainsKey(name);
+		return images.ContainsKey(name);
 	}
 
-	public FAtlasElement GetElement(string name)
+	public AtlasImage GetImage(string name)
 	{
-		if (!elements.ContainsKey(name))
-		{
-			throw new KeyNotFoundException("Couldn't find element named '" + name + "'");
-		}
-		return elements[name];
+		return images[name];
 	}
 
-	void AddElement(string name, float width, float height)
+	void AddImage(string name, float width, float height)
 	{
-		elements[name] = new FAtlasElement { name = name, width = width, height = height };
+		images[name] = new AtlasImage { name = name, width = width, height = height };
 	}
 }
 
@@ -422,31 +418,31 @@ public class O414
 
 public class O730 : O603
 {
-	public FAtlasElement element;
+	public AtlasImage image;
 	public Color O745 = new Color(1f, 1f, 1f);
 	public O414 O518;
 	public Vector2 anchor = new Vector2(0.5f, 0.5f);
 
-	public O730(string elementName)
+	public O730(string imageName)
 	{
-		O531(elementName);
+		O531(imageName);
 	}
 
-	public void O531(string elementName)
+	public void O531(string imageName)
 	{
-		element = Futile.atlasManager.GetElement(elementName);
+		image = Futile.atlasManager.GetImage(imageName);
 	}
 
 	public virtual float O746
 	{
-		get { return element.width * O630; }
-		set { O630 = value / element.width; }
+		get { return image.width * O630; }
+		set { O630 = value / image.width; }
 	}
 
 	public virtual float O747
 	{
-		get { return element.height * O631; }
-		set { O631 = value / element.height; }
+		get { return image.height * O631; }
+		set { O631 = value / image.height; }
 	}
 
 	public void O760(float anchorX, float anchorY)
@@ -462,7 +458,7 @@ public class O730 : O603
 	/// <summary>The sprite's own rectangle in its local space.</summary>
 	public virtual Rect LocalRect()
 	{
-		return new Rect(-anchor.x * element.width, -anchor.y * element.height, element.width, element.height);
+		return new Rect(-anchor.x * image.width, -anchor.y * image.height, image.width, image.height);
 	}
 }
 
@@ -472,7 +468,7 @@ public class O1073 : O730
 	float sliceWidth;
 	float sliceHeight;
 
-	public O1073(string elementName, float width, float height, float insetTop, float insetRight, float insetBottom, float insetLeft) : base(elementName)
+	public O1073(string imageName, float width, float height, float insetTop, float insetRight, float insetBottom, float insetLeft) : base(imageName)
 	{
 		sliceWidth = width;
 		sliceHeight = height;
@@ -505,10 +501,6 @@ public class O559 : O603
 
 	public O559(string fontName, string text)
 	{
-		if (!Futile.atlasManager.fonts.ContainsKey(fontName))
-		{
-			throw new KeyNotFoundException("Couldn't find font named '" + fontName + "'");
-		}
 		this.fontName = fontName;
 		this.text = text;
 	}
@@ -524,7 +516,7 @@ public class O559 : O603
 	{
 		get
 		{
-			FAtlasElement glyph = Futile.atlasManager.fonts[fontName];
+			AtlasImage glyph = Futile.atlasManager.fonts[fontName];
 			string[] lines = text.Split('\n');
 			int widest = 0;
 			foreach (string line in lines)
@@ -559,18 +551,18 @@ public class O814 : O486, FSingleTouchableInterface
 	public bool O837 = true;
 	public Color upColor = new Color(1f, 1f, 1f);
 	public Color downColor = new Color(1f, 1f, 1f);
-	string upElementName;
-	string downElementName;
+	string upImageName;
+	string downImageName;
 
-	public O814(string upElementName) : this(upElementName, upElementName)
+	public O814(string upImageName) : this(upImageName, upImageName)
 	{
 	}
 
-	public O814(string upElementName, string downElementName)
+	public O814(string upImageName, string downImageName)
 	{
-		this.upElementName = upElementName;
-		this.downElementName = downElementName;
-		O838 = new O730(upElementName);
+		this.upImageName = upImageName;
+		this.downImageName = downImageName;
+		O838 = new O730(upImageName);
 		AddChild(O838);
 		O664();
 	}
@@ -602,7 +594,7 @@ public class O814 : O486, FSingleTouchableInterface
 		{
 			return false;
 		}
-		O838.O531(downElementName);
+		O838.O531(downImageName);
 		O838.O745 = downColor;
 		if (SignalPress != null)
 		{
@@ -617,7 +609,7 @@ public class O814 : O486, FSingleTouchableInterface
 
 	public void HandleSingleTouchEnded(FTouch touch)
 	{
-		O838.O531(upElementName);
+		O838.O531(upImageName);
 		O838.O745 = upColor;
 		if (Contains(touch) && SignalRelease != null)
 		{
@@ -627,7 +619,7 @@ public class O814 : O486, FSingleTouchableInterface
 
 	public void HandleSingleTouchCanceled(FTouch touch)
 	{
-		O838.O531(upElementName);
+		O838.O531(upImageName);
 		O838.O745 = upColor;
 	}
 }
@@ -640,7 +632,7 @@ public static class O1106
 
 	public static AudioSource O1121(string file)
 	{
-		return new AudioSource { clip = file, volume = 1f };
+		return new AudioSource { volume = 1f };
 	}
 
 	public static void O1123(string file, float volume)
@@ -650,7 +642,7 @@ public static class O1106
 
 	public static void O1128(string file, float volume)
 	{
-		music = new AudioSource { clip = file, volume = volume };
+		music = new AudioSource { volume = volume };
 		played.Add("music " + file + " " + volume);
 	}
 

@@ -87,9 +87,9 @@ public static class O1581
 		{
 			writer.WriteBooleanValue((bool)value);
 		}
-		else if (value is double || value is float)
+		else if (value is double)
 		{
-			writer.WriteNumberValue(System.Convert.ToDouble(value));
+			writer.WriteNumberValue((double)value);
 		}
 		else if (value is IDictionary)
 		{

@@ -74,7 +74,7 @@ public class KenoPlayer
 			Vector2 at = ScreenPosition(node);
 			if (sprite != null)
 			{
-				text.AppendLine(string.Format(CultureInfo.InvariantCulture, "sprite {0} {1:0},{2:0}", sprite.element.name, at.x, at.y));
+				text.AppendLine(string.Format(CultureInfo.InvariantCulture, "sprite {0} {1:0},{2:0}", sprite.image.name, at.x, at.y));
 			}
 			else if (label != null && label.O577.Length > 0)
 			{

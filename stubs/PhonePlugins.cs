@@ -8,11 +8,8 @@ public static class EtceteraAndroid
 {
 	/// <summary>What the game asked for, oldest first: notifications, cancels, toasts, review prompts.</summary>
 	public static List<string> requests = new List<string>();
-	public static bool lowProfile;
-
-	public static void setSystemUiVisibilityToLowProfile(bool useLowProfile)
+	public static void setSystemUiVisibilityToLowProfile(bool dim)
 	{
-		lowProfile = useLowProfile;
 	}
 
 	public static void cancelAllNotifications()
@@ -20,21 +17,21 @@ public static class EtceteraAndroid
 		requests.Add("cancel notifications");
 	}
 
-	public static void scheduleNotification(long secondsFromNow, string title, string subtitle, string tickerText, string extraData)
+	public static void scheduleNotification(long seconds, string title, string text, string ticker, string tag)
 	{
-		requests.Add("notification " + secondsFromNow + " " + extraData + " " + title + ": " + subtitle);
+		requests.Add("notification " + seconds + " " + tag + " " + title + ": " + text);
 	}
 
-	public static void showToast(string text, bool useShortDuration)
+	public static void showToast(string text, bool brief)
 	{
 		requests.Add("toast " + text);
 	}
 
-	public static void askForReviewSetButtonTitles(string remindMeLaterTitle, string dontAskAgainTitle, string rateItTitle)
+	public static void askForReviewSetButtonTitles(string laterButton, string neverButton, string rateButton)
 	{
 	}
 
-	public static void askForReview(int launchesUntilPrompt, int hoursUntilFirstPrompt, int hoursBetweenPrompts, string title, string message, bool isAmazonAppStore)
+	public static void askForReview(int starts, int firstHours, int repeatHours, string title, string message, bool otherStore)
 	{
 		requests.Add("review prompt " + title);
 	}
@@ -55,34 +52,34 @@ public static class IAP
 	/// <summary>Only a test sets this: the billing service then answers paid.</summary>
 	public static bool answerPaid;
 
-	public static void init(string key)
+	public static void init(string storeKey)
 	{
 	}
 
-	public static void requestProductData(string[] iosProductIdentifiers, string[] androidSkus, Action<List<IAPProduct>> completionHandler)
+	public static void requestProductData(string[] iosProductIds, string[] androidProductIds, Action<List<IAPProduct>> callback)
 	{
 		List<IAPProduct> products = new List<IAPProduct>();
-		foreach (string sku in androidSkus)
+		foreach (string productId in androidProductIds)
 		{
-			products.Add(new IAPProduct { productId = sku, title = sku.Substring(sku.LastIndexOf('.') + 1), price = string.Empty, currencyCode = string.Empty, description = string.Empty });
+			products.Add(new IAPProduct { productId = productId, title = productId.Substring(productId.LastIndexOf('.') + 1), price = string.Empty, currencyCode = string.Empty, description = string.Empty });
 		}
-		completionHandler(products);
+		callback(products);
 	}
 
-	public static void purchaseConsumableProduct(string productId, Action<bool> completionHandler)
+	public static void purchaseConsumableProduct(string productId, Action<bool> callback)
 	{
 		if (answerPaid)
 		{
 			lastError = string.Empty;
-			completionHandler(true);
+			callback(true);
 			return;
 		}
 		lastError = "billing unavailable: " + productId + " was not paid";
-		completionHandler(false);
+		callback(false);
 	}
 
-	public static void restoreCompletedTransactions(Action<string> completionHandler)
+	public static void restoreCompletedTransactions(Action<string> callback)
 	{
-		completionHandler(string.Empty);
+		callback(string.Empty);
 	}
 }

@@ -37,9 +37,9 @@ namespace UnityEngine
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
 	}
 
-	public enum FilterMode { Point, Bilinear, Trilinear }
+	public enum FilterMode { Bilinear }
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Ended }
 
 	/// <summary>RGBA pixels, row by row from the bottom, four bytes a pixel.</summary>
 	public class Texture2D
@@ -52,19 +52,17 @@ namespace UnityEngine
 		{
 			this.width = width;
 			this.height = height;
-			pixels = new byte[Math.Max(0, width) * Math.Max(0, height) * 4];
+			pixels = new byte[width * height * 4];
 		}
 	}
 
 	public class Shader
 	{
-		public string name;
-		public static Shader Find(string name) { return new Shader { name = name }; }
+		public static Shader Find(string name) { return new Shader(); }
 	}
 
 	public class AudioSource
 	{
-		public string clip;
 		public float volume;
 	}
 
@@ -96,7 +94,7 @@ namespace UnityEngine
 		public static void OpenURL(string url) { openedUrls.Add(url); }
 	}
 
-	public enum DeviceType { Unknown, Handheld, Console, Desktop }
+	public enum DeviceType { Desktop }
 
 	/// <summary>Facts of the machine the game runs on.</summary>
 	public static class SystemInfo
@@ -176,7 +174,7 @@ namespace UnityEngine
 		public string error { get { return isDone ? failure : null; } }
 		public string text { get { return isDone && result != null ? result : string.Empty; } }
 
-		public static string EscapeURL(string s) { return Uri.EscapeDataString(s ?? string.Empty); }
+		public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
 
 		/// <summary>The host waits for the requests in flight before a frame, so a frame sees them finished.</summary>
 		public static void WaitForPending(TimeSpan limit)

@@ -114,6 +114,6 @@ public class Game
 
 public static class SpotLook
 {
-	/// <summary>The element the spot's tile shows.</summary>
-	public static string element(this KenoGameCardSpot spot) { return ((O730)spot.O502(0)).element.name; }
+	/// <summary>The image the spot's tile shows.</summary>
+	public static string image(this KenoGameCardSpot spot) { return ((O730)spot.O502(0)).image.name; }
 }

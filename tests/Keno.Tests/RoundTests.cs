@@ -58,7 +58,7 @@ public class RoundTests
 		Assert.False(game.scene.O2122.isDone());
 		game.player.Frames(O2936.SPOTS_DRAWN * O2936.FRAMES_PER_SPOT + 10);
 		Assert.True(game.scene.O2122.isDone());
-		return Enumerable.Range(0, 80).Where(i => game.Spot(i).element() != game.Spot(i).m_spriteNameMark).ToArray();
+		return Enumerable.Range(0, 80).Where(i => game.Spot(i).image() != game.Spot(i).m_spriteNameMark).ToArray();
 	}
 
 	/// <summary>The pay table's labels: those after its background and before the credit meter.</summary>
