@@ -8,6 +8,7 @@ public static class EtceteraAndroid
 {
 	/// <summary>What the game asked for, oldest first: notifications, cancels, toasts, review prompts.</summary>
 	public static List<string> requests = new List<string>();
+
 	public static void setSystemUiVisibilityToLowProfile(bool dim)
 	{
 	}
