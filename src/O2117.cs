@@ -139,6 +139,12 @@ public class O2117
 		O2129 = new GameStats();
 		O2129.init("PLAYER_DATA","playerData.txt",null);
 		
+        O2131 = new O2251();
+        O2131.O2257(O2118,O2119);
+		
+		O2134 = new MessagePopup(this);
+		O2134.createView(O2118,O2119);
+		
 		O2121 = new KenoGameLogicSupport(this);
 		O2121.init(gameBoardHeight,this);
 
@@ -216,12 +222,7 @@ public class O2117
         
         O2121.setCurrentCard(20);
         
-        O2131 = new O2251();
-        O2131.O2257(O2118,O2119);
         O2120.AddChild(O2131);
-		
-		O2134 = new MessagePopup(this);
-		O2134.createView(O2118,O2119);
 		
 		O2122 = new O2936();
 		O2122.O2939 = this;

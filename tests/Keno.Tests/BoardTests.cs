@@ -8,7 +8,12 @@ public class BoardTests
 	[Fact]
 	public void StartShowsTheOverview()
 	{
-		Game game = new Game();
+		// Card A was saved at bet 0 with no spots: its quick pick is refused with a message.
+		string folder = Game.NewFolder();
+		Game.WriteCard(folder, 0, 0);
+		Game game = new Game(folder);
+		Assert.True(game.MenuUp);
+		game.Press("CLOSE");
 		string screen = game.Screen();
 		foreach (char letter in "ABCDEFGHIJKLMNOPQRST")
 		{
