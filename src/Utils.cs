@@ -274,21 +274,19 @@ public static class Utils
 
 	public static void RandomizeList<T>( List<T> list )
 	{
-		// The comparer returns random answers and is inconsistent, so the shuffle is not uniform.
-		list.Sort( RandomComparison );
+		// Each item from the end swaps with a random one at or before it, so every order is
+		// equally likely.
+		for( int i = list.Count - 1; i > 0; i-- )
+		{
+			int j = (int)( random.O3058() % (ulong)( i + 1 ) );
+			T swap = list[ i ];
+			list[ i ] = list[ j ];
+			list[ j ] = swap;
+		}
 	}
 
 	public static void Randomize<T>( this List<T> list )
 	{
-		list.Sort( RandomComparison );
-	}
-
-	static int RandomComparison<T>( T a, T b )  // for randomizing a list
-	{
-		if( random.O3058() % 2 == 0 )
-		{
-			return -1;
-		}
-		return 1;
+		RandomizeList( list );
 	}
 }
