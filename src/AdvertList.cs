@@ -54,10 +54,8 @@ public class AdvertList
 			return null;
 		}
 
-		string data = Downloader.O2959();
-		// This parses again on every call without clearing the lists first, so entries pile up as
-		// duplicates.
-		ParseData( data );
+		// The first call parses the download once and releases the downloader.
+		ProcessDownload();
 
 		int count = messages.Count;
 		if( count == 0 )
@@ -92,7 +90,7 @@ public class AdvertList
 
 	public bool IsReady()
 	{
-		if( Downloader != null && Downloader.O2956() && Downloader.O2957() == false )
+		if( Downloader == null || ( Downloader.O2956() && Downloader.O2957() == false ) )
 		{
 			return true;
 		}
@@ -111,8 +109,7 @@ public class AdvertList
 					ParseData( data );
 				}
 
-				// The downloader is released after it finishes, and after that IsReady is always
-				// false.
+				// The downloader is released after it finishes; the lists keep what it held.
 				Downloader = null;
 			}
 		}

@@ -160,7 +160,7 @@ public class AdvertPopup : O2265
 
 	public void LogResponse( string msg, int response )
 	{
-		string url = "ADPOP&txt=" + msg + "&res=" + response;
+		string url = "ADPOP&txt=" + WWW.EscapeURL( msg ) + "&res=" + response;
 		Analytics.Send( url );
 	}
 

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Web;
 using UnityEngine;
 using Xunit;
 
@@ -36,11 +37,11 @@ public class ServerTests : IDisposable
 	public void AnAdvertShowsAndOkayOpensItsAddress()
 	{
 		Directory.CreateDirectory(Path.Combine(server.folder, "keno"));
-		File.WriteAllText(Path.Combine(server.folder, "keno", "popup.txt"), "NOT AN ADVERT|http://127.0.0.1/bad\nPLAY MORE KENO|http://127.0.0.1/more|0|0\n");
+		File.WriteAllText(Path.Combine(server.folder, "keno", "popup.txt"), "NOT AN ADVERT|http://127.0.0.1/bad\nKENO & MORE|http://127.0.0.1/more|0|0\n");
 		Game game = new Game(server: url);
 		game.Press("CLOSE");
 		game.player.Frames(100);
-		Assert.Contains("label \"PLAY MORE KENO\"", game.Screen());
+		Assert.Contains("label \"KENO & MORE\"", game.Screen());
 		// Each showing halves the wait.
 		Assert.Equal(21600.0, Game.Field<O2213>(game.scene.O2142, "settings").O2222("TIME_TILL_SHOW"));
 
@@ -50,6 +51,14 @@ public class ServerTests : IDisposable
 		Assert.Equal(43200.0, Game.Field<O2213>(game.scene.O2142, "settings").O2222("TIME_TILL_SHOW"));
 		game.player.Frames(60);
 		Assert.False(game.MenuUp);
+		// The message reaches the analytics as one field.
+		string logged = File.ReadAllLines(server.AnalyticsLog).Single(line => line.Contains("mz=ADPOP"));
+		Assert.Equal("KENO & MORE", HttpUtility.ParseQueryString(logged)["txt"]);
+
+		// Once the download is processed, the list still gives its adverts.
+		AdvertList adverts = Game.Field<AdvertList>(game.scene.O2142, "adverts");
+		adverts.ProcessDownload();
+		Assert.Equal("KENO & MORE|http://127.0.0.1/more", adverts.GetNextAdvert());
 	}
 
 	[Fact]
