@@ -782,13 +782,13 @@ public class KenoGameLogicSupport : O486, FMultiTouchableInterface {
     //A pseudo random combination support
     private int getSeedFromRandomSupport() {
         int seed = 0;
-        // Masks to 0 to 127, then folds 80 to 127 down into 0 to 47, so low spots come up more
-        // often than high ones.
+        // Masks to 0 to 127, then draws again while the value is 80 or more, so every spot is
+        // equally likely.
         seed = (int)m_globalRandomGenerator.O3058() & 0x7f;
 
         //Simple hack to prevent values from going out of bounds
         while (seed >= 80) {
-            seed -= 80;
+            seed = (int)m_globalRandomGenerator.O3058() & 0x7f;
         }
 
         return seed;

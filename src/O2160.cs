@@ -34,7 +34,7 @@ public class KenoGameBoard
 		O2179();
 		
 		UnityEngine.Debug.Log("-----------");
-		for(int i=0;i<10;i++)
+		for(int i=0;getCardSpotCount()<10;i++)
 		{
 		ulong s = NextSpot(random);
 		m_markSquare[s] = true;
@@ -45,8 +45,8 @@ public class KenoGameBoard
 	}
 	
 	/// <summary>
-	/// Reduces the low 7 bits (0-127) into 0-79; values 80-127 wrap to 0-47, so those spots come up
-	/// twice as often. Repeats are possible, so ten picks can mark fewer than ten spots.
+	/// Takes the low 7 bits (0-127) and draws again while they are 80 or more, so each spot from 0
+	/// to 79 is equally likely. init draws until ten different spots are marked.
 	/// </summary>
 	private ulong NextSpot(O3037 random)
 	{
@@ -59,7 +59,7 @@ public class KenoGameBoard
 		
 		while(result >= 80)
 		{
-			result -= 80;
+			result = random.O3058() & 127;
 		}
 		
 		return result;

@@ -23,6 +23,8 @@ public class BoardTests
 		Assert.Contains("label \"SELECT A CARD OR TOUCH START\"", screen);
 		Assert.Contains("label \"CREDITS ", screen);
 		Assert.Equal(20, game.Board.getCurrentCard());
+		// A new card gets ten different spots.
+		Assert.All(Enumerable.Range(1, 19), i => Assert.Equal(10, game.Card(i).getCardSpotCount()));
 	}
 
 	[Fact]
