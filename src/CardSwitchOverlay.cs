@@ -211,8 +211,8 @@ public class CardSwitchOverlay : O486
             {
                 button.O836.O580 = new Color(0f, 0f, 0f);
             }
-            // Placed one and a half heights up, above the area the overlay covers.
-            button.y = height * 1.5f;
+            // Centred half a height up, on the area the overlay covers.
+            button.y = height * 0.5f;
             button.x = (float)i * num;
             button.x += num / 2f;
             AddChild(button);
@@ -229,12 +229,14 @@ public class CardSwitchOverlay : O486
         O1802 textureMaker = new O1802();
         Texture2D tex = textureMaker.O1811(255, 255, 0, 255);
         string elementName = Utils.AddAtlas("myFlatBlack", tex);
-        new O730(elementName)
+        O730 backdrop = new O730(elementName)
         {
             O745 = new Color(255f, 255f, 255f),
             O746 = width,
             O747 = height
-        }.O760(0f, 0f);
+        };
+        backdrop.O760(0f, 0f);
+        AddChild(backdrop);
         // Only 4 or 20 images create buttons; any other count leaves the overlay with no buttons.
         int imgCount = controller.O2121.m_currentCardCount;
         if (imgCount == 4)

@@ -82,6 +82,8 @@ public class O2117
         m4x4x.O763(new Vector2(0,.5f));
         m4x4x.x = O2118/2 - wid4x4x/2 + sLogo.O746;
         m4x4x.y = O2119 - logoHeight/2;
+        O2120.AddChild(sLogo);
+        O2120.AddChild(m4x4x);
 
 	}
 	

@@ -22,6 +22,10 @@ public class BoardTests
 		Assert.Contains("label \"MARKED\"", screen);
 		Assert.Contains("label \"SELECT A CARD OR TOUCH START\"", screen);
 		Assert.Contains("label \"CREDITS ", screen);
+		// The logo bar, and the backdrop under the card buttons.
+		Assert.Contains("sprite kenologo ", screen);
+		Assert.Contains("sprite 4x ", screen);
+		Assert.Contains("sprite A_myFlatBlack", screen);
 		Assert.Equal(20, game.Board.getCurrentCard());
 		// A new card gets ten different spots.
 		Assert.All(Enumerable.Range(1, 19), i => Assert.Equal(10, game.Card(i).getCardSpotCount()));
