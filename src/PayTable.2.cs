@@ -70,6 +70,7 @@ public partial class PayTable : O486
 		coffeeCup.O763( new Vector2( 0.0f, 0.0f ) );
 		coffeeCup.O746 = width;
 		coffeeCup.O747 = height;
+		AddChild( coffeeCup );
 
 		Texture2D white_bar_texture = theCreator.O1811( 255, 255, 255, 255 );
 		Futile.atlasManager.O60( "payTableBar_SMALL", white_bar_texture );
