@@ -243,7 +243,7 @@ public static class Utils
 
 			// A single word wider than the limit still gets a line of its own. Existing newlines
 			// are not treated as break points.
-			if( curr_width > width )
+			if( curr_width > width && curr_str.Length > 0 )
 			{
 				output_string += curr_str + "\n";
 				curr_str = curr_str_seg;
