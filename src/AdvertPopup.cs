@@ -10,7 +10,7 @@ public class AdvertPopup : O2265
 	// msg
 	// visit web
 	// no thanks
-	O559 messageLabel;
+	FLabel messageLabel;
 	AdvertList adverts;
 	float backgroundWidth;
 	string advertUrl = string.Empty;
@@ -73,11 +73,11 @@ public class AdvertPopup : O2265
 		string url = split[ 1 ];
 
 		advertMessage = msg;
-		messageLabel.O577 = msg;
+		messageLabel.text = msg;
 
 		// cut off the message at a set width
 		string new_msg = Utils.WrapText( messageLabel, backgroundWidth - 16.0f );
-		messageLabel.O577 = new_msg;
+		messageLabel.text = new_msg;
 
 		advertUrl = url;
 
@@ -108,24 +108,24 @@ public class AdvertPopup : O2265
 		this.x = width / 2.0f;
 		this.y = height / 2.0f;
 
-		O1073 theBG = createBackground( bg_width, bg_width );
-		theBG.O745 = new UnityEngine.Color( 0.8f, 0.0f, 0.6f );
+		FSliceSprite theBG = createBackground( bg_width, bg_width );
+		theBG.color = new UnityEngine.Color( 0.8f, 0.0f, 0.6f );
 
 
 		// Text and buttons are sized at one twelfth of the square's side.
 		float msg_scale = bg_width / 12.0f;
 
-		messageLabel = new O559( "HelveticaStroke", "M" );
-		messageLabel.scale = msg_scale / messageLabel.O581.height;
-		messageLabel.O597( 0.5f, 0.5f );
+		messageLabel = new FLabel( "HelveticaStroke", "M" );
+		messageLabel.scale = msg_scale / messageLabel.textRect.height;
+		messageLabel.SetAnchor( 0.5f, 0.5f );
 		messageLabel.x = 0;
 		messageLabel.y = 0 + 1 * msg_scale;
 		this.AddChild( messageLabel );
-		messageLabel.O577 = "VIDEO POKER\n\nVideo Poker is FREE TODAY!\nGet it NOW!";
+		messageLabel.text = "VIDEO POKER\n\nVideo Poker is FREE TODAY!\nGet it NOW!";
 
 		// fit text
 		string new_msg = Utils.WrapText( messageLabel, backgroundWidth - 16.0f );
-		messageLabel.O577 = new_msg;
+		messageLabel.text = new_msg;
 
 
 
@@ -141,14 +141,14 @@ public class AdvertPopup : O2265
 		start_y += 8.0f;
 
 		// START THINGS AT BOTTOM
-		O814 theButton = ButtonFactory.CreateLabelButton( "OKAY!", msg_scale, 0.5f );
+		FButton theButton = ButtonFactory.CreateLabelButton( "OKAY!", msg_scale, 0.5f );
 		theButton.x = 0;
 		theButton.y = start_y;
 		theButton.SignalPress += OnOkayPressed;
 		this.AddChild( theButton );
 
 		start_y -= msg_scale;
-		O814 theButton2 = ButtonFactory.CreateLabelButton( "No, Thanks!", msg_scale, 0.5f );
+		FButton theButton2 = ButtonFactory.CreateLabelButton( "No, Thanks!", msg_scale, 0.5f );
 		theButton2.x = 0;
 		theButton2.y = start_y;
 		theButton2.y -= 4;
@@ -179,14 +179,14 @@ public class AdvertPopup : O2265
 		UnityEngine.Application.OpenURL( advertUrl );
 	}
 
-	public void OnOkayPressed( O814 button ) // Visit URL
+	public void OnOkayPressed( FButton button ) // Visit URL
 	{
 		LogResponse( advertMessage, 1 );
 
 		OpenAdvert();
 	}
 
-	public void OnNoThanksPressed( O814 button ) // No, thanks button
+	public void OnNoThanksPressed( FButton button ) // No, thanks button
 	{
 		double chance_of_showing_again = Utils.RandomPercent();
 		// 2% chance that the advert is opened anyway

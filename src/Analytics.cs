@@ -38,8 +38,8 @@ public class Analytics
 		url_info += "&gfxMemSize=" + WWW.EscapeURL( SystemInfo.graphicsMemorySize.ToString() );
 		url_info += "&gfxFillRate=" + WWW.EscapeURL( SystemInfo.graphicsPixelFillrate.ToString() );
 
-		url_info += "&pixelSize=" + Futile.screen.O385 + "," + Futile.screen.O386;
-		url_info += "&pointSize=" + Futile.screen.O381 + "," + Futile.screen.O382;
+		url_info += "&pixelSize=" + Futile.screen.pixelWidth + "," + Futile.screen.pixelHeight;
+		url_info += "&pointSize=" + Futile.screen.width + "," + Futile.screen.height;
 		url_info += "&resScale=" + Futile.resourceScale;
 
 		Analytics.Send( url_info );
@@ -78,8 +78,8 @@ public class Analytics
 		info += "PROCESSOR TYPE   = " + SystemInfo.processorType + "\n";
 		info += "GFX MEM SIZE     = " + SystemInfo.graphicsMemorySize + "\n";
 		info += "GFX FILL RATE    = " + SystemInfo.graphicsPixelFillrate + "\n";
-		info += "PIXEL SIZE       = " + Futile.screen.O385 + "," + Futile.screen.O386 + "\n";
-		info += "WIDTH HEIGHT     = " + Futile.screen.O381 + "," + Futile.screen.O382 + "\n";
+		info += "PIXEL SIZE       = " + Futile.screen.pixelWidth + "," + Futile.screen.pixelHeight + "\n";
+		info += "WIDTH HEIGHT     = " + Futile.screen.width + "," + Futile.screen.height + "\n";
 		info += "RES SCALE        = " + Futile.resourceScale + "\n";
 
 		UnityEngine.Debug.Log( info );

@@ -3,26 +3,26 @@ using UnityEngine;
 public static class ButtonFactory 
 {
     // Function to create a label button
-    public static O814 CreateLabelButton(string text, float height, float labelScale)
+    public static FButton CreateLabelButton(string text, float height, float labelScale)
     {
-        O814 o814 = new O814("button1");
-        // Scale the button so its sprite's O747 comes out at the requested height, e.g. height 60
+        FButton o814 = new FButton("button1");
+        // Scale the button so its sprite's height comes out at the requested height, e.g. height 60
         // over 120 gives 0.5.
-        float num = height / o814.O838.O747;
+        float num = height / o814.sprite.height;
         o814.scale = num;
         o814.AddLabel("Helvetica", text, new Color(1, 0f, 0f));
-        O559 label = o814.O836;
-        label.O600(new Vector2(0.5f, 0.6f));
+        FLabel label = o814.label;
+        label.SetAnchor(new Vector2(0.5f, 0.6f));
         // Dividing by num undoes the parent's scale, so the label's height on screen matches
         // height before labelScale is applied.
-        float scale2 = height / (label.O581.height * num);
+        float scale2 = height / (label.textRect.height * num);
         label.scale = scale2 * labelScale;
-        label.O580 = new Color(0.78f, 0.34f, 0.02f);
+        label.color = new Color(0.78f, 0.34f, 0.02f);
         return o814;
     }
 
     // Function to create a customizable label tile
-    public static O814 CreateColoredButton(string text, float buttonWidth, float buttonHeight, Vector3 color)
+    public static FButton CreateColoredButton(string text, float buttonWidth, float buttonHeight, Vector3 color)
     {
         O1802 textureMaker = new O1802();
         // Texture names are keyed only by colour, so two buttons with the same colour but
@@ -45,19 +45,19 @@ public static class ButtonFactory
         byte g = (byte)((float)color.y * 0.5f);
         byte r = (byte)((float)color.z * 0.5f);
         Texture2D tex = textureMaker.O1874((int)width, (int)height, (int)num3, (byte)color.x, (byte)color.y, (byte)color.z);
-        Futile.atlasManager.O60(upName, tex);
+        Futile.atlasManager.LoadAtlasFromTexture(upName, tex);
         Texture2D tex2 = textureMaker.O1881((int)width, (int)height, (int)num3, b, g, r);
-        Futile.atlasManager.O60(downName, tex2);
-        O814 o814 = new O814(upName, downName);
-        O730 element = o814.O838;
+        Futile.atlasManager.LoadAtlasFromTexture(downName, tex2);
+        FButton o814 = new FButton(upName, downName);
+        FSprite element = o814.sprite;
         // Set the size in points after the textures were built in pixels, so the button's
         // on-screen size does not depend on resourceScale.
-        element.O746 = buttonWidth;
-        element.O747 = buttonHeight;
+        element.width = buttonWidth;
+        element.height = buttonHeight;
         o814.AddLabel("Helvetica", text, new Color(1, 0f, 0f));
-        O559 label = o814.O836;
-        label.O600(new Vector2(0.5f, 0.6f));
-        float scale2 = buttonHeight / label.O581.height;
+        FLabel label = o814.label;
+        label.SetAnchor(new Vector2(0.5f, 0.6f));
+        float scale2 = buttonHeight / label.textRect.height;
         label.scale = scale2 * 0.3f;
         return o814;
     }

@@ -1,15 +1,15 @@
-public class CardSummaryView : O486 {
+public class CardSummaryView : FContainer {
     public O2117 game;
     private System.Collections.Generic.List<CardSummaryRow> rows = new System.Collections.Generic.List<CardSummaryRow>();
-    private O559 cardsPlayedTitle;
-    private O559 cardsPlayedCount;
-    private System.Collections.Generic.List<O559> leftLabels = new System.Collections.Generic.List<O559>();
-    private System.Collections.Generic.List<O559> rightLabels = new System.Collections.Generic.List<O559>();
-    private O730 highlightBar;
+    private FLabel cardsPlayedTitle;
+    private FLabel cardsPlayedCount;
+    private System.Collections.Generic.List<FLabel> leftLabels = new System.Collections.Generic.List<FLabel>();
+    private System.Collections.Generic.List<FLabel> rightLabels = new System.Collections.Generic.List<FLabel>();
+    private FSprite highlightBar;
     private float scaleFactor = 1f;
-    private O559 bonusLabel;
-    private O559 markedLabel;
-    private O559 hitLabel;
+    private FLabel bonusLabel;
+    private FLabel markedLabel;
+    private FLabel hitLabel;
     public CardSummaryView() {
     }
     public void Refresh() {
@@ -25,30 +25,30 @@ public class CardSummaryView : O486 {
                 hits = 0;
             }
             CardSummaryRow row = this.rows[i];
-            row.markedLabel.O577 = string.Empty + marked;
-            row.betLabel.O577 = string.Empty + bet;
-            row.hitLabel.O577 = string.Empty + hits;
+            row.markedLabel.text = string.Empty + marked;
+            row.betLabel.text = string.Empty + bet;
+            row.hitLabel.text = string.Empty + hits;
             if (pay > 0L) {
-                row.payLabel.O580 = new UnityEngine.Color(1f, 1f, 0f);
+                row.payLabel.color = new UnityEngine.Color(1f, 1f, 0f);
             } else {
-                row.payLabel.O580 = new UnityEngine.Color(1f, 1f, 1f);
+                row.payLabel.color = new UnityEngine.Color(1f, 1f, 1f);
             }
-            row.payLabel.O577 = string.Empty + pay;
+            row.payLabel.text = string.Empty + pay;
             if (bet == 0) {
-                row.O628 = false;
+                row.isVisible = false;
             } else {
-                row.O628 = true;
+                row.isVisible = true;
                 cardsPlayed++;
             }
-            row.O628 = true;
-            row.payLabel.O628 = true;
+            row.isVisible = true;
+            row.payLabel.isVisible = true;
             if (bet == 0) {
                 row.alpha = 0.5f;
             } else {
                 row.alpha = 1f;
             }
         }
-        this.cardsPlayedCount.O577 = string.Empty + cardsPlayed;
+        this.cardsPlayedCount.text = string.Empty + cardsPlayed;
     }
     public void Build(float width, float height) {
         float margin = width * 0.05f;
@@ -56,32 +56,32 @@ public class CardSummaryView : O486 {
         float resourceScale = Futile.resourceScale;
         float cornerRadius = width * 0.02f * resourceScale;
         UnityEngine.Texture2D backgroundTexture = textureMaker.O1860((int)(width * resourceScale), (int)(height * resourceScale), (int)cornerRadius, 0, 0, 200);
-        Futile.atlasManager.O60("PayTableBG", backgroundTexture);
-        O730 background = new O730("PayTableBG");
-        background.O763(new UnityEngine.Vector2(0f, 0f));
-        background.O746 = width;
-        background.O747 = height;
+        Futile.atlasManager.LoadAtlasFromTexture("PayTableBG", backgroundTexture);
+        FSprite background = new FSprite("PayTableBG");
+        background.SetAnchor(new UnityEngine.Vector2(0f, 0f));
+        background.width = width;
+        background.height = height;
         this.AddChild(background);
         UnityEngine.Texture2D barTexture = textureMaker.O1811(255, 255, 255, 255);
-        Futile.atlasManager.O60("payTableBar_SMALL", barTexture);
-        O559 hitsHeader = new O559("Helvetica", "HITS");
-        hitsHeader.O600(new UnityEngine.Vector2(0f, 0f));
+        Futile.atlasManager.LoadAtlasFromTexture("payTableBar_SMALL", barTexture);
+        FLabel hitsHeader = new FLabel("Helvetica", "HITS");
+        hitsHeader.SetAnchor(new UnityEngine.Vector2(0f, 0f));
         float rowHeight = height / 20f;
-        float textScale = rowHeight / hitsHeader.O581.height;
+        float textScale = rowHeight / hitsHeader.textRect.height;
         hitsHeader.scale = textScale;
         hitsHeader.x = margin;
         hitsHeader.y = height - rowHeight - rowHeight;
-        O559 winHeader = new O559("Helvetica", "WIN");
-        winHeader.O600(new UnityEngine.Vector2(1f, 0f));
+        FLabel winHeader = new FLabel("Helvetica", "WIN");
+        winHeader.SetAnchor(new UnityEngine.Vector2(1f, 0f));
         winHeader.scale = textScale;
         winHeader.y = hitsHeader.y;
         winHeader.x = width - margin;
         float rowY = height - rowHeight;
         rowY -= rowHeight * 3f;
-        this.highlightBar = new O730("payTableBar_SMALL");
-        this.highlightBar.O760(0.5f, -0.1f);
-        this.highlightBar.O630 = (width - margin) / this.highlightBar.O746;
-        this.highlightBar.O631 = rowHeight / this.highlightBar.O747;
+        this.highlightBar = new FSprite("payTableBar_SMALL");
+        this.highlightBar.SetAnchor(0.5f, -0.1f);
+        this.highlightBar.scaleX = (width - margin) / this.highlightBar.width;
+        this.highlightBar.scaleY = rowHeight / this.highlightBar.height;
         this.highlightBar.x = width / 2f;
         this.highlightBar.y = rowY;
         this.highlightBar.alpha = 0.2f;
@@ -90,47 +90,47 @@ public class CardSummaryView : O486 {
         header.Build(width, height);
         header.y += height - header.rowHeight * 1f * -1f;
         this.AddChild(header);
-        header.cardLabel.O577 = "CARDS";
-        header.betLabel.O577 = "BET";
-        header.markedLabel.O577 = "MARKED";
-        header.hitLabel.O577 = "HIT";
-        header.payLabel.O577 = "PAY";
+        header.cardLabel.text = "CARDS";
+        header.betLabel.text = "BET";
+        header.markedLabel.text = "MARKED";
+        header.hitLabel.text = "HIT";
+        header.payLabel.text = "PAY";
         header.StyleAsHeader();
         for (int i = 0; i < 20; i++) {
             CardSummaryRow row = new CardSummaryRow();
             row.Build(width, height);
-            row.cardLabel.O577 = string.Empty + cardLetters[i];
+            row.cardLabel.text = string.Empty + cardLetters[i];
             row.y += height - row.rowHeight * 1f * i;
             this.AddChild(row);
             this.rows.Add(row);
         }
-        this.cardsPlayedTitle = new O559("Helvetica", "CARDS PLAYED");
-        this.cardsPlayedTitle.O580 = new UnityEngine.Color(1f, 1f, 1f);
-        this.cardsPlayedTitle.O600(new UnityEngine.Vector2(0f, 0f));
+        this.cardsPlayedTitle = new FLabel("Helvetica", "CARDS PLAYED");
+        this.cardsPlayedTitle.color = new UnityEngine.Color(1f, 1f, 1f);
+        this.cardsPlayedTitle.SetAnchor(new UnityEngine.Vector2(0f, 0f));
         this.cardsPlayedTitle.scale = this.rows[0].textScale;
         this.cardsPlayedTitle.x = this.rows[0].rowHeight;
         this.cardsPlayedTitle.y = 0f;
-        this.cardsPlayedCount = new O559("Helvetica", "3");
-        this.cardsPlayedCount.O580 = new UnityEngine.Color(1f, 1f, 1f);
-        this.cardsPlayedCount.O600(new UnityEngine.Vector2(1f, 0f));
+        this.cardsPlayedCount = new FLabel("Helvetica", "3");
+        this.cardsPlayedCount.color = new UnityEngine.Color(1f, 1f, 1f);
+        this.cardsPlayedCount.SetAnchor(new UnityEngine.Vector2(1f, 0f));
         this.cardsPlayedCount.scale = this.rows[0].textScale;
         this.cardsPlayedCount.x = width - this.rows[0].rowHeight;
         this.cardsPlayedCount.y = 0f;
-        this.bonusLabel = new O559("Helvetica", "BONUS XX");
-        this.bonusLabel.O580 = new UnityEngine.Color(1f, 1f, 0f);
-        this.bonusLabel.O600(new UnityEngine.Vector2(0.5f, 0.5f));
+        this.bonusLabel = new FLabel("Helvetica", "BONUS XX");
+        this.bonusLabel.color = new UnityEngine.Color(1f, 1f, 0f);
+        this.bonusLabel.SetAnchor(new UnityEngine.Vector2(0.5f, 0.5f));
         this.bonusLabel.scale = textScale;
         this.bonusLabel.x = width / 2f;
-        this.bonusLabel.y = margin + this.bonusLabel.O581.height * textScale * 3f;
-        this.markedLabel = new O559("Helvetica", "MARKED X");
-        this.markedLabel.O600(new UnityEngine.Vector2(0.5f, 0.5f));
+        this.bonusLabel.y = margin + this.bonusLabel.textRect.height * textScale * 3f;
+        this.markedLabel = new FLabel("Helvetica", "MARKED X");
+        this.markedLabel.SetAnchor(new UnityEngine.Vector2(0.5f, 0.5f));
         this.markedLabel.scale = textScale;
         this.markedLabel.x = width / 2f;
-        this.markedLabel.y = margin + this.markedLabel.O581.height * textScale * 2f;
-        this.hitLabel = new O559("Helvetica", "HIT Y");
-        this.hitLabel.O600(new UnityEngine.Vector2(0.5f, 0.5f));
+        this.markedLabel.y = margin + this.markedLabel.textRect.height * textScale * 2f;
+        this.hitLabel = new FLabel("Helvetica", "HIT Y");
+        this.hitLabel.SetAnchor(new UnityEngine.Vector2(0.5f, 0.5f));
         this.hitLabel.scale = textScale;
         this.hitLabel.x = width / 2f;
-        this.hitLabel.y = margin + this.markedLabel.O581.height * textScale * 1f;
+        this.hitLabel.y = margin + this.markedLabel.textRect.height * textScale * 1f;
     }
 }

@@ -1,11 +1,11 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class CardSwitchOverlay : O486
+public class CardSwitchOverlay : FContainer
 {
     public O2117 controller = null;
     private float buttonScale;
-    private List<O814> buttons = new List<O814>();
+    private List<FButton> buttons = new List<FButton>();
 
     public CardSwitchOverlay() { }
 
@@ -32,7 +32,7 @@ public class CardSwitchOverlay : O486
             b.alpha = 0.5f;
             // Along with alpha 0.5 this greys the buttons and flags them inactive; EnableButtons
             // reverses both.
-            b.O837 = false;
+            b.isEnabled = false;
         }
     }
 
@@ -41,15 +41,15 @@ public class CardSwitchOverlay : O486
         foreach (var b in buttons)
         {
             b.alpha = 1;
-            b.O837 = true;
+            b.isEnabled = true;
         }
     }
 
-    public void OnButtonPress(O814 button)
+    public void OnButtonPress(FButton button)
     {
-        // O626 holds an unsigned id, so the switch button's stored -1 turns into -1 again only
+        // data holds an unsigned id, so the switch button's stored -1 turns into -1 again only
         // through this int cast.
-        int id = (int)button.O626;
+        int id = (int)button.data;
 
 
         if (id >= 0)
@@ -66,7 +66,7 @@ public class CardSwitchOverlay : O486
     }
 
     //custom labels for 'carding'
-    public O814 CreateCardButton(string text, float buttonWidth, float buttonHeight, Vector3 color)
+    public FButton CreateCardButton(string text, float buttonWidth, float buttonHeight, Vector3 color)
     {
 
         O1802 textureMaker = new O1802();
@@ -88,18 +88,18 @@ public class CardSwitchOverlay : O486
         byte r = (byte)((float)color.z * 0.75f);
         
         Texture2D tex = textureMaker.O1874((int)width, (int)height, (int)num3, (byte)color.x, (byte)color.y, (byte)color.z);
-        Futile.atlasManager.O60(upName, tex);
+        Futile.atlasManager.LoadAtlasFromTexture(upName, tex);
         Texture2D tex2 = textureMaker.O1881((int)width, (int)height, (int)num3, b, g, r);
-        Futile.atlasManager.O60(downName, tex2);
+        Futile.atlasManager.LoadAtlasFromTexture(downName, tex2);
 
-        O814 o814 = new O814(upName, downName);
-        O730 element = o814.O838;
-        element.O746 = buttonWidth;
-        element.O747 = buttonHeight;
+        FButton o814 = new FButton(upName, downName);
+        FSprite element = o814.sprite;
+        element.width = buttonWidth;
+        element.height = buttonHeight;
         o814.AddLabel("Helvetica", text, new Color(1, 1, 1));
-        O559 label = o814.O836;
-        label.O600(new Vector2(0.5f, 0.6f));
-        float scale2 = buttonHeight / label.O581.height;
+        FLabel label = o814.label;
+        label.SetAnchor(new Vector2(0.5f, 0.6f));
+        float scale2 = buttonHeight / label.textRect.height;
         // The label ends up at about 49% of the button height.
         label.scale = scale2 * 0.7f * 0.7f;
         // Records the button's scale, which PulseButton reuses for every button.
@@ -162,7 +162,7 @@ public class CardSwitchOverlay : O486
             for (int j = 0; j < 10; j++)
             {
                 float num2 = width / 10f;
-                O814 button = this.CreateCardButton(text[text2], num2, num, color[text2]);
+                FButton button = this.CreateCardButton(text[text2], num2, num, color[text2]);
                 if (i == 0)
                 {
                     button.y = num / 2f + num;
@@ -176,7 +176,7 @@ public class CardSwitchOverlay : O486
                 button.x += num2 / 2f;
                 AddChild(button);
                 // Ids 0 to 19 match the letters A to T and index both arrays.
-                button.O626 = (uint)text2;
+                button.data = (uint)text2;
                 button.SignalPress += OnButtonPress;
                 text2++;
                 this.buttons.Add(button);
@@ -206,10 +206,10 @@ public class CardSwitchOverlay : O486
         for (int i = 0; i < 5; i++)
         {
             float num = width / 5f;
-            O814 button = this.CreateCardButton(text[i], num, height, color[i]);
+            FButton button = this.CreateCardButton(text[i], num, height, color[i]);
             if (i == 0)
             {
-                button.O836.O580 = new Color(0f, 0f, 0f);
+                button.label.color = new Color(0f, 0f, 0f);
             }
             // Centred half a height up, on the area the overlay covers.
             button.y = height * 0.5f;
@@ -217,7 +217,7 @@ public class CardSwitchOverlay : O486
             button.x += num / 2f;
             AddChild(button);
             // The switch button gets -1, stored as uint, and CARD A to CARD D get 0 to 3.
-            button.O626 = (uint)(i - 1);
+            button.data = (uint)(i - 1);
             button.SignalPress += OnButtonPress;
             this.buttons.Add(button);
         }
@@ -229,13 +229,13 @@ public class CardSwitchOverlay : O486
         O1802 textureMaker = new O1802();
         Texture2D tex = textureMaker.O1811(255, 255, 0, 255);
         string elementName = Utils.AddAtlas("myFlatBlack", tex);
-        O730 backdrop = new O730(elementName)
+        FSprite backdrop = new FSprite(elementName)
         {
-            O745 = new Color(255f, 255f, 255f),
-            O746 = width,
-            O747 = height
+            color = new Color(255f, 255f, 255f),
+            width = width,
+            height = height
         };
-        backdrop.O760(0f, 0f);
+        backdrop.SetAnchor(0f, 0f);
         AddChild(backdrop);
         // Only 4 or 20 images create buttons; any other count leaves the overlay with no buttons.
         int imgCount = controller.O2121.m_currentCardCount;

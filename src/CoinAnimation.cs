@@ -5,7 +5,7 @@ using UnityEngine;
 /// drifting.
 /// </summary>
 public class CoinAnimation {
-    public O730 m_coin;
+    public FSprite m_coin;
     public Vector2 m_location;
     public float m_localScale;
     public float m_maxHeight;
@@ -15,7 +15,7 @@ public class CoinAnimation {
     }
 
     void stopMotion() {
-        m_coin.O628 = false;
+        m_coin.isVisible = false;
     }  
 
     void goDown() {
@@ -34,7 +34,7 @@ public class CoinAnimation {
     }
 
     public void stopCoin() {
-        m_coin.O628 = false;
+        m_coin.isVisible = false;
     }
 
     public void startCoin() {
@@ -43,7 +43,7 @@ public class CoinAnimation {
         // Starts 50% larger and bounces down to m_localScale in 0.2 seconds.
         m_coin.scale = m_localScale * 1.5f;
         m_coin.alpha = 1.0f;
-        m_coin.O628 = true;
+        m_coin.isVisible = true;
 
         TweenConfig tw = new TweenConfig();
         tw.floatProp("scale", m_localScale, false);

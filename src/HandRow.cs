@@ -3,22 +3,22 @@ using UnityEngine;
 /// <summary>
 /// One pay-table entry made of three text rows: name and hits, hit multiplier, and payout.
 /// </summary>
-public class HandRow : O486
+public class HandRow : FContainer
 {
 	public HandRow()
 	{
 	}
 
-	public O559 CreateLabel( string text, float height, int row )
+	public FLabel CreateLabel( string text, float height, int row )
 	{
-		O559 label = new O559( "Helvetica", text );
-		label.O580 = new UnityEngine.Color( 1.0f, 1.0f, 1.0f );
-		label.O600( new UnityEngine.Vector2( 0.0f, 0.0f ) );
+		FLabel label = new FLabel( "Helvetica", text );
+		label.color = new UnityEngine.Color( 1.0f, 1.0f, 1.0f );
+		label.SetAnchor( new UnityEngine.Vector2( 0.0f, 0.0f ) );
 
 		// The row height is a seventeenth of the full table height, so a table 340 high gives rows
 		// 20 high and a label scaled to 20 units tall.
 		RowHeight = height / 17.0f;
-		LabelScale = RowHeight / label.O581.height;
+		LabelScale = RowHeight / label.textRect.height;
 		label.scale = LabelScale;
 		// Rows go downward from the origin, and the extra -RowHeight moves row 0 below the top
 		// edge, so rows 0, 1 and 2 sit at -20, -40 and -60 when RowHeight is 20.
@@ -41,7 +41,7 @@ public class HandRow : O486
 
 		HitsLabel = CreateLabel( "4 / 10", height, 0 );
 		HitsLabel.x = width - RowHeight;
-		HitsLabel.O597( 1.0f, 0.0f );
+		HitsLabel.SetAnchor( 1.0f, 0.0f );
 		AddChild( HitsLabel );
 
 		HitTitleLabel = CreateLabel( "HIT", height, 1 );
@@ -50,27 +50,27 @@ public class HandRow : O486
 		
 		MultiplierLabel = CreateLabel( "4", height, 1 );
 		MultiplierLabel.x = width - RowHeight;
-		MultiplierLabel.O597( 1.0f, 0.0f );
+		MultiplierLabel.SetAnchor( 1.0f, 0.0f );
 		AddChild( MultiplierLabel );
 
 		PaysTitleLabel = CreateLabel( "PAYS", height, 2 );
 		PaysTitleLabel.x = RowHeight;
-		PaysTitleLabel.O580 = new UnityEngine.Color( 1.0f, 1.0f, 0.0f );
+		PaysTitleLabel.color = new UnityEngine.Color( 1.0f, 1.0f, 0.0f );
 		AddChild( PaysTitleLabel );
 
 		PaysLabel = CreateLabel( "123123", height, 2 );
-		PaysLabel.O580 = new UnityEngine.Color( 1.0f, 1.0f, 0.0f );
+		PaysLabel.color = new UnityEngine.Color( 1.0f, 1.0f, 0.0f );
 		PaysLabel.x = width - RowHeight;
-		PaysLabel.O597( 1.0f, 0.0f );
+		PaysLabel.SetAnchor( 1.0f, 0.0f );
 		AddChild( PaysLabel );
 	}
 
-	public O559 NameLabel = null;
-	public O559 HitsLabel = null;
-	public O559 HitTitleLabel = null;
-	public O559 MultiplierLabel = null;
-	public O559 PaysTitleLabel = null;
-	public O559 PaysLabel = null;
+	public FLabel NameLabel = null;
+	public FLabel HitsLabel = null;
+	public FLabel HitTitleLabel = null;
+	public FLabel MultiplierLabel = null;
+	public FLabel PaysTitleLabel = null;
+	public FLabel PaysLabel = null;
 	public float RowHeight;
 	public float LabelScale;
 }

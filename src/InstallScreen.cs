@@ -55,8 +55,8 @@ public class InstallScreen : MessagePopup {
     public void viewAddCoins(float width, float height) {
         for (int coinLoop = 0; coinLoop < 12; ++coinLoop) {
             CoinAnimation coin = new CoinAnimation();
-            coin.m_coin = new O730("coin");
-            coin.m_localScale = height / 12.0f / coin.m_coin.O747;
+            coin.m_coin = new FSprite("coin");
+            coin.m_localScale = height / 12.0f / coin.m_coin.height;
             float coinX = (float)(Utils.RandomPercent() - 0.5) * width * 0.6f;
             float coinY = (float)(Utils.RandomPercent() - 0.5) * height * 0.4f;
             coin.m_location = new UnityEngine.Vector2(coinX, coinY);
@@ -75,7 +75,7 @@ public class InstallScreen : MessagePopup {
     public void startCoins() {
         foreach (CoinAnimation coin in m_coins) {
             // Brought in front of the background, which was built after the coins.
-            coin.m_coin.O696();
+            coin.m_coin.MoveToFront();
             coin.startCoin();
         }
     }

@@ -7,8 +7,8 @@ using System.Diagnostics;
 /// Owns the 8x10 grid of 80 spots, the 21 card boards and the drawn-spot state, and turns touches
 /// into spot marks.
 /// </summary>
-public class KenoGameLogicSupport : O486, FMultiTouchableInterface {
-    public O730 m_contrainer;
+public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
+    public FSprite m_contrainer;
     public O2117 m_globalVariables;
 
     public bool m_infoOnDisplay;
@@ -42,16 +42,16 @@ public class KenoGameLogicSupport : O486, FMultiTouchableInterface {
 
     O3037 m_globalRandomGenerator = new O3037();
 
-    public O559 m_infoFont;
+    public FLabel m_infoFont;
 
     public KenoGameLogicSupport(O2117 globalVariables) {
         m_globalVariables = globalVariables;
         m_betMultiplier = 1;
         setNewInfoText("MARK SPOTS OR TOUCH START");
 
-        m_infoFont = new O559("Helvetica",m_infoText);
-        m_infoFont.O600(new Vector2(0.5f, 0.6f));
-        m_infoFont.O580 = new Color(1.0f, 1.0f, 1.0f);
+        m_infoFont = new FLabel("Helvetica",m_infoText);
+        m_infoFont.SetAnchor(new Vector2(0.5f, 0.6f));
+        m_infoFont.color = new Color(1.0f, 1.0f, 1.0f);
         m_infoOnDisplay = true;
         m_boardEnable = true;
 
@@ -100,33 +100,33 @@ public class KenoGameLogicSupport : O486, FMultiTouchableInterface {
     public void createSpotTilesFour() {
         O1802 texGen = new O1802();
         Texture2D tex = texGen.createRectangleWithMode(264, 264, 0, 0, 229);
-        Futile.atlasManager.O60("kenoBlue", tex);
+        Futile.atlasManager.LoadAtlasFromTexture("kenoBlue", tex);
 
         O1802 texGen1 = new O1802();
         Texture2D tex1 = texGen1.createRectangleWithMode(264, 264, 229, 0, 0);
-        Futile.atlasManager.O60("kenoRed", tex1);
+        Futile.atlasManager.LoadAtlasFromTexture("kenoRed", tex1);
 
         O1802 texGen2 = new O1802();
         Texture2D tex2 = texGen2.createRectangleWithMode(264, 264, 128, 0, 229);
-        Futile.atlasManager.O60("kenoBGA", tex2);
+        Futile.atlasManager.LoadAtlasFromTexture("kenoBGA", tex2);
 
         O1802 texGen3 = new O1802();
         Texture2D tex3 = texGen3.createRectangleWithMode(264, 264, 0, 179, 0);
-        Futile.atlasManager.O60("kenoBGB", tex3);
+        Futile.atlasManager.LoadAtlasFromTexture("kenoBGB", tex3);
 
         O1802 texGen4 = new O1802();
         Texture2D tex4 = texGen4.createRectangleWithMode(264, 264, 255, 128, 0);
-        Futile.atlasManager.O60("kenoBGC", tex4);
+        Futile.atlasManager.LoadAtlasFromTexture("kenoBGC", tex4);
 
         O1802 texGen5 = new O1802();
         Texture2D tex5 = texGen5.createRectangleWithMode(264, 264, 255, 102, 204);
-        Futile.atlasManager.O60("kenoBGD", tex5);
+        Futile.atlasManager.LoadAtlasFromTexture("kenoBGD", tex5);
     }
 
     public void createFiveSquareTile(string squareName, int pixelsw, int pixelsh, byte r, byte g, byte b) {
         O1802 texGen = new O1802();
         Texture2D tex = texGen.createRectangleWithGradientMode(pixelsw, pixelsh, 24, r, g, b);
-        Futile.atlasManager.O60(squareName, tex);
+        Futile.atlasManager.LoadAtlasFromTexture(squareName, tex);
     }
 
     /// <summary>
@@ -493,13 +493,13 @@ public class KenoGameLogicSupport : O486, FMultiTouchableInterface {
         if (m_globalVariables.O2126 != null) {
             // Overview shows the card info panel in place of the return table.
             if (cardIndex == 20) {
-                m_globalVariables.O2126.O628 = false;
-                m_globalVariables.O2127.O628 = true;
+                m_globalVariables.O2126.isVisible = false;
+                m_globalVariables.O2127.isVisible = true;
                 m_globalVariables.O2127.Refresh();
             }
             else {
-                m_globalVariables.O2126.O628 = true;
-                m_globalVariables.O2127.O628 = false;
+                m_globalVariables.O2126.isVisible = true;
+                m_globalVariables.O2127.isVisible = false;
             }
         }
 
@@ -681,7 +681,7 @@ public class KenoGameLogicSupport : O486, FMultiTouchableInterface {
         }
 
         if (m_infoOnDisplay == false) {
-            m_infoFont.O577 = string.Empty;
+            m_infoFont.text = string.Empty;
             m_infoCounter = 128;
             return;
         }
@@ -702,10 +702,10 @@ public class KenoGameLogicSupport : O486, FMultiTouchableInterface {
         // new text.
         for (int pass = 0; pass < 2; ++pass) {
             m_infoFont.scale = 1.0f;
-            m_infoFont.O577 = shownText;
-            float fontscale = m_buttonSize / m_infoFont.O581.height;
+            m_infoFont.text = shownText;
+            float fontscale = m_buttonSize / m_infoFont.textRect.height;
             m_infoFont.scale = fontscale * 0.45f;
-            m_infoFont.O580 = new Color(1.0f, 1.0f, 1.0f);
+            m_infoFont.color = new Color(1.0f, 1.0f, 1.0f);
         }
     }
 
@@ -1105,17 +1105,17 @@ public class KenoGameLogicSupport : O486, FMultiTouchableInterface {
     //Create the objects on screen
     public void init(float pixels, O2117 globalVariable) {
         m_globalVariables = globalVariable;
-        m_contrainer = new O730("green");
-        m_contrainer.O745 = new Color(0.0f, 0.0f, 0.0f);
-        m_contrainer.O763(new Vector2(0.0f, 0.0f));
+        m_contrainer = new FSprite("green");
+        m_contrainer.color = new Color(0.0f, 0.0f, 0.0f);
+        m_contrainer.SetAnchor(new Vector2(0.0f, 0.0f));
         adjustVerticalGap(pixels);
         // Width is ten buttons so the spots are square.
         float conSize = 10.0f * m_buttonSize;
-        m_contrainer.O746 = conSize;
-        m_contrainer.O747 = pixels;
+        m_contrainer.width = conSize;
+        m_contrainer.height = pixels;
 
         AddChild(m_contrainer);
-        O666();
+        EnableMultiTouch();
 
         for (int i = 0; i < 8; ++i) {
             for (int j = 0; j < 10; ++j) {
@@ -1131,11 +1131,11 @@ public class KenoGameLogicSupport : O486, FMultiTouchableInterface {
             }
         }
 
-        m_infoFont.x = m_contrainer.O746 / 2.0f;
-        m_infoFont.y = m_contrainer.O747 / 2.0f;
-        float fontscale = m_buttonSize / m_infoFont.O581.height;
-        m_infoFont.O631 = fontscale * 0.55f;
-        m_infoFont.O630 = fontscale * 0.55f;
+        m_infoFont.x = m_contrainer.width / 2.0f;
+        m_infoFont.y = m_contrainer.height / 2.0f;
+        float fontscale = m_buttonSize / m_infoFont.textRect.height;
+        m_infoFont.scaleY = fontscale * 0.55f;
+        m_infoFont.scaleX = fontscale * 0.55f;
 
         AddChild(m_infoFont);
 

@@ -9,8 +9,8 @@ public class MessagePopup : O2265
 	// background 
 	// title
 	// msg
-	public O559 TitleLabel;
-	public O559 MessageLabel;
+	public FLabel TitleLabel;
+	public FLabel MessageLabel;
 
 	public MessagePopup( O2117 app )
 		: base( app )
@@ -19,8 +19,8 @@ public class MessagePopup : O2265
 	
 	public void Show( string title, string msg )
 	{
-		TitleLabel.O577 = title;
-		MessageLabel.O577 = msg;
+		TitleLabel.text = title;
+		MessageLabel.text = msg;
 
 		// The message is wrapped to the background width minus a 16-unit margin.
 		FitMessage();
@@ -39,7 +39,7 @@ public class MessagePopup : O2265
 	{
 		// cut off the message at a set width
 		string new_url = Utils.WrapText( MessageLabel, this.BackgroundWidth - 16.0f );
-		MessageLabel.O577 = new_url;
+		MessageLabel.text = new_url;
 	}
 
 	public void CreateBackgroundView( float width, float height )
@@ -55,29 +55,29 @@ public class MessagePopup : O2265
 		this.x = width / 2.0f;
 		this.y = height / 2.0f;
 
-		O1073 theBG = createBackground( bg_width, bg_height );
-		theBG.O745 = new UnityEngine.Color( 0.0f, 0.6f, 0.0f );
+		FSliceSprite theBG = createBackground( bg_width, bg_height );
+		theBG.color = new UnityEngine.Color( 0.0f, 0.6f, 0.0f );
 
 		// The title band takes 15% of the background height. The title is drawn at 60% of that
 		// height and the message at 70%.
 		float title_scale_height = bg_height * 0.15f;
 
-		TitleLabel = new O559( "Helvetica", "DUMMY" );
-		float top_scale = title_scale_height / TitleLabel.O581.height;
+		TitleLabel = new FLabel( "Helvetica", "DUMMY" );
+		float top_scale = title_scale_height / TitleLabel.textRect.height;
 		TitleLabel.scale = top_scale * 0.6f;
-		TitleLabel.O580 = new UnityEngine.Color( 0.0f, 0.0f, 0.0f );
+		TitleLabel.color = new UnityEngine.Color( 0.0f, 0.0f, 0.0f );
 		// This places the title in the centre of the top band.
 		TitleLabel.y = bg_height / 2.0f - title_scale_height / 2.0f;
 		TitleLabel.x = 0.0f;
-		TitleLabel.O597( 0.5f, 0.7f );
+		TitleLabel.SetAnchor( 0.5f, 0.7f );
 		this.AddChild( TitleLabel );
 
-		MessageLabel = new O559( "Helvetica", "DUMMY" );
-		float msg_scale = title_scale_height / MessageLabel.O581.height;
+		MessageLabel = new FLabel( "Helvetica", "DUMMY" );
+		float msg_scale = title_scale_height / MessageLabel.textRect.height;
 		MessageLabel.scale = msg_scale  * 0.7f;
 		MessageLabel.y = 0;
 		MessageLabel.x = 0.0f;
-		MessageLabel.O597( 0.5f, 0.5f );
+		MessageLabel.SetAnchor( 0.5f, 0.5f );
 		this.AddChild( MessageLabel );
 
 		BaseScale = this.scale;
@@ -92,7 +92,7 @@ public class MessagePopup : O2265
 	{
 		float but_height = 16.0f;
 
-		O814 close_button = ButtonFactory.CreateLabelButton( "CLOSE", but_height, 0.6f );
+		FButton close_button = ButtonFactory.CreateLabelButton( "CLOSE", but_height, 0.6f );
 		close_button.x = 0.0f;
 		close_button.y = -this.BackgroundHeight / 2.0f + but_height;
 		// Close fires on release, not on press.
@@ -103,11 +103,11 @@ public class MessagePopup : O2265
 	/// <summary>
 	/// A button of the menu, rows counted up from the middle of the background.
 	/// </summary>
-	public O814 AddMenuButton( string text, float row, O814.ButtonSignalDelegate handler )
+	public FButton AddMenuButton( string text, float row, FButton.ButtonSignalDelegate handler )
 	{
 		float but_height = 16.0f;
 
-		O814 button = ButtonFactory.CreateLabelButton( text, but_height, 0.6f );
+		FButton button = ButtonFactory.CreateLabelButton( text, but_height, 0.6f );
 		button.x = 0.0f;
 		button.y = row * but_height * 1.5f;
 		button.SignalRelease += handler;
@@ -121,7 +121,7 @@ public class MessagePopup : O2265
 		this.CreateCloseButton( width, height );
 	}
 
-	public void OnClosePressed( O814 button ) // close
+	public void OnClosePressed( FButton button ) // close
 	{
 		this.O2282();
         Sounds.PlayButton();

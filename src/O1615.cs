@@ -2,7 +2,7 @@
 /// Chip runner: created and updated by the scene, but laid out only when given a width, which
 /// the scene never does.
 /// </summary>
-public class O1615 : O486
+public class O1615 : FContainer
 {
 	public O1615(O2117 scene)
 	{

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Bet panel in the bottom band: BET, MAX BET, CLEAR BETS, QUICK PICK, CARDS, START and OPTIONS.
 /// Its buttons do nothing while a draw runs.
 /// </summary>
-public class O1666 : O486
+public class O1666 : FContainer
 {
 	public O2117 O1667;
 
@@ -13,7 +13,7 @@ public class O1666 : O486
 	/// </summary>
 	public bool m_isBetMode = true;
 
-	private O559 multiplierLabel;
+	private FLabel multiplierLabel;
 
 	public O1666(O2117 scene)
 	{
@@ -27,15 +27,15 @@ public class O1666 : O486
 		float slot = width / (names.Length + 1);
 		for(int i = 0; i < names.Length; i++)
 		{
-			O814 button = ButtonFactory.CreateLabelButton(names[i], height * 0.8f, 0.5f);
+			FButton button = ButtonFactory.CreateLabelButton(names[i], height * 0.8f, 0.5f);
 			button.x = -width / 2 + slot * (i + 0.5f);
-			button.O626 = i;
+			button.data = i;
 			button.SignalPress += OnButtonPressed;
 			AddChild(button);
 		}
 
-		multiplierLabel = new O559("Helvetica", "X1");
-		multiplierLabel.scale = height * 0.5f / multiplierLabel.O581.height;
+		multiplierLabel = new FLabel("Helvetica", "X1");
+		multiplierLabel.scale = height * 0.5f / multiplierLabel.textRect.height;
 		multiplierLabel.x = width / 2 - slot / 2;
 		AddChild(multiplierLabel);
 	}
@@ -47,7 +47,7 @@ public class O1666 : O486
 
 	public void setMultiplier(int multiplier)
 	{
-		multiplierLabel.O577 = "X" + multiplier;
+		multiplierLabel.text = "X" + multiplier;
 	}
 
 	public void ViewUpdate()
@@ -56,7 +56,7 @@ public class O1666 : O486
 		m_isBetMode = board.getCurrentCard() == 20 || board.getCurrentBet() == 0;
 	}
 
-	private void OnButtonPressed(O814 button)
+	private void OnButtonPressed(FButton button)
 	{
 		if(O1667.O2122.isDone() == false)
 		{
@@ -65,7 +65,7 @@ public class O1666 : O486
 		Sounds.PlayButton();
 
 		KenoGameLogicSupport board = O1667.O2121;
-		int id = (int)button.O626;
+		int id = (int)button.data;
 		// BET, MAX BET and QUICK PICK work on one card, which the overview is not.
 		if(id != 2 && id < 4 && board.getCurrentCard() == 20)
 		{

@@ -8,7 +8,7 @@ public class O2117
 {
 	public float O2118;
 	public float O2119;
-	public O486 O2120;
+	public FContainer O2120;
 	public KenoGameLogicSupport O2121;
 	public O2936 O2122;
 	public O1634 O2123;
@@ -59,28 +59,28 @@ public class O2117
     {
 		float logoHeight = O2119*heightPercent;
         
-        O730 sLogo = new O730("kenologo");
+        FSprite sLogo = new FSprite("kenologo");
         // Logo is sized from the bar height, then enlarged 1.5x; the "4x" mark is shrunk to 0.8x
         // so both sit side by side in the same bar.
-        float fit = logoHeight/sLogo.O747;
+        float fit = logoHeight/sLogo.height;
         fit *= 1.5f;
         sLogo.scale = fit;
 
 
-        O730 m4x4x = new O730("4x");
-        fit = logoHeight/m4x4x.O747;
+        FSprite m4x4x = new FSprite("4x");
+        fit = logoHeight/m4x4x.height;
         fit *= .8f;
         m4x4x.scale = fit;
 
         // Both images are left-anchored and centered as one group: total width is their sum, and
         // the second starts where the first ends.
-        float wid4x4x = m4x4x.O746+sLogo.O746;
-        sLogo.O763(new Vector2(0,.5f));
+        float wid4x4x = m4x4x.width+sLogo.width;
+        sLogo.SetAnchor(new Vector2(0,.5f));
         sLogo.x = O2118/2 - wid4x4x/2;
         sLogo.y = O2119 - logoHeight/2;
 
-        m4x4x.O763(new Vector2(0,.5f));
-        m4x4x.x = O2118/2 - wid4x4x/2 + sLogo.O746;
+        m4x4x.SetAnchor(new Vector2(0,.5f));
+        m4x4x.x = O2118/2 - wid4x4x/2 + sLogo.width;
         m4x4x.y = O2119 - logoHeight/2;
         O2120.AddChild(sLogo);
         O2120.AddChild(m4x4x);
@@ -89,16 +89,16 @@ public class O2117
 	
     public void O2152()
     {
-        O414 mat = O414.O429("Tobin", Shader.Find("Futile/Tobin"));
-        O730 green = new O730("green");
-        green.O518 = mat;
+        FShader mat = FShader.CreateShader("Tobin", Shader.Find("Futile/Tobin"));
+        FSprite green = new FSprite("green");
+        green.shader = mat;
         green.alpha = 1;
-        green.O746 = 500;
-        green.O747 = 500;
+        green.width = 500;
+        green.height = 500;
         green.x = 0;
         green.y = 0;
-        green.O629 = 100;
-        O2120.O490 = true;
+        green.sortZ = 100;
+        O2120.shouldSortByZ = true;
         O2120.AddChild(green);
     }
 	
@@ -171,7 +171,7 @@ public class O2117
 
 		float gap = 4;
 
-		float availableSpaceWidth = O2118 - (O2121.m_contrainer.O746+adjustChipRunnerWidth) - 2 * gap;
+		float availableSpaceWidth = O2118 - (O2121.m_contrainer.width+adjustChipRunnerWidth) - 2 * gap;
 		
 		O2126 = new PayTableView();
 		// The fader panel is taller than the board by half the logo bar, so it reaches up into the
@@ -182,7 +182,7 @@ public class O2117
 		O2126.y = O2121.y;
 		O2120.AddChild(O2126);
 		
-		float cardTableWidth = O2118 - (O2121.m_contrainer.O746 + adjustChipRunnerWidth);
+		float cardTableWidth = O2118 - (O2121.m_contrainer.width + adjustChipRunnerWidth);
 		O2127 = new CardSummaryView();
 		O2127.game = this;
 		O2127.Build(cardTableWidth,gameBoardHeight);
@@ -220,7 +220,7 @@ public class O2117
         
         
 		// Adding the menu layer after the board keeps popup menus drawn above every game panel.
-		O2121.O696();
+		O2121.MoveToFront();
         
         O2121.setCurrentCard(20);
         

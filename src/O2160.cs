@@ -163,7 +163,7 @@ public class KenoGameBoard
         {
             string json = sr.ReadToEnd();
             UnityEngine.Debug.Log("LOADING JSON " + json);
-            dic = O1581.O1582(json) as Dictionary<string, object>;
+            dic = Json.Deserialize(json) as Dictionary<string, object>;
             sr.Close();
         }
 		
@@ -192,7 +192,7 @@ public class KenoGameBoard
 		
 		dic.Add("BET",m_bet) ;
 
-		string json = O1581.O1584(dic);
+		string json = Json.Serialize(dic);
 		
         using (StreamWriter sw = new StreamWriter(filePath))
         {

@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// One board spot: its number, tile, ball and label, and the selected or hit look.
 /// </summary>
-public class KenoGameCardSpot : O486
+public class KenoGameCardSpot : FContainer
 {
 	
 	public float m_verticalGap;
@@ -50,16 +50,16 @@ public class KenoGameCardSpot : O486
 		initialPos+=1;//shift the numbers
 		spotNumber = initialPos;
 		
-		O730 tile = new O730("whiteblue");
+		FSprite tile = new FSprite("whiteblue");
 		
-		tile.O763(new Vector2(.5f,.5f));
-		tile.O746 = m_buttonSize;
-		tile.O747 = m_buttonSize;
+		tile.SetAnchor(new Vector2(.5f,.5f));
+		tile.width = m_buttonSize;
+		tile.height = m_buttonSize;
 		tile.x = 0;
 		tile.y = 0;
 		
-		x = column*tile.O746+tile.O746/2;
-		y = row*tile.O747+tile.O747/2;
+		x = column*tile.width+tile.width/2;
+		y = row*tile.height+tile.height/2;
 		// Rows above 3 are pushed up by m_verticalGap, leaving a gap between the two halves of the board.
 		if(row > 3)
 		{
@@ -68,27 +68,27 @@ public class KenoGameCardSpot : O486
 		
 		AddChild(tile);
 		
-		O730 ball = new O730("whiteball");
-		ball.O763(new Vector2(.5f,.5f));
-		ball.O746 = m_buttonSize*1.85f;
-		ball.O747 = m_buttonSize*1.85f;
+		FSprite ball = new FSprite("whiteball");
+		ball.SetAnchor(new Vector2(.5f,.5f));
+		ball.width = m_buttonSize*1.85f;
+		ball.height = m_buttonSize*1.85f;
 		ball.x = m_buttonSize*.02f;
 		ball.y = -m_buttonSize*.02f;
 		
-		ball.O628 = false;
+		ball.isVisible = false;
 		AddChild(ball);
 		
-		O559 numberImg = new O559("HelveticaStroke",""+initialPos);
-		numberImg.O600(new Vector2(.46f,.6f));
+		FLabel numberImg = new FLabel("HelveticaStroke",""+initialPos);
+		numberImg.SetAnchor(new Vector2(.46f,.6f));
 		numberImg.x = tile.x;
 		numberImg.y = tile.y;
 		
-		float resize = tile.O747/numberImg.O581.height;
+		float resize = tile.height/numberImg.textRect.height;
 		resize *=.65f;
-		numberImg.O630 = resize;
-		numberImg.O631 = resize;
+		numberImg.scaleX = resize;
+		numberImg.scaleY = resize;
 		
-		numberImg.O580 = new Color(1f,1f,1f);
+		numberImg.color = new Color(1f,1f,1f);
 		
 		AddChild(numberImg);
 		
@@ -111,51 +111,51 @@ public class KenoGameCardSpot : O486
 	{
 				
 		// Relies on the child order set up in init: tile, then ball, then label.
-		O730 tile = (O730)O502(0);
-		O730 ball = (O730)O502(1);
-		O559 numberImg = (O559)O502(2);
+		FSprite tile = (FSprite)GetChildAt(0);
+		FSprite ball = (FSprite)GetChildAt(1);
+		FLabel numberImg = (FLabel)GetChildAt(2);
 		
 		isSelected = true;
 	
 		// A star marker hides the number and shows the star ball instead.
 		if(m_spriteLetter == "*")
 		{
-			ball.O531("blueballstar");
-			numberImg.O628 = false;
+			ball.SetImage("blueballstar");
+			numberImg.isVisible = false;
 		}
 		else
 		{
-			ball.O531("blueball");
-			numberImg.O628 = true;
+			ball.SetImage("blueball");
+			numberImg.isVisible = true;
 		}
 
-		ball.O628 = true;
+		ball.isVisible = true;
 
-		tile.O531(m_spriteNameMark);
+		tile.SetImage(m_spriteNameMark);
 
-		numberImg.O577 = m_spriteLetter;
+		numberImg.text = m_spriteLetter;
 		// The green color is overwritten right away; the label ends up white.
-		numberImg.O580 = new Color(0,1,0,1);
-		numberImg.O580 = new Color(1,1,1,1);
+		numberImg.color = new Color(0,1,0,1);
+		numberImg.color = new Color(1,1,1,1);
 		
 	}
 
 	public void setUnmarkedMode()
 	{
-		O730 tile = (O730)O502(0);
-		O730 ball = (O730)O502(1);
-		O559 numberImg = (O559)O502(2);
+		FSprite tile = (FSprite)GetChildAt(0);
+		FSprite ball = (FSprite)GetChildAt(1);
+		FLabel numberImg = (FLabel)GetChildAt(2);
 		
 		isSelected = false;
-		ball.O628 = false;
+		ball.isVisible = false;
 		
-		numberImg.O628 = true;
-		numberImg.O577 = ""+spotNumber;
+		numberImg.isVisible = true;
+		numberImg.text = ""+spotNumber;
 		
 
-		tile.O531(m_spriteNameMark);
+		tile.SetImage(m_spriteNameMark);
 		
-		numberImg.O580 = new Color(.35f,.35f,.35f);
+		numberImg.color = new Color(.35f,.35f,.35f);
 		
 	}
 
@@ -184,22 +184,22 @@ public class KenoGameCardSpot : O486
 	public bool setCheckedMode()
 	{
 		
-		O730 tile = (O730)O502(0);
-		O730 ball = (O730)O502(1);
-		O559 numberImg = (O559)O502(2);
+		FSprite tile = (FSprite)GetChildAt(0);
+		FSprite ball = (FSprite)GetChildAt(1);
+		FLabel numberImg = (FLabel)GetChildAt(2);
 		
 		bool isHit = false;
 		if(isSelected)
 		{
-			tile.O531(m_spriteNameMarkOver);
+			tile.SetImage(m_spriteNameMarkOver);
 	
 			if(m_spriteLetter == "*")
 			{
-				ball.O531("redballstar");
+				ball.SetImage("redballstar");
 			}
 			else
 			{
-				ball.O531("redball");
+				ball.SetImage("redball");
 			}
 
 			
@@ -207,7 +207,7 @@ public class KenoGameCardSpot : O486
 		}
 		else
 		{
-			tile.O531(m_spriteNameUnMark);
+			tile.SetImage(m_spriteNameUnMark);
 		}
 		
 		return isHit;
@@ -241,7 +241,7 @@ public class KenoGameCardSpot : O486
 		
 		// Moves the spot to the top of its parent so the 1.5x bounce draws over the spots next to
 		// it.
-		O696();
+		MoveToFront();
 		scale = 1.5f;
 		Go.to (this,.2f,new TweenConfig().floatProp("scale", 1f,false).setEaseType(EaseType.BounceOut));
 	}

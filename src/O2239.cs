@@ -1,8 +1,8 @@
 public class O2239
 {
 	private O2117 scene;
-	private O730 bg;
-	private O766 stage;
+	private FSprite bg;
+	private FStage stage;
 	public O2239()
 	{
 		
@@ -16,37 +16,37 @@ public class O2239
 		
 		Utils.Init();
 		
-		O466 futileParams = new O466(true, true, false, false);
+		FutileParams futileParams = new FutileParams(true, true, false, false);
 		
-		futileParams.O481(480.0f,	1.0f,	1.0f,	"_Scale1");
+		futileParams.AddScreenLevel(480.0f,	1.0f,	1.0f,	"_Scale1");
 		// Scale buckets by screen size: 960 to 1280 use the 2x assets and 2048 the 4x ones.
-		futileParams.O481(960.0f,	2.0f,	2.0f,	"_Scale2"); /* small Android, Nook*#		960x640 , 1024x600   */
-		futileParams.O481(1024.0f,	2.0f,	2.0f,	"_Scale2"); /* small Android, Nook*#		960x640 , 1024x600   */
-		futileParams.O481(1280.0f,	2.0f,	2.0f,	"_Scale2");
-		futileParams.O481(2048.0f,	4.0f,	4.0f,	"_Scale4");
+		futileParams.AddScreenLevel(960.0f,	2.0f,	2.0f,	"_Scale2"); /* small Android, Nook*#		960x640 , 1024x600   */
+		futileParams.AddScreenLevel(1024.0f,	2.0f,	2.0f,	"_Scale2"); /* small Android, Nook*#		960x640 , 1024x600   */
+		futileParams.AddScreenLevel(1280.0f,	2.0f,	2.0f,	"_Scale2");
+		futileParams.AddScreenLevel(2048.0f,	4.0f,	4.0f,	"_Scale4");
         
-        futileParams.O468 = new UnityEngine.Vector2(0.5f,0.5f); //where the screen is pinned relative to the stage pivot
+        futileParams.origin = new UnityEngine.Vector2(0.5f,0.5f); //where the screen is pinned relative to the stage pivot
         
-		futileParams.O475 = new UnityEngine.Color(0.216f,0.648f,0.8235f);
+		futileParams.backgroundColor = new UnityEngine.Color(0.216f,0.648f,0.8235f);
 		
         Futile.instance.Init( futileParams );
 
-		Futile.atlasManager.O73("Sprite_Atlas");
-		Futile.atlasManager.O73("Sprite1_Atlas");
+		Futile.atlasManager.LoadAtlas("Sprite_Atlas");
+		Futile.atlasManager.LoadAtlas("Sprite1_Atlas");
 		
-		Futile.atlasManager.O73("Font_Atlas");
+		Futile.atlasManager.LoadAtlas("Font_Atlas");
 		
-		Futile.atlasManager.O73("Helvetica_Atlas");
+		Futile.atlasManager.LoadAtlas("Helvetica_Atlas");
 		// Each font atlas must be loaded before the font that uses it is registered.
-		Futile.atlasManager.O87("Helvetica", "Helvetica","Helvetica", 0, 0);
+		Futile.atlasManager.LoadFont("Helvetica", "Helvetica","Helvetica", 0, 0);
 		
-		Futile.atlasManager.O73("HelveticaStroke_Atlas");
-		Futile.atlasManager.O87("HelveticaStroke", "HelveticaStroke","HelveticaStroke", 0, 0);
+		Futile.atlasManager.LoadAtlas("HelveticaStroke_Atlas");
+		Futile.atlasManager.LoadFont("HelveticaStroke", "HelveticaStroke","HelveticaStroke", 0, 0);
 		
-		Futile.atlasManager.O73("HelveticaItalic_Atlas");
-		Futile.atlasManager.O87("HelveticaItalic", "HelveticaItalic","HelveticaItalic", 0, 0);
+		Futile.atlasManager.LoadAtlas("HelveticaItalic_Atlas");
+		Futile.atlasManager.LoadFont("HelveticaItalic", "HelveticaItalic","HelveticaItalic", 0, 0);
         
-		Futile.atlasManager.O100();
+		Futile.atlasManager.LogAllImageNames();
 		
 		//turns off the sleep for the device. Normally the phone screen will dim when not touched
 		UnityEngine.Screen.sleepTimeout = UnityEngine.SleepTimeout.NeverSleep;
@@ -61,30 +61,30 @@ public class O2239
 		//init futile and all atlas
 		O2243();
 
-		float width = Futile.screen.O381;
-		float height = Futile.screen.O382;
+		float width = Futile.screen.width;
+		float height = Futile.screen.height;
 
 		//background is a node that has position relative to screen
-		O486 background = new O486();
+		FContainer background = new FContainer();
         stage.AddChild(background);
 		
 		//Scale the purple bg to fill the screen regardless of real estate
-        bg = new O730 ( "purple" );
-        float scaleX = width/bg.O746;
-        float scaleY = height/bg.O747;
-        bg.O630 = scaleX;
-        bg.O631 = scaleY;
+        bg = new FSprite ( "purple" );
+        float scaleX = width/bg.width;
+        float scaleY = height/bg.height;
+        bg.scaleX = scaleX;
+        bg.scaleY = scaleY;
 		// Content is moved back by half the background size so its origin is the screen's corner
 		// rather than its center.
-		float startX = -bg.O746/2;
-		float startY = bg.O747/2;
+		float startX = -bg.width/2;
+		float startY = bg.height/2;
 		
-		O486 content = new O486();
+		FContainer content = new FContainer();
 		
 		background.AddChild(content);
 		
-		content.O630 = 1f;
-		content.O631 = 1f;
+		content.scaleX = 1f;
+		content.scaleY = 1f;
 		content.x = startX;
 		content.y = -startY;
 

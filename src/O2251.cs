@@ -4,11 +4,11 @@ using System.Collections.Generic;
 /// <summary>
 /// Stack of popup menus over a dimming layer; only the top menu is processed each frame.
 /// </summary>
-public class O2251 : O486
+public class O2251 : FContainer
 {
 	private List<O2265> menuStack = new List<O2265>();
 	
-	private O730 grayBlocker;
+	private FSprite grayBlocker;
 	
 	private float targetAlpha;
 	private float currentAlpha;
@@ -38,12 +38,12 @@ public class O2251 : O486
 			//create a simple dark texture and set it as a sprite
 			O1802 textureMaker = new O1802();
 			Texture2D tempBackground = textureMaker.O1811(0,0,0,180);
-			Futile.atlasManager.O60("SHADE_BLOCKER_TEXTURE_SMALL",tempBackground);
+			Futile.atlasManager.LoadAtlasFromTexture("SHADE_BLOCKER_TEXTURE_SMALL",tempBackground);
 			
-			grayBlocker = new O730("SHADE_BLOCKER_TEXTURE_SMALL");
-			grayBlocker.O763(new UnityEngine.Vector2(0,0));
-			grayBlocker.O746 = width;
-			grayBlocker.O747 = height;
+			grayBlocker = new FSprite("SHADE_BLOCKER_TEXTURE_SMALL");
+			grayBlocker.SetAnchor(new UnityEngine.Vector2(0,0));
+			grayBlocker.width = width;
+			grayBlocker.height = height;
 		}
 		
 	}
@@ -53,7 +53,7 @@ public class O2251 : O486
 		targetAlpha = 1f;
 		
 		//if its the first one slowly bring in the blocker
-		if(O487.Count == 0)
+		if(childNodes.Count == 0)
 		{
 			
 			AddChild(grayBlocker);
@@ -78,11 +78,11 @@ public class O2251 : O486
 		
 		menu.O2284();
 
-		O498(menu);
+		RemoveChild(menu);
 		
 		//hide all if its the last one
 		//this means we are transitioning back to zero
-		if(O487.Count == 1)
+		if(childNodes.Count == 1)
 		{
 
 			targetAlpha = 0f;
@@ -110,9 +110,9 @@ public class O2251 : O486
 			currentAlpha = targetAlpha;
 			// The blocker is removed only when the fade-out ends and nothing else has been pushed
 			// meanwhile.
-			if(targetAlpha == 0 && O487.Count == 1)
+			if(targetAlpha == 0 && childNodes.Count == 1)
 			{
-				O498(grayBlocker);
+				RemoveChild(grayBlocker);
 			}
 			delta = 0;
 		}

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Base for scrolling popup menus: vertical drag, fling with decay, and soft snapping back inside
 /// bounds.
 /// </summary>
-public class O2265 : O486,FSingleTouchableInterface,FMultiTouchableInterface
+public class O2265 : FContainer,FSingleTouchableInterface,FMultiTouchableInterface
 {
 	public O2117 O2266;
 	
@@ -24,7 +24,7 @@ public class O2265 : O486,FSingleTouchableInterface,FMultiTouchableInterface
 	//used for scrolling
 	private Vector2 scrollTarget;
 			
-	public O730 O2271;
+	public FSprite O2271;
 
 	private bool isTouching = false;
 	
@@ -40,8 +40,8 @@ public class O2265 : O486,FSingleTouchableInterface,FMultiTouchableInterface
 	{
 		O2266 = scene;
 		
-		O666();
-		O664();
+		EnableMultiTouch();
+		EnableSingleTouch();
 		
 		for(int i=0;i<16;i++)
 		{
@@ -120,7 +120,7 @@ public class O2265 : O486,FSingleTouchableInterface,FMultiTouchableInterface
 				{
 					touchStart.y = touch.position.y;
 					
-					startPosition = O729();
+					startPosition = GetPosition();
 					
 					for(int j=0;j<16;j++)
 					{
@@ -189,18 +189,18 @@ public class O2265 : O486,FSingleTouchableInterface,FMultiTouchableInterface
 		return true;
     }
     
-    public virtual O1073 createBackground(float width, float height)
+    public virtual FSliceSprite createBackground(float width, float height)
     {
 		string spriteName = "MS9";
-		if(!Futile.atlasManager.O58(spriteName))
+		if(!Futile.atlasManager.HasImage(spriteName))
 		{
 			O1802 textureMaker = new O1802();
 			Texture2D texture = textureMaker.O1805((int)(64*Futile.resourceScale),(int)(64*Futile.resourceScale));
-			Futile.atlasManager.O60(spriteName,texture);
+			Futile.atlasManager.LoadAtlasFromTexture(spriteName,texture);
 		}
 		
-		O1073 background = new O1073(spriteName,width,height,16,16,16,16);
-		background.O763(new Vector2(.5f,.5f));
+		FSliceSprite background = new FSliceSprite(spriteName,width,height,16,16,16,16);
+		background.SetAnchor(new Vector2(.5f,.5f));
         
 		background.x = 0;
         background.y = 0;
@@ -215,20 +215,20 @@ public class O2265 : O486,FSingleTouchableInterface,FMultiTouchableInterface
 		O1802 textureMaker = new O1802();
 		Texture2D texture = textureMaker.O1811(0,0,0,0);
 
-		Futile.atlasManager.O60("MenuSystemBG_SMALL",texture);
+		Futile.atlasManager.LoadAtlasFromTexture("MenuSystemBG_SMALL",texture);
 
 
 		//Used for the background of the menus
-		O2271 = new O730("MenuSystemBG_SMALL");
-		O2271.O763(new Vector2(0,0));
+		O2271 = new FSprite("MenuSystemBG_SMALL");
+		O2271.SetAnchor(new Vector2(0,0));
 		
-		O2271.O746 = width;
-		O2271.O747 = height;
+		O2271.width = width;
+		O2271.height = height;
 
 		
 		AddChild(O2271);
 		
-		scrollTarget = O729();
+		scrollTarget = GetPosition();
     }
     
 	
@@ -264,7 +264,7 @@ public class O2265 : O486,FSingleTouchableInterface,FMultiTouchableInterface
 		
 		
 		//get bottom
-		float bottomMenuBounds = (System.Math.Abs(O2271.O747)-Futile.screen.O382 )*-1;
+		float bottomMenuBounds = (System.Math.Abs(O2271.height)-Futile.screen.height )*-1;
 		
 		
 		if(y < bottomMenuBounds)
@@ -274,7 +274,7 @@ public class O2265 : O486,FSingleTouchableInterface,FMultiTouchableInterface
 		}
 
 		float dif = scrollTarget.y-y;
-		float abd = System.Math.Abs(dif)/Futile.screen.O382;
+		float abd = System.Math.Abs(dif)/Futile.screen.height;
 		abd /= 2;
 		abd = 1-abd;
 

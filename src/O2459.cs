@@ -10,7 +10,7 @@ public class O2459 : MessagePopup
 	public int O2464;
 
 	private O2213 settings;
-	private O814 volumeButton;
+	private FButton volumeButton;
 
 	public O2459(O2117 scene) : base(scene)
 	{
@@ -47,23 +47,23 @@ public class O2459 : MessagePopup
 		AddMenuButton("STORE", -1, OnStorePressed);
 	}
 
-	private void OnVolumePressed(O814 button)
+	private void OnVolumePressed(FButton button)
 	{
 		O2464 = O2464 == 0 ? 1 : 0;
 		settings.O2224("MAIN_VOLUME", O2464);
 		settings.O2229();
 		ApplyVolume();
-		volumeButton.O836.O577 = VolumeText();
+		volumeButton.label.text = VolumeText();
 		Sounds.PlayButton();
 	}
 
-	private void OnFreeGiftPressed(O814 button)
+	private void OnFreeGiftPressed(FButton button)
 	{
 		Sounds.PlayButton();
 		O2266.O2141.Open();
 	}
 
-	private void OnStorePressed(O814 button)
+	private void OnStorePressed(FButton button)
 	{
 		Sounds.PlayButton();
 		O2266.O2143.Show();

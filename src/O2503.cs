@@ -49,7 +49,7 @@ public class O2503 : MessagePopup
 		Show("FREE GIFT", "NEXT FREE GIFT IN\n" + wait.ToString(@"hh\:mm\:ss"));
 	}
 
-	private void OnCollectPressed(O814 button)
+	private void OnCollectPressed(FButton button)
 	{
 		if(O2522() == false)
 		{

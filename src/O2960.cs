@@ -2,14 +2,14 @@
 /// Credit meter above the bet panel: CREDITS, BET and WIN. The shown credits move toward the
 /// bank's balance a little each frame.
 /// </summary>
-public class O2960 : O486
+public class O2960 : FContainer
 {
 	public O2117 O2961;
 
 	private long shownCredits;
-	private O559 creditsLabel;
-	private O559 betLabel;
-	private O559 winLabel;
+	private FLabel creditsLabel;
+	private FLabel betLabel;
+	private FLabel winLabel;
 
 	public O2960()
 	{
@@ -22,10 +22,10 @@ public class O2960 : O486
 		winLabel = CreateLabel("WIN 0", width * 0.8f, height);
 	}
 
-	private O559 CreateLabel(string text, float x, float height)
+	private FLabel CreateLabel(string text, float x, float height)
 	{
-		O559 label = new O559("Helvetica", text);
-		label.scale = height * 0.6f / label.O581.height;
+		FLabel label = new FLabel("Helvetica", text);
+		label.scale = height * 0.6f / label.textRect.height;
 		label.x = x;
 		label.y = height / 2;
 		AddChild(label);
@@ -39,17 +39,17 @@ public class O2960 : O486
 
 	public void setBetAmount(int bet)
 	{
-		betLabel.O577 = "BET " + bet;
+		betLabel.text = "BET " + bet;
 	}
 
 	public void setWinAmount(long win)
 	{
-		winLabel.O577 = "WIN " + win;
+		winLabel.text = "WIN " + win;
 	}
 
 	public void ViewUpdateCredits()
 	{
-		creditsLabel.O577 = "CREDITS " + shownCredits;
+		creditsLabel.text = "CREDITS " + shownCredits;
 	}
 
 	public void O2985()

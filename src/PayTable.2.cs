@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public partial class PayTable : O486
+public partial class PayTable : FContainer
 {
 	/// <summary>
 	/// Fills the four rows from the game state. BuildView must run first, because hands[i] throws
@@ -19,37 +19,37 @@ public partial class PayTable : O486
 			int handMultiplier = App.O2121.calculateGuessVolatility( i );
 			long handPays = App.O2121.getCardWin( 1, i );
 			HandRow ref_hand = hands[ i ];
-			ref_hand.HitsLabel.O577 = "" + hits + " / " + hitMultiplier;
-			ref_hand.MultiplierLabel.O577 = "" + handMultiplier;
+			ref_hand.HitsLabel.text = "" + hits + " / " + hitMultiplier;
+			ref_hand.MultiplierLabel.text = "" + handMultiplier;
 			// The payout row shows only when the hand pays more than zero, but its text is still
 			// updated so it is current when it shows again.
 			if( handPays > 0 )
 			{
-				ref_hand.PaysLabel.O628 = true;
-				ref_hand.PaysTitleLabel.O628 = true;
+				ref_hand.PaysLabel.isVisible = true;
+				ref_hand.PaysTitleLabel.isVisible = true;
 			}
 			else
 			{
-				ref_hand.PaysLabel.O628 = false;
-				ref_hand.PaysTitleLabel.O628 = false;
+				ref_hand.PaysLabel.isVisible = false;
+				ref_hand.PaysTitleLabel.isVisible = false;
 			}
 
-			ref_hand.PaysLabel.O577 = "" + handPays;
+			ref_hand.PaysLabel.text = "" + handPays;
 
 			// A card with no hits is hidden completely and does not count toward the cards-played
 			// total.
 			if( hits == 0 )
 			{
-				ref_hand.O628 = false;
+				ref_hand.isVisible = false;
 			}
 			else
 			{
-				ref_hand.O628 = true;
+				ref_hand.isVisible = true;
 				num_played++;
 			}
 		}
 
-		cardsPlayedLabel.O577 = "" + num_played;
+		cardsPlayedLabel.text = "" + num_played;
 	}
 
 	public void BuildView( float width, float height )
@@ -65,31 +65,31 @@ public partial class PayTable : O486
 		Texture2D atlas_texture = theCreator.O1860( (int)( width * sc ), (int)( height * sc ), (int)corner, 0, 0, 200 );
 		// The atlas is registered under a fixed name, so calling BuildView again registers
 		// "PayTableBG" a second time.
-		Futile.atlasManager.O60( "PayTableBG", atlas_texture );
-		O730 coffeeCup = new O730( "PayTableBG" );
-		coffeeCup.O763( new Vector2( 0.0f, 0.0f ) );
-		coffeeCup.O746 = width;
-		coffeeCup.O747 = height;
+		Futile.atlasManager.LoadAtlasFromTexture( "PayTableBG", atlas_texture );
+		FSprite coffeeCup = new FSprite( "PayTableBG" );
+		coffeeCup.SetAnchor( new Vector2( 0.0f, 0.0f ) );
+		coffeeCup.width = width;
+		coffeeCup.height = height;
 		AddChild( coffeeCup );
 
 		Texture2D white_bar_texture = theCreator.O1811( 255, 255, 255, 255 );
-		Futile.atlasManager.O60( "payTableBar_SMALL", white_bar_texture );
+		Futile.atlasManager.LoadAtlasFromTexture( "payTableBar_SMALL", white_bar_texture );
 
 		float start_y;
 
-		O559 hit_title = new O559( "Helvetica", "HITS" );
-		hit_title.O600( new Vector2( 0.0f, 0.0f ) );
+		FLabel hit_title = new FLabel( "Helvetica", "HITS" );
+		hit_title.SetAnchor( new Vector2( 0.0f, 0.0f ) );
 		// This uses the same 1/17 height unit as HandRow.RowHeight, so the headers and the rows
 		// line up.
 		float header_height = height / 17.0f;
-		float header_scale = header_height / hit_title.O581.height;
+		float header_scale = header_height / hit_title.textRect.height;
 		hit_title.scale = header_scale;
 		hit_title.x = pad;
 		        
 		hit_title.y = height - header_height - header_height;
 		        
-		O559 win_title = new O559( "Helvetica", "WIN" );
-		win_title.O600( new Vector2( 1.0f, 0.0f ) );
+		FLabel win_title = new FLabel( "Helvetica", "WIN" );
+		win_title.SetAnchor( new Vector2( 1.0f, 0.0f ) );
 		win_title.scale = header_scale;
 		win_title.y = hit_title.y;
 		win_title.x = width - pad;
@@ -98,11 +98,11 @@ public partial class PayTable : O486
 		start_y = height - header_height;
 		start_y = start_y - header_height * 3;
 
-		highlightBar = new O730( "payTableBar_SMALL" );
+		highlightBar = new FSprite( "payTableBar_SMALL" );
 		// An anchor y of -0.1 moves the bar a little above its own bottom edge.
-		highlightBar.O760( 0.5f, -0.1f );
-		highlightBar.O630 = ( width - pad ) / highlightBar.O746;
-		highlightBar.O631 = header_height / highlightBar.O747;
+		highlightBar.SetAnchor( 0.5f, -0.1f );
+		highlightBar.scaleX = ( width - pad ) / highlightBar.width;
+		highlightBar.scaleY = header_height / highlightBar.height;
 		highlightBar.x = width / 2;
 		highlightBar.y = start_y;
 
@@ -114,13 +114,13 @@ public partial class PayTable : O486
 			hand.BuildLabels( width, height );
 
 			if( i == 0 )
-				hand.NameLabel.O577 = "  CARD A";
+				hand.NameLabel.text = "  CARD A";
 			if( i == 1 )
-				hand.NameLabel.O577 = "  CARD B";
+				hand.NameLabel.text = "  CARD B";
 			if( i == 2 )
-				hand.NameLabel.O577 = "  CARD C";
+				hand.NameLabel.text = "  CARD C";
 			if( i == 3 )
-				hand.NameLabel.O577 = "  CARD D";
+				hand.NameLabel.text = "  CARD D";
 
 			// Each card is given four row heights, three label rows and one gap. With RowHeight
 			// 20, cards A to D start at height, height-80, height-160 and height-240.
@@ -130,9 +130,9 @@ public partial class PayTable : O486
 			hands.Add( hand );
 		}
 
-		cardsPlayedTitle = new O559( "Helvetica", "CARDS PLAYED" );
-		cardsPlayedTitle.O580 = new UnityEngine.Color( 1.0f, 1.0f, 1.0f );
-		cardsPlayedTitle.O600( new Vector2( 0.0f, 0.0f ) );
+		cardsPlayedTitle = new FLabel( "Helvetica", "CARDS PLAYED" );
+		cardsPlayedTitle.color = new UnityEngine.Color( 1.0f, 1.0f, 1.0f );
+		cardsPlayedTitle.SetAnchor( new Vector2( 0.0f, 0.0f ) );
 		// The cards-played row copies the scale from hands[0], so it can only be built once the
 		// loop has added at least one hand.
 		cardsPlayedTitle.scale = hands[ 0 ].LabelScale;
@@ -140,47 +140,47 @@ public partial class PayTable : O486
 		cardsPlayedTitle.y = 0;
 		AddChild( cardsPlayedTitle );
 
-		cardsPlayedLabel = new O559( "Helvetica", "3" );
-		cardsPlayedLabel.O580 = new UnityEngine.Color( 1.0f, 1.0f, 1.0f );
-		cardsPlayedLabel.O600( new Vector2( 1.0f, 0.0f ) );
+		cardsPlayedLabel = new FLabel( "Helvetica", "3" );
+		cardsPlayedLabel.color = new UnityEngine.Color( 1.0f, 1.0f, 1.0f );
+		cardsPlayedLabel.SetAnchor( new Vector2( 1.0f, 0.0f ) );
 		cardsPlayedLabel.scale = hands[ 0 ].LabelScale;
 		cardsPlayedLabel.x = width - hands[ 0 ].RowHeight;
 		cardsPlayedLabel.y = 0;
 		AddChild( cardsPlayedLabel );
 
-		bonusLabel = new O559( "Helvetica", "BONUS XX" );
-		bonusLabel.O580 = new UnityEngine.Color( 1.0f, 1.0f, 0.0f );
-		bonusLabel.O600( new Vector2( 0.5f, 0.5f ) );
+		bonusLabel = new FLabel( "Helvetica", "BONUS XX" );
+		bonusLabel.color = new UnityEngine.Color( 1.0f, 1.0f, 0.0f );
+		bonusLabel.SetAnchor( new Vector2( 0.5f, 0.5f ) );
 		bonusLabel.scale = header_scale;
 		bonusLabel.x = width / 2.0f;
 		// Bonus, marked and hit are stacked upward from the bottom margin at 3, 2 and 1 line
 		// heights.
-		bonusLabel.y = pad + bonusLabel.O581.height * header_scale * 3;
+		bonusLabel.y = pad + bonusLabel.textRect.height * header_scale * 3;
 
-		markedLabel = new O559( "Helvetica", "MARKED X" );
-		markedLabel.O600( new Vector2( 0.5f, 0.5f ) );
+		markedLabel = new FLabel( "Helvetica", "MARKED X" );
+		markedLabel.SetAnchor( new Vector2( 0.5f, 0.5f ) );
 		markedLabel.scale = header_scale;
 		markedLabel.x = width / 2.0f;
-		markedLabel.y = pad + markedLabel.O581.height * header_scale * 2;
+		markedLabel.y = pad + markedLabel.textRect.height * header_scale * 2;
 
-		hitLabel = new O559( "Helvetica", "HIT Y" );
-		hitLabel.O600( new Vector2( 0.5f, 0.5f ) );
+		hitLabel = new FLabel( "Helvetica", "HIT Y" );
+		hitLabel.SetAnchor( new Vector2( 0.5f, 0.5f ) );
 		hitLabel.scale = header_scale;
 		hitLabel.x = width / 2.0f;
-		hitLabel.y = pad + markedLabel.O581.height * header_scale * 1;
+		hitLabel.y = pad + markedLabel.textRect.height * header_scale * 1;
 	}
 
-	private O559 cardsPlayedTitle = null;
-	private O559 cardsPlayedLabel = null;
+	private FLabel cardsPlayedTitle = null;
+	private FLabel cardsPlayedLabel = null;
 	public O2117 App = null;
 	System.Collections.Generic.List<HandRow> hands = new System.Collections.Generic.List<HandRow>();
-	private List<O559> hitLabels = new List<O559>();
-	private List<O559> winLabels = new List<O559>();
+	private List<FLabel> hitLabels = new List<FLabel>();
+	private List<FLabel> winLabels = new List<FLabel>();
 
-	private O730 highlightBar = null;
-	private O559 bonusLabel = null;
-	private O559 markedLabel = null;
-	private O559 hitLabel = null;
+	private FSprite highlightBar = null;
+	private FLabel bonusLabel = null;
+	private FLabel markedLabel = null;
+	private FLabel hitLabel = null;
 
 	float cardScale = 1.0f;
 

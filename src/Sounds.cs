@@ -34,38 +34,38 @@ public class Sounds
 	public static void PlayMusic( string _filename )
 	{
 		float local_vol = GetMusicVolume();
-		O1106.O1128( _filename, local_vol );
+		FSoundManager.PlayMusic( _filename, local_vol );
 	}
 
 	public static void SetMusicSourceVolume( float vol )
 	{
 		UnityEngine.AudioSource s = Sounds.GetMusicSource();
-		// Throws if O1106 has no music source yet.
+		// Throws if FSoundManager has no music source yet.
 		s.volume = vol;
 	}
 
 	public static UnityEngine.AudioSource GetMusicSource()
 	{
-		UnityEngine.AudioSource s = O1106.O1135();
+		UnityEngine.AudioSource s = FSoundManager.GetMusicSource();
 		return s;
 	}
 
 	public static void PlaySound( string _filename )
 	{
 		float local_vol = GetSoundVolume();
-		O1106.O1123( _filename, local_vol );
+		FSoundManager.PlaySound( _filename, local_vol );
 	}
 
 	public static void PlaySoundAtVolume( string _filename, float _vol )
 	{
 		// The explicit volume still scales with master but ignores SoundVolume.
 		_vol *= MasterVolume;
-		O1106.O1123( _filename, _vol );
+		FSoundManager.PlaySound( _filename, _vol );
 	}
 
 	public static UnityEngine.AudioSource GetSound( string file )
 	{
-		UnityEngine.AudioSource f = O1106.O1121( file );
+		UnityEngine.AudioSource f = FSoundManager.GetSound( file );
 		return f;
 	}
 

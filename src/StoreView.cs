@@ -5,7 +5,7 @@ public class StoreView : O2265 {
     private float viewHeight;
     private string lastReportedError = string.Empty;
     private bool productRequestFailed;
-    private System.Collections.Generic.List<O814> productButtons = new System.Collections.Generic.List<O814>();
+    private System.Collections.Generic.List<FButton> productButtons = new System.Collections.Generic.List<FButton>();
     private System.Collections.Generic.List<IAPProduct> products = new System.Collections.Generic.List<IAPProduct>();
     private static System.Action<string> restoreCallback;
     public StoreView(O2117 game) : base(game) {
@@ -86,7 +86,7 @@ public class StoreView : O2265 {
     }
     public void SlideIn() {
         float targetY = this.y;
-        this.y = -Futile.screen.O382 / 2f;
+        this.y = -Futile.screen.height / 2f;
         TweenConfig config = new TweenConfig();
         config.floatProp("y", targetY);
         config.setEaseType(EaseType.BackIn);
@@ -121,12 +121,12 @@ public class StoreView : O2265 {
         int count = this.products.Count;
         for (int i = 0; i < count; i++) {
             IAPProduct product = this.products[i];
-            O814 button = this.productButtons[i];
+            FButton button = this.productButtons[i];
             string title = this.StripAppName(product.title);
             string productId = product.productId;
             long credits = this.GetCreditsForProduct(productId);
-            button.O836.O577 = title + "       " + product.price + "\n" + credits + " CREDITS";
-            button.O626 = string.Empty + product.productId;
+            button.label.text = title + "       " + product.price + "\n" + credits + " CREDITS";
+            button.data = string.Empty + product.productId;
         }
     }
     public void Show() {
@@ -143,17 +143,17 @@ public class StoreView : O2265 {
         this.SlideIn();
         this.O2281();
     }
-    public O814 CreateButton(string text, float width, float height) {
+    public FButton CreateButton(string text, float width, float height) {
         string elementName = "TheCycleButton" + width + height;
-        if (!Futile.atlasManager.O58(elementName)) {
+        if (!Futile.atlasManager.HasImage(elementName)) {
             O1802 textureMaker = new O1802();
             UnityEngine.Texture2D texture = textureMaker.O1805((int)(width * Futile.resourceScale), (int)(height * Futile.resourceScale));
-            Futile.atlasManager.O60(elementName, texture);
+            Futile.atlasManager.LoadAtlasFromTexture(elementName, texture);
         }
-        O814 button = new O814(elementName);
+        FButton button = new FButton(elementName);
         button.AddLabel("HelveticaStroke", text, new UnityEngine.Color(1f, 1f, 1f));
-        button.O836.scale = height / button.O836.O581.height * 0.7f;
-        button.O836.O597(0.5f, 0.55f);
+        button.label.scale = height / button.label.textRect.height * 0.7f;
+        button.label.SetAnchor(0.5f, 0.55f);
         button.y = this.nextButtonY;
         button.x = 0f;
         this.nextButtonY -= this.buttonSpacing;
@@ -179,61 +179,61 @@ public class StoreView : O2265 {
         float panelHeight = height / 1f;
         this.x = width / 2f;
         this.y = height / 2f;
-        O1073 background = this.createBackground(panelWidth, panelHeight);
-        background.O745 = new UnityEngine.Color(0f, 0.6f, 0f);
-        O814 vialButton = this.CreateButton("VIAL OF CREDITS     $0.99\n100 CREDITS", buttonWidth, buttonHeight);
+        FSliceSprite background = this.createBackground(panelWidth, panelHeight);
+        background.color = new UnityEngine.Color(0f, 0.6f, 0f);
+        FButton vialButton = this.CreateButton("VIAL OF CREDITS     $0.99\n100 CREDITS", buttonWidth, buttonHeight);
         vialButton.SetColors(new UnityEngine.Color(0f, 0.5f, 1f), new UnityEngine.Color(1f, 1f, 1f));
-        vialButton.O626 = 0;
-        vialButton.SignalPress += new O814.ButtonSignalDelegate(this.OnProductButtonPressed);
+        vialButton.data = 0;
+        vialButton.SignalPress += new FButton.ButtonSignalDelegate(this.OnProductButtonPressed);
         this.productButtons.Add(vialButton);
-        O814 pouchButton = this.CreateButton("POUCH OF CREDITS     $1.99\n1000 CREDITS", buttonWidth, buttonHeight);
+        FButton pouchButton = this.CreateButton("POUCH OF CREDITS     $1.99\n1000 CREDITS", buttonWidth, buttonHeight);
         pouchButton.SetColors(new UnityEngine.Color(0f, 0.5f, 1f), new UnityEngine.Color(1f, 1f, 1f));
-        pouchButton.O626 = 0;
-        pouchButton.SignalPress += new O814.ButtonSignalDelegate(this.OnProductButtonPressed);
+        pouchButton.data = 0;
+        pouchButton.SignalPress += new FButton.ButtonSignalDelegate(this.OnProductButtonPressed);
         this.productButtons.Add(pouchButton);
-        O814 canButton = this.CreateButton("CAN OF CREDITS     $4.99\n123123 CREDITS", buttonWidth, buttonHeight);
+        FButton canButton = this.CreateButton("CAN OF CREDITS     $4.99\n123123 CREDITS", buttonWidth, buttonHeight);
         canButton.SetColors(new UnityEngine.Color(0f, 0.5f, 1f), new UnityEngine.Color(1f, 1f, 1f));
-        canButton.O626 = 0;
-        canButton.SignalPress += new O814.ButtonSignalDelegate(this.OnProductButtonPressed);
+        canButton.data = 0;
+        canButton.SignalPress += new FButton.ButtonSignalDelegate(this.OnProductButtonPressed);
         this.productButtons.Add(canButton);
-        O814 bottleButton = this.CreateButton("BOTTLE OF CREDITS     14.99\n15.00 CREDITS", buttonWidth, buttonHeight);
+        FButton bottleButton = this.CreateButton("BOTTLE OF CREDITS     14.99\n15.00 CREDITS", buttonWidth, buttonHeight);
         bottleButton.SetColors(new UnityEngine.Color(0f, 0.5f, 1f), new UnityEngine.Color(1f, 1f, 1f));
-        bottleButton.O626 = 0;
-        bottleButton.SignalPress += new O814.ButtonSignalDelegate(this.OnProductButtonPressed);
+        bottleButton.data = 0;
+        bottleButton.SignalPress += new FButton.ButtonSignalDelegate(this.OnProductButtonPressed);
         this.productButtons.Add(bottleButton);
-        O814 jarButton = this.CreateButton("JAR OF CREDITS     29.99\n1231 CREDITS", buttonWidth, buttonHeight);
+        FButton jarButton = this.CreateButton("JAR OF CREDITS     29.99\n1231 CREDITS", buttonWidth, buttonHeight);
         jarButton.SetColors(new UnityEngine.Color(0f, 0.5f, 1f), new UnityEngine.Color(1f, 1f, 1f));
-        jarButton.O626 = 0;
-        jarButton.SignalPress += new O814.ButtonSignalDelegate(this.OnProductButtonPressed);
+        jarButton.data = 0;
+        jarButton.SignalPress += new FButton.ButtonSignalDelegate(this.OnProductButtonPressed);
         this.productButtons.Add(jarButton);
-        O814 pileButton = this.CreateButton("PILE OF CREDITS    59.99\n1231 CREDITS", buttonWidth, buttonHeight);
+        FButton pileButton = this.CreateButton("PILE OF CREDITS    59.99\n1231 CREDITS", buttonWidth, buttonHeight);
         pileButton.SetColors(new UnityEngine.Color(0f, 0.5f, 1f), new UnityEngine.Color(1f, 1f, 1f));
-        pileButton.O626 = 0;
-        pileButton.SignalPress += new O814.ButtonSignalDelegate(this.OnProductButtonPressed);
+        pileButton.data = 0;
+        pileButton.SignalPress += new FButton.ButtonSignalDelegate(this.OnProductButtonPressed);
         this.productButtons.Add(pileButton);
-        O814 tonButton = this.CreateButton("TON OF CREDITS      99.99\n1231 CREDITS", buttonWidth, buttonHeight);
+        FButton tonButton = this.CreateButton("TON OF CREDITS      99.99\n1231 CREDITS", buttonWidth, buttonHeight);
         tonButton.SetColors(new UnityEngine.Color(0f, 0.5f, 1f), new UnityEngine.Color(1f, 1f, 1f));
-        tonButton.O626 = 0;
-        tonButton.SignalPress += new O814.ButtonSignalDelegate(this.OnProductButtonPressed);
+        tonButton.data = 0;
+        tonButton.SignalPress += new FButton.ButtonSignalDelegate(this.OnProductButtonPressed);
         this.productButtons.Add(tonButton);
         this.nextButtonY = -(height / 2f);
         this.nextButtonY = this.nextButtonY + this.buttonSpacing / 2f;
         float closeMargin = 8f;
-        O814 closeButton = this.CreateButton("X", buttonHeight, buttonHeight);
+        FButton closeButton = this.CreateButton("X", buttonHeight, buttonHeight);
         closeButton.SetColors(new UnityEngine.Color(1f, 0f, 0.5f), new UnityEngine.Color(1f, 1f, 1f));
         closeButton.x = panelWidth / 2f;
         closeButton.y += panelHeight - closeMargin - buttonHeight;
-        closeButton.SignalPress += new O814.ButtonSignalDelegate(this.OnCloseButtonPressed);
+        closeButton.SignalPress += new FButton.ButtonSignalDelegate(this.OnCloseButtonPressed);
         this.O2267 = false;
     }
-    public void OnProductButtonPressed(O814 button) {
-        this.PurchaseProduct(button.O626.ToString());
+    public void OnProductButtonPressed(FButton button) {
+        this.PurchaseProduct(button.data.ToString());
     }
     public void Close() {
         Analytics.Send("STORE&step=EXIT");
         O2282();
     }
-    public void OnCloseButtonPressed(O814 button) {
+    public void OnCloseButtonPressed(FButton button) {
         Sounds.PlayButton();
         this.Close();
     }

@@ -38,7 +38,7 @@ public static class Utils
 			return atlasName;
 		}
 		atlasNames.Add( atlasName, 1 );
-		Futile.atlasManager.O60( atlasName, tex );
+		Futile.atlasManager.LoadAtlasFromTexture( atlasName, tex );
 
 		return atlasName;
 	}
@@ -88,7 +88,7 @@ public static class Utils
 
 	public static void SaveJsonToFile( Dictionary<string, object> json, string filepath )
 	{
-		string content = O1581.O1584( json );
+		string content = Json.Serialize( json );
 
         using (StreamWriter outputFile = new StreamWriter( filepath ))
         {
@@ -120,7 +120,7 @@ public static class Utils
 
 	public static Dictionary<string, object> ParseJson( string contents )
 	{
-		Dictionary<string, object> json = O1581.O1582( contents ) as Dictionary<string, object>;
+		Dictionary<string, object> json = Json.Deserialize( contents ) as Dictionary<string, object>;
 		return json;
 	}
 
@@ -186,9 +186,9 @@ public static class Utils
 		return hashString.PadLeft( 32, '0' );
 	}
 
-	public static void PopIn( O603 theObject, float _scale )
+	public static void PopIn( FNode theObject, float _scale )
 	{
-		theObject.O628 = true;
+		theObject.isVisible = true;
 		// Starts at 1.5 times the target scale and bounces back down to the target over 0.5 s.
 		theObject.scale = _scale * 1.5f;
 		TweenConfig tc = new TweenConfig();
@@ -199,7 +199,7 @@ public static class Utils
 		Go.to( theObject, 0.5f, tc );
 	}
 
-	public static void PopInAfter( O486 theObject, float originalScale, float secs )
+	public static void PopInAfter( FContainer theObject, float originalScale, float secs )
 	{
 		TweenConfig tc = new TweenConfig();
 		tc.floatProp( "scale", originalScale );
@@ -210,7 +210,7 @@ public static class Utils
 		tc.onComplete( delegate(AbstractTween thisTween) 
 		{
 			theObject.scale = 1.5f * originalScale;
-			theObject.O628 = true;
+			theObject.isVisible = true;
 			TweenConfig tcFinish = new TweenConfig();
 			tcFinish.floatProp( "scale", originalScale );
 			tcFinish.floatProp( "alpha", 1.0f );
@@ -220,15 +220,15 @@ public static class Utils
 		Go.to( theObject, secs, tc );
 	}
 
-	public static string WrapText( O559 label, float width )
+	public static string WrapText( FLabel label, float width )
 	{
-		string input_string = label.O577;
+		string input_string = label.text;
 		string output_string = string.Empty;
 		
 		string curr_str = string.Empty;
 		// Each candidate line is measured by setting it as the label's text. The caller must set
 		// the returned string back onto the label.
-		label.O577 = string.Empty;
+		label.text = string.Empty;
 
 		string [] split = input_string.Split( new char[] { ' ' } );
 		foreach( String curr_str_seg in split )
@@ -238,8 +238,8 @@ public static class Utils
 				test_str += " ";
 			test_str += curr_str_seg;
 
-			label.O577 = test_str;
-			float curr_width = label.O581.width * label.scale;
+			label.text = test_str;
+			float curr_width = label.textRect.width * label.scale;
 
 			// A single word wider than the limit still gets a line of its own. Existing newlines
 			// are not treated as break points.

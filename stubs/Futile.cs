@@ -10,14 +10,14 @@ public class Futile
 {
 	public static Futile instance = new Futile();
 	public static ImageAtlases atlasManager = new ImageAtlases();
-	public static O766 stage;
+	public static FStage stage;
 	public static ScreenSize screen;
 	public static float resourceScale = 1f;
-	public static List<O603> updateListeners = new List<O603>();
-	public static List<O603> singleTouchables = new List<O603>();
-	public static List<O603> multiTouchables = new List<O603>();
+	public static List<FNode> updateListeners = new List<FNode>();
+	public static List<FNode> singleTouchables = new List<FNode>();
+	public static List<FNode> multiTouchables = new List<FNode>();
 
-	public void Init(O466 futileParams)
+	public void Init(FutileParams futileParams)
 	{
 		float longest = Math.Max(UnityEngine.Screen.width, UnityEngine.Screen.height);
 		futileParams.levels.Sort((a, b) => a.longestSide.CompareTo(b.longestSide));
@@ -32,23 +32,23 @@ public class Futile
 		}
 		resourceScale = level.imageScale;
 		screen = new ScreenSize();
-		screen.O385 = UnityEngine.Screen.width;
-		screen.O386 = UnityEngine.Screen.height;
-		screen.O381 = screen.O385 / level.pointScale;
-		screen.O382 = screen.O386 / level.pointScale;
+		screen.pixelWidth = UnityEngine.Screen.width;
+		screen.pixelHeight = UnityEngine.Screen.height;
+		screen.width = screen.pixelWidth / level.pointScale;
+		screen.height = screen.pixelHeight / level.pointScale;
 		atlasManager = new ImageAtlases();
 		updateListeners.Clear();
 		singleTouchables.Clear();
 		multiTouchables.Clear();
-		stage = new O766();
-		stage.x = screen.O381 * (futileParams.O468.x - 0.5f);
-		stage.y = screen.O382 * (futileParams.O468.y - 0.5f);
+		stage = new FStage();
+		stage.x = screen.width * (futileParams.origin.x - 0.5f);
+		stage.y = screen.height * (futileParams.origin.y - 0.5f);
 	}
 
 	/// <summary>Every node on the stage in drawing order: each node before its children.</summary>
-	public static List<O603> DrawOrder()
+	public static List<FNode> DrawOrder()
 	{
-		List<O603> nodes = new List<O603>();
+		List<FNode> nodes = new List<FNode>();
 		stage.CollectVisible(nodes);
 		return nodes;
 	}
@@ -60,7 +60,7 @@ public class Futile
 		{
 			DispatchTouch(touch);
 		}
-		foreach (O603 node in updateListeners.ToArray())
+		foreach (FNode node in updateListeners.ToArray())
 		{
 			if (node.IsOnStage())
 			{
@@ -70,17 +70,17 @@ public class Futile
 		Go.Update(1f / 60f);
 	}
 
-	static O603 touchOwner;
-	static O603 multiTouchOwner;
+	static FNode touchOwner;
+	static FNode multiTouchOwner;
 
 	static void DispatchTouch(FTouch touch)
 	{
-		List<O603> order = DrawOrder();
+		List<FNode> order = DrawOrder();
 		order.Reverse();
 		if (touch.phase == TouchPhase.Began)
 		{
 			touchOwner = null;
-			foreach (O603 node in order)
+			foreach (FNode node in order)
 			{
 				if (singleTouchables.Contains(node) && ((FSingleTouchableInterface)node).HandleSingleTouchBegan(touch))
 				{
@@ -113,7 +113,7 @@ public class Futile
 			return;
 		}
 		multiTouchOwner = null;
-		foreach (O603 node in order)
+		foreach (FNode node in order)
 		{
 			if (multiTouchables.Contains(node) && ((FMultiTouchableInterface)node).HandleMultiTouch(touches))
 			{
@@ -126,10 +126,10 @@ public class Futile
 
 public class ScreenSize
 {
-	public float O381;
-	public float O382;
-	public float O385;
-	public float O386;
+	public float width;
+	public float height;
+	public float pixelWidth;
+	public float pixelHeight;
 }
 
 /// <summary>The scales used on screens whose longest side is up to longestSide pixels.</summary>
@@ -140,17 +140,17 @@ public class ScreenLevel
 	public float imageScale;
 }
 
-public class O466
+public class FutileParams
 {
 	public List<ScreenLevel> levels = new List<ScreenLevel>();
-	public Vector2 O468 = new Vector2(0.5f, 0.5f);
-	public Color O475;
+	public Vector2 origin = new Vector2(0.5f, 0.5f);
+	public Color backgroundColor;
 
-	public O466(bool supportsLandscapeLeft, bool supportsLandscapeRight, bool supportsPortrait, bool supportsPortraitUpsideDown)
+	public FutileParams(bool supportsLandscapeLeft, bool supportsLandscapeRight, bool supportsPortrait, bool supportsPortraitUpsideDown)
 	{
 	}
 
-	public void O481(float longestSide, float pointScale, float imageScale, string scaleName)
+	public void AddScreenLevel(float longestSide, float pointScale, float imageScale, string scaleName)
 	{
 		levels.Add(new ScreenLevel { longestSide = longestSide, pointScale = pointScale, imageScale = imageScale });
 	}
@@ -170,7 +170,7 @@ public class ImageAtlases
 	public Dictionary<string, AtlasImage> fonts = new Dictionary<string, AtlasImage>();
 
 	/// <summary>Loads Resources/NAME.txt: one image a line, "name width height".</summary>
-	public void O73(string atlasName)
+	public void LoadAtlas(string atlasName)
 	{
 		string path = Path.Combine(AppContext.BaseDirectory, "Resources", atlasName + ".txt");
 		foreach (string line in File.ReadAllLines(path))
@@ -183,22 +183,22 @@ public class ImageAtlases
 		}
 	}
 
-	public void O87(string font, string image, string dataFile, float shiftX, float shiftY)
+	public void LoadFont(string font, string image, string dataFile, float shiftX, float shiftY)
 	{
 		fonts[font] = GetImage(image);
 	}
 
-	public void O100()
+	public void LogAllImageNames()
 	{
 		UnityEngine.Debug.Log("ATLAS IMAGES: " + string.Join(", ", images.Keys));
 	}
 
-	public void O60(string name, Texture2D texture)
+	public void LoadAtlasFromTexture(string name, Texture2D texture)
 	{
 		AddImage(name, texture.width / Futile.resourceScale, texture.height / Futile.resourceScale);
 	}
 
-	public bool O58(string name)
+	public bool HasImage(string name)
 	{
 		return images.ContainsKey(name);
 	}
@@ -233,46 +233,46 @@ public interface FMultiTouchableInterface
 	bool HandleMultiTouch(FTouch[] touches);
 }
 
-public class O603
+public class FNode
 {
 	public float x { get; set; }
 	public float y { get; set; }
-	public float O630 { get; set; } = 1f;
-	public float O631 { get; set; } = 1f;
-	public float O632 { get; set; }
+	public float scaleX { get; set; } = 1f;
+	public float scaleY { get; set; } = 1f;
+	public float rotation { get; set; }
 	public float alpha { get; set; } = 1f;
-	public bool O628 = true;
-	public int O629;
-	public dynamic O626;
-	public O486 container;
+	public bool isVisible = true;
+	public int sortZ;
+	public dynamic data;
+	public FContainer container;
 	public Action updateListener;
 
 	public float scale
 	{
-		get { return O630; }
-		set { O630 = value; O631 = value; }
+		get { return scaleX; }
+		set { scaleX = value; scaleY = value; }
 	}
 
-	public void O664()
+	public void EnableSingleTouch()
 	{
 		Futile.singleTouchables.Add(this);
 	}
 
-	public void O666()
+	public void EnableMultiTouch()
 	{
 		Futile.multiTouchables.Add(this);
 	}
 
-	public void O696()
+	public void MoveToFront()
 	{
 		if (container != null)
 		{
-			container.O487.Remove(this);
-			container.O487.Add(this);
+			container.childNodes.Remove(this);
+			container.childNodes.Add(this);
 		}
 	}
 
-	public Vector2 O729()
+	public Vector2 GetPosition()
 	{
 		return new Vector2(x, y);
 	}
@@ -285,7 +285,7 @@ public class O603
 
 	public bool IsOnStage()
 	{
-		O603 node = this;
+		FNode node = this;
 		while (node.container != null)
 		{
 			node = node.container;
@@ -298,17 +298,17 @@ public class O603
 	{
 		float dx = point.x - x;
 		float dy = point.y - y;
-		double angle = O632 * Math.PI / 180.0;
+		double angle = rotation * Math.PI / 180.0;
 		float rx = (float)(dx * Math.Cos(angle) - dy * Math.Sin(angle));
 		float ry = (float)(dx * Math.Sin(angle) + dy * Math.Cos(angle));
-		return new Vector2(rx / O630, ry / O631);
+		return new Vector2(rx / scaleX, ry / scaleY);
 	}
 
 	public Vector2 LocalToParent(Vector2 point)
 	{
-		float sx = point.x * O630;
-		float sy = point.y * O631;
-		double angle = -O632 * Math.PI / 180.0;
+		float sx = point.x * scaleX;
+		float sy = point.y * scaleY;
+		double angle = -rotation * Math.PI / 180.0;
 		float rx = (float)(sx * Math.Cos(angle) - sy * Math.Sin(angle));
 		float ry = (float)(sx * Math.Sin(angle) + sy * Math.Cos(angle));
 		return new Vector2(rx + x, ry + y);
@@ -317,13 +317,13 @@ public class O603
 	/// <summary>A stage point taken into this node's coordinates.</summary>
 	public Vector2 ConvertToLocal(Vector2 stagePoint)
 	{
-		List<O603> chain = new List<O603>();
-		for (O603 node = this; node != null && node != Futile.stage; node = node.container)
+		List<FNode> chain = new List<FNode>();
+		for (FNode node = this; node != null && node != Futile.stage; node = node.container)
 		{
 			chain.Insert(0, node);
 		}
 		Vector2 point = Futile.stage.ParentToLocal(stagePoint);
-		foreach (O603 node in chain)
+		foreach (FNode node in chain)
 		{
 			point = node.ParentToLocal(point);
 		}
@@ -334,7 +334,7 @@ public class O603
 	public Vector2 StagePosition()
 	{
 		Vector2 point = new Vector2(0, 0);
-		for (O603 node = this; node != null && node != Futile.stage; node = node.container)
+		for (FNode node = this; node != null && node != Futile.stage; node = node.container)
 		{
 			point = node.LocalToParent(point);
 		}
@@ -344,7 +344,7 @@ public class O603
 	public float ConcatenatedAlpha()
 	{
 		float a = 1f;
-		for (O603 node = this; node != null; node = node.container)
+		for (FNode node = this; node != null; node = node.container)
 		{
 			a *= node.alpha;
 		}
@@ -352,46 +352,46 @@ public class O603
 	}
 }
 
-public class O486 : O603
+public class FContainer : FNode
 {
-	public List<O603> O487 = new List<O603>();
-	public bool O490;
+	public List<FNode> childNodes = new List<FNode>();
+	public bool shouldSortByZ;
 
-	public void AddChild(O603 node)
+	public void AddChild(FNode node)
 	{
 		if (node.container != null)
 		{
-			node.container.O487.Remove(node);
+			node.container.childNodes.Remove(node);
 		}
 		node.container = this;
-		O487.Add(node);
+		childNodes.Add(node);
 	}
 
-	public void O498(O603 node)
+	public void RemoveChild(FNode node)
 	{
-		if (O487.Remove(node))
+		if (childNodes.Remove(node))
 		{
 			node.container = null;
 		}
 	}
 
-	public O603 O502(int index)
+	public FNode GetChildAt(int index)
 	{
-		return O487[index];
+		return childNodes[index];
 	}
 
-	public void CollectVisible(List<O603> nodes)
+	public void CollectVisible(List<FNode> nodes)
 	{
 		nodes.Add(this);
-		foreach (O603 child in O487)
+		foreach (FNode child in childNodes)
 		{
-			if (!child.O628)
+			if (!child.isVisible)
 			{
 				continue;
 			}
-			if (child is O486)
+			if (child is FContainer)
 			{
-				((O486)child).CollectVisible(nodes);
+				((FContainer)child).CollectVisible(nodes);
 			}
 			else
 			{
@@ -401,56 +401,56 @@ public class O486 : O603
 	}
 }
 
-public class O766 : O486
+public class FStage : FContainer
 {
 }
 
-public class O414
+public class FShader
 {
 	public string name;
 	public Shader shader;
 
-	public static O414 O429(string name, Shader shader)
+	public static FShader CreateShader(string name, Shader shader)
 	{
-		return new O414 { name = name, shader = shader };
+		return new FShader { name = name, shader = shader };
 	}
 }
 
-public class O730 : O603
+public class FSprite : FNode
 {
 	public AtlasImage image;
-	public Color O745 = new Color(1f, 1f, 1f);
-	public O414 O518;
+	public Color color = new Color(1f, 1f, 1f);
+	public FShader shader;
 	public Vector2 anchor = new Vector2(0.5f, 0.5f);
 
-	public O730(string imageName)
+	public FSprite(string imageName)
 	{
-		O531(imageName);
+		SetImage(imageName);
 	}
 
-	public void O531(string imageName)
+	public void SetImage(string imageName)
 	{
 		image = Futile.atlasManager.GetImage(imageName);
 	}
 
-	public virtual float O746
+	public virtual float width
 	{
-		get { return image.width * O630; }
-		set { O630 = value / image.width; }
+		get { return image.width * scaleX; }
+		set { scaleX = value / image.width; }
 	}
 
-	public virtual float O747
+	public virtual float height
 	{
-		get { return image.height * O631; }
-		set { O631 = value / image.height; }
+		get { return image.height * scaleY; }
+		set { scaleY = value / image.height; }
 	}
 
-	public void O760(float anchorX, float anchorY)
+	public void SetAnchor(float anchorX, float anchorY)
 	{
 		anchor = new Vector2(anchorX, anchorY);
 	}
 
-	public void O763(Vector2 newAnchor)
+	public void SetAnchor(Vector2 newAnchor)
 	{
 		anchor = newAnchor;
 	}
@@ -463,27 +463,27 @@ public class O730 : O603
 }
 
 /// <summary>A nine-slice sprite: it keeps the size it is given.</summary>
-public class O1073 : O730
+public class FSliceSprite : FSprite
 {
 	float sliceWidth;
 	float sliceHeight;
 
-	public O1073(string imageName, float width, float height, float insetTop, float insetRight, float insetBottom, float insetLeft) : base(imageName)
+	public FSliceSprite(string imageName, float width, float height, float insetTop, float insetRight, float insetBottom, float insetLeft) : base(imageName)
 	{
 		sliceWidth = width;
 		sliceHeight = height;
 	}
 
-	public override float O746
+	public override float width
 	{
-		get { return sliceWidth * O630; }
-		set { sliceWidth = value / O630; }
+		get { return sliceWidth * scaleX; }
+		set { sliceWidth = value / scaleX; }
 	}
 
-	public override float O747
+	public override float height
 	{
-		get { return sliceHeight * O631; }
-		set { sliceHeight = value / O631; }
+		get { return sliceHeight * scaleY; }
+		set { sliceHeight = value / scaleY; }
 	}
 
 	public override Rect LocalRect()
@@ -492,32 +492,32 @@ public class O1073 : O730
 	}
 }
 
-public class O559 : O603
+public class FLabel : FNode
 {
 	public string fontName;
-	string text;
-	public Color O580 = new Color(1f, 1f, 1f);
+	string shownText;
+	public Color color = new Color(1f, 1f, 1f);
 	public Vector2 anchor = new Vector2(0.5f, 0.5f);
 
-	public O559(string fontName, string text)
+	public FLabel(string fontName, string text)
 	{
 		this.fontName = fontName;
-		this.text = text;
+		this.shownText = text;
 	}
 
-	public string O577
+	public string text
 	{
-		get { return text; }
-		set { text = value ?? string.Empty; }
+		get { return shownText; }
+		set { shownText = value ?? string.Empty; }
 	}
 
 	/// <summary>The unscaled text rectangle: the widest line by the number of lines, in glyph cells.</summary>
-	public Rect O581
+	public Rect textRect
 	{
 		get
 		{
 			AtlasImage glyph = Futile.atlasManager.fonts[fontName];
-			string[] lines = text.Split('\n');
+			string[] lines = shownText.Split('\n');
 			int widest = 0;
 			foreach (string line in lines)
 			{
@@ -529,73 +529,73 @@ public class O559 : O603
 		}
 	}
 
-	public void O597(float anchorX, float anchorY)
+	public void SetAnchor(float anchorX, float anchorY)
 	{
 		anchor = new Vector2(anchorX, anchorY);
 	}
 
-	public void O600(Vector2 newAnchor)
+	public void SetAnchor(Vector2 newAnchor)
 	{
 		anchor = newAnchor;
 	}
 }
 
-public class O814 : O486, FSingleTouchableInterface
+public class FButton : FContainer, FSingleTouchableInterface
 {
-	public delegate void ButtonSignalDelegate(O814 button);
+	public delegate void ButtonSignalDelegate(FButton button);
 	public event ButtonSignalDelegate SignalPress;
 	public event ButtonSignalDelegate SignalRelease;
 
-	public O730 O838;
-	public O559 O836;
-	public bool O837 = true;
+	public FSprite sprite;
+	public FLabel label;
+	public bool isEnabled = true;
 	public Color upColor = new Color(1f, 1f, 1f);
 	public Color downColor = new Color(1f, 1f, 1f);
 	string upImageName;
 	string downImageName;
 
-	public O814(string upImageName) : this(upImageName, upImageName)
+	public FButton(string upImageName) : this(upImageName, upImageName)
 	{
 	}
 
-	public O814(string upImageName, string downImageName)
+	public FButton(string upImageName, string downImageName)
 	{
 		this.upImageName = upImageName;
 		this.downImageName = downImageName;
-		O838 = new O730(upImageName);
-		AddChild(O838);
-		O664();
+		sprite = new FSprite(upImageName);
+		AddChild(sprite);
+		EnableSingleTouch();
 	}
 
 	public void AddLabel(string fontName, string text, Color color)
 	{
-		O836 = new O559(fontName, text);
-		O836.O580 = color;
-		AddChild(O836);
+		label = new FLabel(fontName, text);
+		label.color = color;
+		AddChild(label);
 	}
 
 	public void SetColors(Color upColor, Color downColor)
 	{
 		this.upColor = upColor;
 		this.downColor = downColor;
-		O838.O745 = upColor;
+		sprite.color = upColor;
 	}
 
 	bool Contains(FTouch touch)
 	{
-		Vector2 point = O838.ConvertToLocal(touch.position);
-		Rect rect = O838.LocalRect();
+		Vector2 point = sprite.ConvertToLocal(touch.position);
+		Rect rect = sprite.LocalRect();
 		return point.x >= rect.x && point.x <= rect.x + rect.width && point.y >= rect.y && point.y <= rect.y + rect.height;
 	}
 
 	public bool HandleSingleTouchBegan(FTouch touch)
 	{
-		if (!O837 || !Contains(touch))
+		if (!isEnabled || !Contains(touch))
 		{
 			return false;
 		}
-		O838.O531(downImageName);
-		O838.O745 = downColor;
+		sprite.SetImage(downImageName);
+		sprite.color = downColor;
 		if (SignalPress != null)
 		{
 			SignalPress(this);
@@ -609,8 +609,8 @@ public class O814 : O486, FSingleTouchableInterface
 
 	public void HandleSingleTouchEnded(FTouch touch)
 	{
-		O838.O531(upImageName);
-		O838.O745 = upColor;
+		sprite.SetImage(upImageName);
+		sprite.color = upColor;
 		if (Contains(touch) && SignalRelease != null)
 		{
 			SignalRelease(this);
@@ -619,34 +619,34 @@ public class O814 : O486, FSingleTouchableInterface
 
 	public void HandleSingleTouchCanceled(FTouch touch)
 	{
-		O838.O531(upImageName);
-		O838.O745 = upColor;
+		sprite.SetImage(upImageName);
+		sprite.color = upColor;
 	}
 }
 
 /// <summary>Sound manager: records what was played, plays nothing.</summary>
-public static class O1106
+public static class FSoundManager
 {
 	public static List<string> played = new List<string>();
 	static AudioSource music;
 
-	public static AudioSource O1121(string file)
+	public static AudioSource GetSound(string file)
 	{
 		return new AudioSource { volume = 1f };
 	}
 
-	public static void O1123(string file, float volume)
+	public static void PlaySound(string file, float volume)
 	{
 		played.Add("sound " + file + " " + volume);
 	}
 
-	public static void O1128(string file, float volume)
+	public static void PlayMusic(string file, float volume)
 	{
 		music = new AudioSource { volume = volume };
 		played.Add("music " + file + " " + volume);
 	}
 
-	public static AudioSource O1135()
+	public static AudioSource GetMusicSource()
 	{
 		return music;
 	}

@@ -7,10 +7,10 @@ using System.IO;
 using System.Text;
 using System.Text.Json;
 
-public static class O1581
+public static class Json
 {
 	/// <summary>Parses JSON text; null when the text is not JSON.</summary>
-	public static object O1582(string json)
+	public static object Deserialize(string json)
 	{
 		try
 		{
@@ -61,7 +61,7 @@ public static class O1581
 		}
 	}
 
-	public static string O1584(object value)
+	public static string Serialize(object value)
 	{
 		using (MemoryStream stream = new MemoryStream())
 		{

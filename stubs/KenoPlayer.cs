@@ -41,7 +41,7 @@ public class KenoPlayer
 	/// <summary>One frame carrying a touch at a screen point.</summary>
 	public void Touch(TouchPhase phase, float screenX, float screenY)
 	{
-		Vector2 stagePoint = new Vector2(screenX - Futile.screen.O381 / 2f, screenY - Futile.screen.O382 / 2f);
+		Vector2 stagePoint = new Vector2(screenX - Futile.screen.width / 2f, screenY - Futile.screen.height / 2f);
 		Frame(new FTouch { position = stagePoint, phase = phase });
 	}
 
@@ -52,10 +52,10 @@ public class KenoPlayer
 	}
 
 	/// <summary>A node's origin in screen points.</summary>
-	public static Vector2 ScreenPosition(O603 node)
+	public static Vector2 ScreenPosition(FNode node)
 	{
 		Vector2 stagePoint = node.StagePosition();
-		return new Vector2(stagePoint.x + Futile.screen.O381 / 2f, stagePoint.y + Futile.screen.O382 / 2f);
+		return new Vector2(stagePoint.x + Futile.screen.width / 2f, stagePoint.y + Futile.screen.height / 2f);
 	}
 
 	/// <summary>What a player would see: visible sprites, texts and buttons, top-most last, then what the
@@ -63,11 +63,11 @@ public class KenoPlayer
 	public string Screen()
 	{
 		StringBuilder text = new StringBuilder();
-		foreach (O603 node in Futile.DrawOrder())
+		foreach (FNode node in Futile.DrawOrder())
 		{
-			O559 label = node as O559;
-			O730 sprite = node as O730;
-			if (node.ConcatenatedAlpha() <= 0f || node.container is O814 && sprite != null)
+			FLabel label = node as FLabel;
+			FSprite sprite = node as FSprite;
+			if (node.ConcatenatedAlpha() <= 0f || node.container is FButton && sprite != null)
 			{
 				continue;
 			}
@@ -76,17 +76,17 @@ public class KenoPlayer
 			{
 				text.AppendLine(string.Format(CultureInfo.InvariantCulture, "sprite {0} {1:0},{2:0}", sprite.image.name, at.x, at.y));
 			}
-			else if (label != null && label.O577.Length > 0)
+			else if (label != null && label.text.Length > 0)
 			{
-				string kind = node.container is O814 ? "button" : "label";
-				text.AppendLine(string.Format(CultureInfo.InvariantCulture, "{0} \"{1}\" {2:0},{3:0}", kind, label.O577.Replace("\n", "\\n"), at.x, at.y));
+				string kind = node.container is FButton ? "button" : "label";
+				text.AppendLine(string.Format(CultureInfo.InvariantCulture, "{0} \"{1}\" {2:0},{3:0}", kind, label.text.Replace("\n", "\\n"), at.x, at.y));
 			}
 		}
-		foreach (string played in O1106.played)
+		foreach (string played in FSoundManager.played)
 		{
 			text.AppendLine(played);
 		}
-		O1106.played.Clear();
+		FSoundManager.played.Clear();
 		foreach (string request in EtceteraAndroid.requests)
 		{
 			text.AppendLine(request);

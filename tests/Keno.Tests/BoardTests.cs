@@ -38,15 +38,15 @@ public class BoardTests
 		game.OpenCard('A');
 		KenoGameBoard card = game.Card(0);
 		int spot = Enumerable.Range(0, 80).First(i => card.isSpotInBoard(i));
-		O559 number = (O559)game.Spot(spot).O502(2);
+		FLabel number = (FLabel)game.Spot(spot).GetChildAt(2);
 
 		game.TapSpot(spot);
 		Assert.False(card.isSpotInBoard(spot));
-		Assert.Equal((spot + 1).ToString(), number.O577);
+		Assert.Equal((spot + 1).ToString(), number.text);
 
 		game.TapSpot(spot);
 		Assert.True(card.isSpotInBoard(spot));
-		Assert.Equal("A", number.O577);
+		Assert.Equal("A", number.text);
 	}
 
 	[Fact]
@@ -99,8 +99,8 @@ public class BoardTests
 		Game game = new Game();
 		game.OpenCard('B');
 		Assert.Equal(1, game.Board.getCurrentCard());
-		Assert.True(game.scene.O2126.O628);
-		Assert.False(game.scene.O2127.O628);
+		Assert.True(game.scene.O2126.isVisible);
+		Assert.False(game.scene.O2127.isVisible);
 		game.OpenCard('T');
 		Assert.Equal(19, game.Board.getCurrentCard());
 	}
@@ -117,7 +117,7 @@ public class BoardTests
 		game.Press("CLOSE");
 		game.player.Frames(60);
 		Assert.False(game.MenuUp);
-		Assert.Empty(game.scene.O2131.O487);
+		Assert.Empty(game.scene.O2131.childNodes);
 		Assert.DoesNotContain("BEFORE SELECTING SPOTS", game.Screen());
 	}
 

@@ -79,12 +79,12 @@ public class Game
 	}
 
 	/// <summary>The top-most button showing this text.</summary>
-	public O814 Button(string text)
+	public FButton Button(string text)
 	{
-		return Futile.DrawOrder().OfType<O814>().Last(b => b.O836 != null && b.O836.O577 == text);
+		return Futile.DrawOrder().OfType<FButton>().Last(b => b.label != null && b.label.text == text);
 	}
 
-	public void Tap(O603 node)
+	public void Tap(FNode node)
 	{
 		UnityEngine.Vector2 at = KenoPlayer.ScreenPosition(node);
 		player.Tap(at.x, at.y);
@@ -115,5 +115,5 @@ public class Game
 public static class SpotLook
 {
 	/// <summary>The image the spot's tile shows.</summary>
-	public static string image(this KenoGameCardSpot spot) { return ((O730)spot.O502(0)).image.name; }
+	public static string image(this KenoGameCardSpot spot) { return ((FSprite)spot.GetChildAt(0)).image.name; }
 }

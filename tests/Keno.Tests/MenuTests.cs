@@ -70,9 +70,9 @@ public class MenuTests
 		}
 	}
 
-	static O814 Product(string name)
+	static FButton Product(string name)
 	{
-		return Futile.DrawOrder().OfType<O814>().Last(b => b.O836.O577.StartsWith(name));
+		return Futile.DrawOrder().OfType<FButton>().Last(b => b.label.text.StartsWith(name));
 	}
 
 	[Fact]
@@ -81,7 +81,7 @@ public class MenuTests
 		Game game = new Game(credits: 5000);
 		game.Press("OPTIONS");
 		game.Press("STORE");
-		Assert.Equal(7, Futile.DrawOrder().OfType<O814>().Count(b => b.O836.O577.StartsWith("chip")));
+		Assert.Equal(7, Futile.DrawOrder().OfType<FButton>().Count(b => b.label.text.StartsWith("chip")));
 		game.Tap(Product("chip2"));
 		game.player.Frames(40);
 		Assert.Contains("label \"FAILED\"", game.Screen());

@@ -46,8 +46,8 @@ public class RoundTests
 		game.OpenCard('C');
 		game.Press("CARDS");
 		Assert.Equal(20, game.Board.getCurrentCard());
-		Assert.True(game.scene.O2127.O628);
-		Assert.False(game.scene.O2126.O628);
+		Assert.True(game.scene.O2127.isVisible);
+		Assert.False(game.scene.O2126.isVisible);
 		Assert.Contains("label \"MARKED\"", game.Screen());
 	}
 
@@ -92,7 +92,7 @@ public class RoundTests
 		string screen = game.Screen();
 		Assert.Contains("label \"WIN " + win + "\"", screen);
 		Assert.Contains("label \"CREDITS " + (1000 - 2 + win) + "\"", screen);
-		Assert.All(game.scene.O2130.O487.OfType<O814>(), b => Assert.True(b.O837));
+		Assert.All(game.scene.O2130.childNodes.OfType<FButton>(), b => Assert.True(b.isEnabled));
 		// The table shows card B again, with the bar on the row that paid.
 		Assert.Equal(rows, TableRows(screen));
 		if (hits > 0)
