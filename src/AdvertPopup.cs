@@ -17,7 +17,7 @@ public class AdvertPopup : O2265
 	string advertMessage = string.Empty;
 	O2213 settings;
 
-	public AdvertPopup( O2117 app )
+	public AdvertPopup( GlobalVariables app )
 		: base( app )
 	{
 		adverts = new AdvertList();

@@ -1,5 +1,5 @@
 public class CardSummaryView : FContainer {
-    public O2117 game;
+    public GlobalVariables game;
     private System.Collections.Generic.List<CardSummaryRow> rows = new System.Collections.Generic.List<CardSummaryRow>();
     private FLabel cardsPlayedTitle;
     private FLabel cardsPlayedCount;
@@ -15,11 +15,11 @@ public class CardSummaryView : FContainer {
     public void Refresh() {
         int cardsPlayed = 0;
         for (int i = 0; i < 20; i++) {
-            KenoGameBoard card = this.game.O2121.getCardBoardAtIndex(i);
+            KenoGameBoard card = this.game.m_kenoLogic.getCardBoardAtIndex(i);
             int marked = card.getCardSpotCount();
             int bet = card.m_bet;
-            int hits = this.game.O2121.calculateGuessVolatility(i);
-            long pay = this.game.O2121.getCardWin(1L, i);
+            int hits = this.game.m_kenoLogic.calculateGuessVolatility(i);
+            long pay = this.game.m_kenoLogic.getCardWin(1L, i);
             if (bet == 0) {
                 pay = 0L;
                 hits = 0;

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class CardSwitchOverlay : FContainer
 {
-    public O2117 controller = null;
+    public GlobalVariables controller = null;
     private float buttonScale;
     private List<FButton> buttons = new List<FButton>();
 
@@ -55,13 +55,13 @@ public class CardSwitchOverlay : FContainer
         if (id >= 0)
         {
             UnityEngine.Debug.Log("trying to switch to CARD " + id);
-            controller.O2121.setCurrentCard(id);
+            controller.m_kenoLogic.setCurrentCard(id);
         }
         // The switch button is mapped to card 20.
         if(id == -1)
         {
             UnityEngine.Debug.Log("trying to switch to CARD " + id);
-            controller.O2121.setCurrentCard(20);
+            controller.m_kenoLogic.setCurrentCard(20);
         }
     }
 
@@ -238,7 +238,7 @@ public class CardSwitchOverlay : FContainer
         backdrop.SetAnchor(0f, 0f);
         AddChild(backdrop);
         // Only 4 or 20 images create buttons; any other count leaves the overlay with no buttons.
-        int imgCount = controller.O2121.m_currentCardCount;
+        int imgCount = controller.m_kenoLogic.m_currentCardCount;
         if (imgCount == 4)
         {
             CreateSwitchButtons(width, height); // SWITCH

@@ -13,7 +13,7 @@ public class InstallScreen : MessagePopup {
 
     System.Collections.Generic.List<CoinAnimation> m_coins = new System.Collections.Generic.List<CoinAnimation>();
 
-	public InstallScreen(O2117 globalVar): base(globalVar) {
+	public InstallScreen(GlobalVariables globalVar): base(globalVar) {
         m_file = new O2213();
         // The default is set before init so a missing or unreadable file reads back as 0, which
         // falls below the 100 threshold and marks a new install.
@@ -88,7 +88,7 @@ public class InstallScreen : MessagePopup {
         // Provide a bonus:
         Analytics.Send("FIRST_INSTALL");
         Show("WELCOME", "Here are some FREE Chips!\nGet More FREE chips\nEvery FOUR hours!");
-        O2266.O2121.processNewCount(15000);
+        O2266.m_kenoLogic.processNewCount(15000);
         startCoins();
     }
 

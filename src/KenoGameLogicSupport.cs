@@ -9,7 +9,7 @@ using System.Diagnostics;
 /// </summary>
 public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
     public FSprite m_contrainer;
-    public O2117 m_globalVariables;
+    public GlobalVariables m_globalVariables;
 
     public bool m_infoOnDisplay;
     public bool m_boardEnable;
@@ -44,7 +44,7 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
 
     public FLabel m_infoFont;
 
-    public KenoGameLogicSupport(O2117 globalVariables) {
+    public KenoGameLogicSupport(GlobalVariables globalVariables) {
         m_globalVariables = globalVariables;
         m_betMultiplier = 1;
         setNewInfoText("MARK SPOTS OR TOUCH START");
@@ -239,8 +239,8 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
     /// </summary>
     public void processNewCount(long credits) {
         setCurrentCardCount(credits);
-        m_globalVariables.O2128.setCredits(0);
-        m_globalVariables.O2128.ViewUpdateCredits();
+        m_globalVariables.m_creditMeter.setCredits(0);
+        m_globalVariables.m_creditMeter.ViewUpdateCredits();
     }
 
     /// <summary>
@@ -248,10 +248,10 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
     /// survives a restart.
     /// </summary>
     public void setCurrentCardCount(long credits) {
-        m_globalVariables.O2121.setBetMultiplier(1);
-        m_globalVariables.O2128.setCredits(credits);
-        m_globalVariables.O2129.SetPennies(credits);
-        m_globalVariables.O2129.O2229();
+        m_globalVariables.m_kenoLogic.setBetMultiplier(1);
+        m_globalVariables.m_creditMeter.setCredits(credits);
+        m_globalVariables.m_bank.SetPennies(credits);
+        m_globalVariables.m_bank.O2229();
     }
 
     /// <summary>
@@ -294,8 +294,8 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
 
     public void setBetMultiplier(int multiplier) {
         m_betMultiplier = multiplier;
-        m_globalVariables.O2124.setMultiplier(multiplier);
-        m_globalVariables.O2129.SetLastDenom(multiplier);
+        m_globalVariables.m_betPanel.setMultiplier(multiplier);
+        m_globalVariables.m_bank.SetLastDenom(multiplier);
     }
 
     public long getBetMultiplier() {
@@ -336,7 +336,7 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
             long cardBet = theCardBoard.m_bet;
             long spotCount = theCardBoard.getCardSpotCount();
             long hits = calculateGuessVolatility(cardIndex);
-            win = m_globalVariables.O2126.ShowPayouts(spotCount, hits, cardBet, factor);
+            win = m_globalVariables.m_return.ShowPayouts(spotCount, hits, cardBet, factor);
         }
         return win;
     }
@@ -370,7 +370,7 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
         KenoGameBoard theCardBoard = m_cardBoards[cardIndex];
         if (theCardBoard.m_bet > 0) {
             long subAmount = theCardBoard.getCardSpotCount();
-            long minSpots = m_globalVariables.O2126.FindFirstPayingSpot();
+            long minSpots = m_globalVariables.m_return.FindFirstPayingSpot();
             if (subAmount >= minSpots) {
                 retVal = true;
             }
@@ -486,20 +486,20 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
         m_currentCard = cardIndex;
         KenoGameBoard board = getCurrentCardBoard();
 
-        if (m_globalVariables.O2124 != null) {
-            m_globalVariables.O2124.ViewUpdate();
+        if (m_globalVariables.m_betPanel != null) {
+            m_globalVariables.m_betPanel.ViewUpdate();
         }
 
-        if (m_globalVariables.O2126 != null) {
+        if (m_globalVariables.m_return != null) {
             // Overview shows the card info panel in place of the return table.
             if (cardIndex == 20) {
-                m_globalVariables.O2126.isVisible = false;
-                m_globalVariables.O2127.isVisible = true;
-                m_globalVariables.O2127.Refresh();
+                m_globalVariables.m_return.isVisible = false;
+                m_globalVariables.m_cardInfo.isVisible = true;
+                m_globalVariables.m_cardInfo.Refresh();
             }
             else {
-                m_globalVariables.O2126.isVisible = true;
-                m_globalVariables.O2127.isVisible = false;
+                m_globalVariables.m_return.isVisible = true;
+                m_globalVariables.m_cardInfo.isVisible = false;
             }
         }
 
@@ -598,8 +598,8 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
     public void refreshSpotCreationWithSeed(int seed) {
         KenoGameBoard theCardBoard = getCurrentCardBoard();
         theCardBoard.updateSeedWithValue(seed);
-        if (m_globalVariables.O2128 != null) {
-            m_globalVariables.O2128.setBetAmount(seed);
+        if (m_globalVariables.m_creditMeter != null) {
+            m_globalVariables.m_creditMeter.setBetAmount(seed);
             calcNextGuess();
         }
 
@@ -663,7 +663,7 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
             setNewInfoText("MAKE BET ON THIS CARD");
         }
         else if (spotCount >= 2) {
-            if (m_globalVariables.O2124.m_isBetMode) {
+            if (m_globalVariables.m_betPanel.m_isBetMode) {
                 setNewInfoText("MAKE BET OR TOUCH START");
             }
             else if (spotCount == 10) {
@@ -673,7 +673,7 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
                 setNewInfoText("CHANGE SPOTS OR TOUCH START");
             }
         }
-        else if (m_globalVariables.O2124.m_isBetMode) {
+        else if (m_globalVariables.m_betPanel.m_isBetMode) {
             setNewInfoText("MAKE BET");
         }
         else {
@@ -749,10 +749,10 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
         int spotCount = getCurrentSpotCount();
         KenoGameBoard theCardBoard = getCurrentCardBoard();
         int cardBet = theCardBoard.m_bet;
-        if (m_globalVariables.O2126 == null) {
+        if (m_globalVariables.m_return == null) {
             return;
         }
-        m_globalVariables.O2126.ShowPayouts(spotCount, hits, cardBet, 1);
+        m_globalVariables.m_return.ShowPayouts(spotCount, hits, cardBet, 1);
     }
 
     public bool drawSpot(int spotIndex) {
@@ -768,14 +768,14 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
                     m_currentCard = cardScan;
                     KenoGameBoard board = getCurrentCardBoard();
                     if (board.isSpotInBoard(spotIndex) == true) {
-                        m_globalVariables.O2130.PulseButton(cardScan);
+                        m_globalVariables.m_cardSwitcher.PulseButton(cardScan);
                     }
                 }
             }
             m_currentCard = cardSaved;
         }
 
-        m_globalVariables.O2127.Refresh();
+        m_globalVariables.m_cardInfo.Refresh();
         return isHit;
     }
 
@@ -843,7 +843,7 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
         int theCardBet = theCardBoard.m_bet;
         // Spots can only be marked on a card that has a bet.
         if (theCardBet == 0) {
-            m_globalVariables.O2134.Show("BET ON THIS CARD", "Bet on this card\nBefore marking spots");
+            m_globalVariables.m_info.Show("BET ON THIS CARD", "Bet on this card\nBefore marking spots");
             Sounds.PlayButton();
             return;
         }
@@ -855,7 +855,7 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
         // The ten-spot cap applies only when adding a spot; removing one is always allowed.
         if (theCardBoard.isSpotInBoard(siden) == false) {
             if (siden2 == 10) {
-                m_globalVariables.O2134.Show("MAX SPOTS SELECTED", "MAXIMUM SPOTS YOU CAN\nSELECT IS 10");
+                m_globalVariables.m_info.Show("MAX SPOTS SELECTED", "MAXIMUM SPOTS YOU CAN\nSELECT IS 10");
                 Sounds.PlayButton();
                 return;
             }
@@ -873,15 +873,15 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
         siden2 = theCardBoard.getCardSpotCount();
         // The launcher is enabled only while fewer than two spots are marked.
         if(siden2 < 2) {
-            m_globalVariables.O2130.EnableButtons();
+            m_globalVariables.m_cardSwitcher.EnableButtons();
         }
         else {
-            m_globalVariables.O2130.DisableButtons();
+            m_globalVariables.m_cardSwitcher.DisableButtons();
         }
-        if (m_globalVariables.O2124 == null) {
+        if (m_globalVariables.m_betPanel == null) {
             return;
         }
-        m_globalVariables.O2124.ViewUpdate();
+        m_globalVariables.m_betPanel.ViewUpdate();
     }
 
     // Session of touch support.
@@ -948,14 +948,14 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
 
             // In bet mode spot touches are refused with a hint; the cell is still recorded so the
             // hint isn't repeated while the finger stays in that cell.
-            if(m_globalVariables.O2124.m_isBetMode && m_boardEnable == true) {
+            if(m_globalVariables.m_betPanel.m_isBetMode && m_boardEnable == true) {
                 if(newY >= 0) {
                     if(m_currentCard == 20) {
-                        m_globalVariables.O2134.Show("SELECT A CARD", "SELECT A CARD\nBEFORE SELECTING SPOTS");
+                        m_globalVariables.m_info.Show("SELECT A CARD", "SELECT A CARD\nBEFORE SELECTING SPOTS");
                         Sounds.PlayButton();
                     }
                     else {
-                        m_globalVariables.O2134.Show("MAKE A BET FIRST", "MAKE A BET ON THIS CARD\nBEFORE SELECTING SPOTS");
+                        m_globalVariables.m_info.Show("MAKE A BET FIRST", "MAKE A BET ON THIS CARD\nBEFORE SELECTING SPOTS");
                         Sounds.PlayButton();
                     }
                 }
@@ -1063,7 +1063,7 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
     //for the system to register a touch
     public bool HandleMultiTouch(FTouch[] touches) {
         // Touches are swallowed until the start timer finishes.
-        if (m_globalVariables.O2122.isDone() == false) {
+        if (m_globalVariables.m_startTimer.isDone() == false) {
             return true;
         }
 
@@ -1103,7 +1103,7 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
     }
 
     //Create the objects on screen
-    public void init(float pixels, O2117 globalVariable) {
+    public void init(float pixels, GlobalVariables globalVariable) {
         m_globalVariables = globalVariable;
         m_contrainer = new FSprite("green");
         m_contrainer.color = new Color(0.0f, 0.0f, 0.0f);

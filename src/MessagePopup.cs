@@ -12,7 +12,7 @@ public class MessagePopup : O2265
 	public FLabel TitleLabel;
 	public FLabel MessageLabel;
 
-	public MessagePopup( O2117 app )
+	public MessagePopup( GlobalVariables app )
 		: base( app )
 	{
 	}

@@ -4,7 +4,7 @@
 /// </summary>
 public class O1615 : FContainer
 {
-	public O1615(O2117 scene)
+	public O1615(GlobalVariables scene)
 	{
 	}
 

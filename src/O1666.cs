@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class O1666 : FContainer
 {
-	public O2117 O1667;
+	public GlobalVariables O1667;
 
 	/// <summary>
 	/// True on the all-cards overview and on a card whose bet is 0.
@@ -15,7 +15,7 @@ public class O1666 : FContainer
 
 	private FLabel multiplierLabel;
 
-	public O1666(O2117 scene)
+	public O1666(GlobalVariables scene)
 	{
 		O1667 = scene;
 	}
@@ -52,24 +52,24 @@ public class O1666 : FContainer
 
 	public void ViewUpdate()
 	{
-		KenoGameLogicSupport board = O1667.O2121;
+		KenoGameLogicSupport board = O1667.m_kenoLogic;
 		m_isBetMode = board.getCurrentCard() == 20 || board.getCurrentBet() == 0;
 	}
 
 	private void OnButtonPressed(FButton button)
 	{
-		if(O1667.O2122.isDone() == false)
+		if(O1667.m_startTimer.isDone() == false)
 		{
 			return;
 		}
 		Sounds.PlayButton();
 
-		KenoGameLogicSupport board = O1667.O2121;
+		KenoGameLogicSupport board = O1667.m_kenoLogic;
 		int id = (int)button.data;
 		// BET, MAX BET and QUICK PICK work on one card, which the overview is not.
 		if(id != 2 && id < 4 && board.getCurrentCard() == 20)
 		{
-			O1667.O2134.Show("SELECT A CARD", "SELECT A CARD\nBEFORE BETTING");
+			O1667.m_info.Show("SELECT A CARD", "SELECT A CARD\nBEFORE BETTING");
 			return;
 		}
 		switch(id)
@@ -91,10 +91,10 @@ public class O1666 : FContainer
 			board.setCurrentCard(20);
 			break;
 		case 5:
-			O1667.O2122.startDraw();
+			O1667.m_startTimer.startDraw();
 			break;
 		case 6:
-			O1667.O2140.Show("OPTIONS", string.Empty);
+			O1667.m_options.Show("OPTIONS", string.Empty);
 			break;
 		}
 		ViewUpdate();

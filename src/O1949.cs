@@ -3,7 +3,7 @@
 /// </summary>
 public class O1949 : O2265
 {
-	public O1949(O2117 scene) : base(scene)
+	public O1949(GlobalVariables scene) : base(scene)
 	{
 	}
 }

@@ -4,38 +4,38 @@ using UnityEngine;
 /// Scene root for the keno screen: builds the layout bands, owns every panel and menu, and drives
 /// them all from one per-frame update.
 /// </summary>
-public class O2117
+public class GlobalVariables
 {
-	public float O2118;
-	public float O2119;
-	public FContainer O2120;
-	public KenoGameLogicSupport O2121;
-	public O2936 O2122;
+	public float m_width;
+	public float m_height;
+	public FContainer m_content;
+	public KenoGameLogicSupport m_kenoLogic;
+	public O2936 m_startTimer;
 	public O1634 O2123;
-	public O1666 O2124;
-	public O1615 O2125;
-	public PayTableView O2126;
-	public CardSummaryView O2127;
-	public O2960 O2128;
-	public GameStats O2129;
-	public CardSwitchOverlay O2130;
-	public O2251 O2131;
-	public int O2132;
-	public double O2133;
-	public MessagePopup O2134;
-	public O2297 O2135;
-	public O3097 O2136;
+	public O1666 m_betPanel;
+	public O1615 m_chipRunner;
+	public PayTableView m_return;
+	public CardSummaryView m_cardInfo;
+	public O2960 m_creditMeter;
+	public GameStats m_bank;
+	public CardSwitchOverlay m_cardSwitcher;
+	public O2251 m_menus;
+	public int m_frameCount;
+	public double m_startTime;
+	public MessagePopup m_info;
+	public O2297 m_remoteConfig;
+	public O3097 m_advertRunner;
 	public O2801 O2137;
 	public O1949 O2138;
 	public O2557 O2139;
-	public O2459 O2140;
-	public O2503 O2141;
-	public AdvertPopup O2142;
-	public StoreView O2143;
-	public InstallScreen O2144;
+	public O2459 m_options;
+	public O2503 m_freeGift;
+	public AdvertPopup m_advert;
+	public StoreView m_store;
+	public InstallScreen m_installScreen;
 	
 	//counters for refreshes	
-	public int O2145;
+	public int m_refreshRequests;
 	
 	public float O2146;
 	
@@ -46,18 +46,18 @@ public class O2117
 	/// Starts above the 3600-frame threshold so the first update already runs the periodic refresh
 	/// instead of waiting an hour of frames.
 	/// </summary>
-	public int O2149 = 10000;
+	public int m_storeRetryFrames = 10000;
 	
-	public O2117()
+	public GlobalVariables()
 	{
-		O2132 = 0;
+		m_frameCount = 0;
 		
-		O2133 = Utils.GetUnixTime();
+		m_startTime = Utils.GetUnixTime();
 	}
 
-	public void O2150(float heightPercent)
+	public void createLogo(float heightPercent)
     {
-		float logoHeight = O2119*heightPercent;
+		float logoHeight = m_height*heightPercent;
         
         FSprite sLogo = new FSprite("kenologo");
         // Logo is sized from the bar height, then enlarged 1.5x; the "4x" mark is shrunk to 0.8x
@@ -76,18 +76,18 @@ public class O2117
         // the second starts where the first ends.
         float wid4x4x = m4x4x.width+sLogo.width;
         sLogo.SetAnchor(new Vector2(0,.5f));
-        sLogo.x = O2118/2 - wid4x4x/2;
-        sLogo.y = O2119 - logoHeight/2;
+        sLogo.x = m_width/2 - wid4x4x/2;
+        sLogo.y = m_height - logoHeight/2;
 
         m4x4x.SetAnchor(new Vector2(0,.5f));
-        m4x4x.x = O2118/2 - wid4x4x/2 + sLogo.width;
-        m4x4x.y = O2119 - logoHeight/2;
-        O2120.AddChild(sLogo);
-        O2120.AddChild(m4x4x);
+        m4x4x.x = m_width/2 - wid4x4x/2 + sLogo.width;
+        m4x4x.y = m_height - logoHeight/2;
+        m_content.AddChild(sLogo);
+        m_content.AddChild(m4x4x);
 
 	}
 	
-    public void O2152()
+    public void addShadedSprite()
     {
         FShader mat = FShader.CreateShader("Tobin", Shader.Find("Futile/Tobin"));
         FSprite green = new FSprite("green");
@@ -98,17 +98,17 @@ public class O2117
         green.x = 0;
         green.y = 0;
         green.sortZ = 100;
-        O2120.shouldSortByZ = true;
-        O2120.AddChild(green);
+        m_content.shouldSortByZ = true;
+        m_content.AddChild(green);
     }
 	
-	public void O2153(float width, float height)
+	public void createView(float width, float height)
 	{
-		O2118 = width;
-		O2119 = height;
+		m_width = width;
+		m_height = height;
 		
-		O2144 = new InstallScreen(this);
-		O2144.createView(O2118,O2119);
+		m_installScreen = new InstallScreen(this);
+		m_installScreen.createView(m_width,m_height);
 		
 		/*
 		layout
@@ -129,124 +129,124 @@ public class O2117
 		float footerBarPercent = 0.06f;
 		
 		float footerPer = logoBarPercent+bannerBarPercent+footerBarPercent;
-		float gameBoardHeight = O2119*(1-footerPer);
+		float gameBoardHeight = m_height*(1-footerPer);
 		
 		
 		// While this stays 0 the chip runner is created but never laid out or added to the stage;
 		// its per-frame update still runs.
 		float adjustChipRunnerWidth = 0;
 		
-		O2150(logoBarPercent);
+		createLogo(logoBarPercent);
 		
-		O2129 = new GameStats();
-		O2129.init("PLAYER_DATA","playerData.txt",null);
+		m_bank = new GameStats();
+		m_bank.init("PLAYER_DATA","playerData.txt",null);
 		
-        O2131 = new O2251();
-        O2131.O2257(O2118,O2119);
+        m_menus = new O2251();
+        m_menus.O2257(m_width,m_height);
 		
-		O2134 = new MessagePopup(this);
-		O2134.createView(O2118,O2119);
+		m_info = new MessagePopup(this);
+		m_info.createView(m_width,m_height);
 		
-		O2121 = new KenoGameLogicSupport(this);
-		O2121.init(gameBoardHeight,this);
+		m_kenoLogic = new KenoGameLogicSupport(this);
+		m_kenoLogic.init(gameBoardHeight,this);
 
-		// Board is right-aligned: ten columns of O2011 width each, measured back from the screen's
+		// Board is right-aligned: ten columns of m_buttonSize width each, measured back from the screen's
 		// right edge.
-		float boardX = O2118 - 10 * O2121.m_buttonSize;
-		O2121.x = boardX - adjustChipRunnerWidth;
+		float boardX = m_width - 10 * m_kenoLogic.m_buttonSize;
+		m_kenoLogic.x = boardX - adjustChipRunnerWidth;
 		// The board sits above the banner and footer bands, which are stacked from the bottom of
 		// the screen.
-		O2121.y = O2119*(bannerBarPercent+footerBarPercent);
-		O2120.AddChild(O2121);
+		m_kenoLogic.y = m_height*(bannerBarPercent+footerBarPercent);
+		m_content.AddChild(m_kenoLogic);
 		
-		O2125 = new O1615(this);
+		m_chipRunner = new O1615(this);
 		
 		if(adjustChipRunnerWidth != 0)
 		{
-		O2125.O1631(adjustChipRunnerWidth,gameBoardHeight);
-		O2125.x = O2118 - adjustChipRunnerWidth;
-		O2125.y = O2121.y;
-		O2120.AddChild(O2125);
+		m_chipRunner.O1631(adjustChipRunnerWidth,gameBoardHeight);
+		m_chipRunner.x = m_width - adjustChipRunnerWidth;
+		m_chipRunner.y = m_kenoLogic.y;
+		m_content.AddChild(m_chipRunner);
 		}
 
 		float gap = 4;
 
-		float availableSpaceWidth = O2118 - (O2121.m_contrainer.width+adjustChipRunnerWidth) - 2 * gap;
+		float availableSpaceWidth = m_width - (m_kenoLogic.m_contrainer.width+adjustChipRunnerWidth) - 2 * gap;
 		
-		O2126 = new PayTableView();
+		m_return = new PayTableView();
 		// The fader panel is taller than the board by half the logo bar, so it reaches up into the
 		// logo band.
-		float faderHeight = O2119*logoBarPercent*.5f;
-		O2126.Build(availableSpaceWidth,gameBoardHeight+faderHeight);
-		O2126.x = gap;
-		O2126.y = O2121.y;
-		O2120.AddChild(O2126);
+		float faderHeight = m_height*logoBarPercent*.5f;
+		m_return.Build(availableSpaceWidth,gameBoardHeight+faderHeight);
+		m_return.x = gap;
+		m_return.y = m_kenoLogic.y;
+		m_content.AddChild(m_return);
 		
-		float cardTableWidth = O2118 - (O2121.m_contrainer.width + adjustChipRunnerWidth);
-		O2127 = new CardSummaryView();
-		O2127.game = this;
-		O2127.Build(cardTableWidth,gameBoardHeight);
-		O2127.x = 0;
-		O2127.y = O2121.y;
-		O2120.AddChild(O2127);
+		float cardTableWidth = m_width - (m_kenoLogic.m_contrainer.width + adjustChipRunnerWidth);
+		m_cardInfo = new CardSummaryView();
+		m_cardInfo.game = this;
+		m_cardInfo.Build(cardTableWidth,gameBoardHeight);
+		m_cardInfo.x = 0;
+		m_cardInfo.y = m_kenoLogic.y;
+		m_content.AddChild(m_cardInfo);
 		
-		O2128 = new O2960();
-		O2128.O2961 = this;
-		O2128.O2992(O2118,footerBarPercent*O2119);
-		O2128.y += O2119 * bannerBarPercent;
-		O2120.AddChild(O2128);
+		m_creditMeter = new O2960();
+		m_creditMeter.O2961 = this;
+		m_creditMeter.O2992(m_width,footerBarPercent*m_height);
+		m_creditMeter.y += m_height * bannerBarPercent;
+		m_content.AddChild(m_creditMeter);
 		
-		O2124 = new O1666(this);
-		float bannerHeight = O2119*bannerBarPercent;
-		O2124.O1711(O2118,bannerHeight);
-		O2124.x = O2118/2;
-		O2124.y = bannerHeight/2;
-		O2124.O1667 = this;
-		O2120.AddChild(O2124);
+		m_betPanel = new O1666(this);
+		float bannerHeight = m_height*bannerBarPercent;
+		m_betPanel.O1711(m_width,bannerHeight);
+		m_betPanel.x = m_width/2;
+		m_betPanel.y = bannerHeight/2;
+		m_betPanel.O1667 = this;
+		m_content.AddChild(m_betPanel);
 		
 		
-		if(O2121.m_currentCardCount > 1)
+		if(m_kenoLogic.m_currentCardCount > 1)
 		{
-		O2130 = new CardSwitchOverlay();
-		O2130.controller = this;
+		m_cardSwitcher = new CardSwitchOverlay();
+		m_cardSwitcher.controller = this;
 		
-		float logoBarHeight = O2119*logoBarPercent/1.0f;
+		float logoBarHeight = m_height*logoBarPercent/1.0f;
 		
-		O2130.x = O2121.x;
-		O2130.y = O2121.y + gameBoardHeight;
-		O2130.Setup(10 * O2121.m_buttonSize,logoBarHeight);
-		O2120.AddChild(O2130);
+		m_cardSwitcher.x = m_kenoLogic.x;
+		m_cardSwitcher.y = m_kenoLogic.y + gameBoardHeight;
+		m_cardSwitcher.Setup(10 * m_kenoLogic.m_buttonSize,logoBarHeight);
+		m_content.AddChild(m_cardSwitcher);
 		}
         
         
 		// Adding the menu layer after the board keeps popup menus drawn above every game panel.
-		O2121.MoveToFront();
+		m_kenoLogic.MoveToFront();
         
-        O2121.setCurrentCard(20);
+        m_kenoLogic.setCurrentCard(20);
         
-        O2120.AddChild(O2131);
+        m_content.AddChild(m_menus);
 		
-		O2122 = new O2936();
-		O2122.O2939 = this;
+		m_startTimer = new O2936();
+		m_startTimer.O2939 = this;
 
 		O2123 = new O1634();
 		O2123.O1657();
 
 		// Any balance under 100 is reset to 1000 and saved, so a player cannot be left unable to
 		// bet.
-		long chips = O2129.GetPennies();
+		long chips = m_bank.GetPennies();
 		if(chips < 100)
 		{
 			chips = 1000;
-			O2129.SetPennies(chips);
+			m_bank.SetPennies(chips);
 		}
 
-		O2129.O2229();
+		m_bank.O2229();
 		
-		O2128.ViewUpdateCredits();
+		m_creditMeter.ViewUpdateCredits();
 		
 
-		O2135 = new O2297();
+		m_remoteConfig = new O2297();
 		
 		int deviceHashGuess = O2207.O2212();
 		
@@ -255,44 +255,44 @@ public class O2117
 		// The per-device config file name comes from the cached device hash, so each device pulls
 		// its own remote overrides.
 		string customConfig = configDir + "/config_" + deviceHashGuess +".txt";
-		O2135.init("NETWORK_CONFIG","networkconfig.txt", customConfig);
+		m_remoteConfig.init("NETWORK_CONFIG","networkconfig.txt", customConfig);
 		
-		O2136 = new O3097(this,O2118,O2119);
+		m_advertRunner = new O3097(this,m_width,m_height);
 		
 		O2137 = new O2801(this);
-		O2137.createView(O2118,O2119);
+		O2137.createView(m_width,m_height);
 		
 		O2138 = new O1949(this);
-		O2138.createView(O2118,O2119);
+		O2138.createView(m_width,m_height);
 		
 		O2139 = new O2557(this);
-		O2139.createView(O2118,O2119);
+		O2139.createView(m_width,m_height);
 		
 		
-		O2140 = new O2459(this);
-		O2140.createView(O2118,O2119);
+		m_options = new O2459(this);
+		m_options.createView(m_width,m_height);
 		
 
 		// Daily Gifts
-		O2141 = new O2503(this);
-		O2141.createView(O2118,O2119);
+		m_freeGift = new O2503(this);
+		m_freeGift.createView(m_width,m_height);
 		
 		// Checked only after the message view exists, since the notice is shown through it.
-		if(O2141.O2522() == true)
+		if(m_freeGift.O2522() == true)
 		{
 			// Tell the player they got daily free chips
-			O2134.Show("FREE GIFT!","YOUR FREE GIFT\nIS READY!\n\nLOOK IN OPTIONS!");
+			m_info.Show("FREE GIFT!","YOUR FREE GIFT\nIS READY!\n\nLOOK IN OPTIONS!");
 		}
 
 
-		O2142 = new AdvertPopup(this);
-		O2142.createView(O2118,O2119);
+		m_advert = new AdvertPopup(this);
+		m_advert.createView(m_width,m_height);
 
-		O2143 = new StoreView(this);
-		O2143.createView(O2118,O2119);
+		m_store = new StoreView(this);
+		m_store.createView(m_width,m_height);
 
 
-		O2144.verifyNewUser();
+		m_installScreen.verifyNewUser();
 
 		Analytics.SendDeviceInfo();
 
@@ -305,9 +305,9 @@ public class O2117
 		
 		// Muted main volume is both reported to the player and applied to the sound system at
 		// startup.
-		if(O2140.O2464 == 0)
+		if(m_options.O2464 == 0)
 		{
-			O2134.Show("MAIN VOLUME IS OFF","WARNING\nALL AUDIO DISABLED.\nGO IN OPTIONS AND\nENABLE MAIN VOLUME");
+			m_info.Show("MAIN VOLUME IS OFF","WARNING\nALL AUDIO DISABLED.\nGO IN OPTIONS AND\nENABLE MAIN VOLUME");
 			
 			// all audio disabled
 			Sounds.PlayWrong();
@@ -319,22 +319,22 @@ public class O2117
 	/// <summary>
 	/// Counts frames since construction against the start time; the rate is computed but not kept.
 	/// </summary>
-	public void O2156()
+	public void countFrame()
 	{
-		O2132++;
+		m_frameCount++;
 		
 		double now = Utils.GetUnixTime();
 		
-		double diff = now - O2133;
+		double diff = now - m_startTime;
 		
-		double fps = O2132 / diff;
+		double fps = m_frameCount / diff;
 	}
 
     /// <summary>
     /// Called when the app is paused: clears earlier reminders and reschedules them from the
     /// current gift timer.
     /// </summary>
-    public void O2157()
+    public void scheduleNotifications()
     {
 
         EtceteraAndroid.cancelAllNotifications();
@@ -343,7 +343,7 @@ public class O2117
         string notifyTickText = "Your FREE GIFT of CHIPS are READY!";
         // A positive value means the gift is not ready yet, so the reminder fires when it is;
         // otherwise it fires after 10 seconds.
-        int secondsleft = O2141.O2523();
+        int secondsleft = m_freeGift.O2523();
         if (secondsleft > 0)
         {
             EtceteraAndroid.scheduleNotification(secondsleft, notifyTitle, notifyText, notifyTickText, "GIFT_RETURN");
@@ -373,7 +373,7 @@ public class O2117
 		EtceteraAndroid.showToast("Be sure to get your FREE CHIPS every 4 hours!", false );
     }
     
-    public void O2158()
+    public void welcomeBack()
     {
         Analytics.Send("WELCOME_BACK");
         
@@ -390,68 +390,68 @@ public class O2117
 	/// Per-frame update. Network results are polled before the game panels so fresh config reaches
 	/// them in the same frame.
 	/// </summary>
-	public void O2159()
+	public void process()
 	{
-		if(O2144 != null)
+		if(m_installScreen != null)
 		{
-			O2144.process();
+			m_installScreen.process();
 		}
 		
 		// Get received data
-		if(O2135 != null)
+		if(m_remoteConfig != null)
 		{
-			O2135.O2238();
+			m_remoteConfig.O2238();
 		}
 		
-		if(O2136 != null)
+		if(m_advertRunner != null)
 		{
-			O2136.O3111();
+			m_advertRunner.O3111();
 		}
 		
-		if(O2143 != null)
+		if(m_store != null)
 		{
-			O2149++;
+			m_storeRetryFrames++;
 			// About once every 3600 frames; at 60 fps that is one minute.
-			if(O2149 > 3600)
+			if(m_storeRetryFrames > 3600)
 			{
-			O2143.RetryLoadIfFailed();
-			O2149 = 0;
+			m_store.RetryLoadIfFailed();
+			m_storeRetryFrames = 0;
 			}
 		}
 	
-		O2121.updateInfoText();
+		m_kenoLogic.updateInfoText();
 		
-		O2122.O2949();
+		m_startTimer.O2949();
 		
-		O2125.O1629();
+		m_chipRunner.O1629();
 
-		O2128.O2985();
+		m_creditMeter.O2985();
 		
 		// Banner
-		O2124.O1691();
+		m_betPanel.O1691();
 		
-		if(O2131 != null)
+		if(m_menus != null)
 		{
-			O2131.O2264();
+			m_menus.O2264();
 		}
 		
 		// Set by the focus and resume handlers; a burst of increments still triggers one refresh,
 		// because it is zeroed first.
-		if(O2145 > 0)
+		if(m_refreshRequests > 0)
 		{
-			O2145 = 0;
+			m_refreshRequests = 0;
 			
-			O2158();
+			welcomeBack();
 			
 			// Refresh Configuration
-			if(O2135 != null)
+			if(m_remoteConfig != null)
 			{
-				O2135.O2234();
+				m_remoteConfig.O2234();
 			}
 			
-			if(O2136 != null)
+			if(m_advertRunner != null)
 			{
-				O2136.O3107();
+				m_advertRunner.O3107();
 			}
 		}
 	}

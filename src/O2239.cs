@@ -1,16 +1,16 @@
-public class O2239
+public class KenoMain
 {
-	private O2117 scene;
+	private GlobalVariables scene;
 	private FSprite bg;
 	private FStage stage;
-	public O2239()
+	public KenoMain()
 	{
 		
 		
 	}
 	
 	
-	public void O2243()
+	public void initFutile()
 	{
 		
 		
@@ -56,10 +56,10 @@ public class O2239
 	}
 	
 	
-	public void O2244()
+	public void Start()
     {
 		//init futile and all atlas
-		O2243();
+		initFutile();
 
 		float width = Futile.screen.width;
 		float height = Futile.screen.height;
@@ -89,28 +89,28 @@ public class O2239
 		content.y = -startY;
 
 		
-		scene = new O2117();
+		scene = new GlobalVariables();
 		
 		//its x,y = pin point for all content
-		scene.O2120 = content;
+		scene.m_content = content;
 		
-		scene.O2153(width,height);
+		scene.createView(width,height);
 		
 	
 		// Every frame of the game is driven from this one listener on the background node.
-		background.ListenForUpdate(  O2250 );
+		background.ListenForUpdate(  HandleUpdate );
 		
 
 		
 		Analytics.GetDeviceInfo();
     }
 
-	public void O2245()
+	public void OnApplicationQuit()
 	{
 		Analytics.Send("APP_QUIT");
 	}
 
-	public void O2246(bool state)
+	public void OnApplicationFocus(bool state)
 	{
 		if (state == true)
 		{
@@ -118,7 +118,7 @@ public class O2239
 			Analytics.Send("APP_FOCUS&state=ENTER");
 			
             //call a UI Reset
-			scene.O2145++;
+			scene.m_refreshRequests++;
 
 						
 		}
@@ -130,7 +130,7 @@ public class O2239
 		}
 	}
 
-	public void O2248(bool state)
+	public void OnApplicationPause(bool state)
     {
         if(state == true)
 	    {
@@ -138,22 +138,22 @@ public class O2239
 			
 			//a new notification needs to be schedule for return text
 			//based on the giftchip time least amount of time left;
-			scene.O2157();
+			scene.scheduleNotifications();
 					
         }
         else
 	    {
 			Analytics.Send("APP_PAUSE&state=EXIT");
-			scene.O2145++;
+			scene.m_refreshRequests++;
         }
     }
 	
 
 	
 	
-	public void O2250()
+	public void HandleUpdate()
     {
-        scene.O2159();
+        scene.process();
     }
 
 }

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class O2265 : FContainer,FSingleTouchableInterface,FMultiTouchableInterface
 {
-	public O2117 O2266;
+	public GlobalVariables O2266;
 	
 	public bool O2267 = false;
 	
@@ -36,7 +36,7 @@ public class O2265 : FContainer,FSingleTouchableInterface,FMultiTouchableInterfa
 	
 	private bool isPushed = false;
 	
-	public O2265(O2117 scene)
+	public O2265(GlobalVariables scene)
 	{
 		O2266 = scene;
 		
@@ -55,12 +55,12 @@ public class O2265 : FContainer,FSingleTouchableInterface,FMultiTouchableInterfa
 	
 	public void O2281()
 	{
-		O2266.O2131.O2260(this);
+		O2266.m_menus.O2260(this);
 	}
 	
 	public void O2282()
 	{
-		O2266.O2131.O2262();
+		O2266.m_menus.O2262();
 	}
 	
 	public void O2283()
@@ -292,7 +292,7 @@ public class O2265 : FContainer,FSingleTouchableInterface,FMultiTouchableInterfa
     {
 	    O2292(width,height);
 		
-		float sceneHeight = O2266.O2119;
+		float sceneHeight = O2266.m_height;
 		// Moves the menu down by the difference in height, so a menu taller than the scene starts
 		// with its top at the top of the screen.
 		y = (height - sceneHeight) * -1;

@@ -12,7 +12,7 @@ public class O2459 : MessagePopup
 	private O2213 settings;
 	private FButton volumeButton;
 
-	public O2459(O2117 scene) : base(scene)
+	public O2459(GlobalVariables scene) : base(scene)
 	{
 		settings = new O2213();
 		settings.O2224("MAIN_VOLUME", 1L);
@@ -60,12 +60,12 @@ public class O2459 : MessagePopup
 	private void OnFreeGiftPressed(FButton button)
 	{
 		Sounds.PlayButton();
-		O2266.O2141.Open();
+		O2266.m_freeGift.Open();
 	}
 
 	private void OnStorePressed(FButton button)
 	{
 		Sounds.PlayButton();
-		O2266.O2143.Show();
+		O2266.m_store.Show();
 	}
 }

@@ -10,7 +10,7 @@ public class O2503 : MessagePopup
 
 	private O2213 giftTime;
 
-	public O2503(O2117 scene) : base(scene)
+	public O2503(GlobalVariables scene) : base(scene)
 	{
 		giftTime = new O2213();
 		giftTime.O2219("LAST_GIFT_TIME", 0.0);
@@ -60,6 +60,6 @@ public class O2503 : MessagePopup
 		giftTime.O2229();
 		O2282();
 		Sounds.PlayButton();
-		O2266.O2121.processNewCount(O2266.O2129.GetPennies() + GIFT_CREDITS);
+		O2266.m_kenoLogic.processNewCount(O2266.m_bank.GetPennies() + GIFT_CREDITS);
 	}
 }

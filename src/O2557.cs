@@ -3,7 +3,7 @@
 /// </summary>
 public class O2557 : O2265
 {
-	public O2557(O2117 scene) : base(scene)
+	public O2557(GlobalVariables scene) : base(scene)
 	{
 	}
 }

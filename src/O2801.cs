@@ -3,7 +3,7 @@
 /// </summary>
 public class O2801 : O2265
 {
-	public O2801(O2117 scene) : base(scene)
+	public O2801(GlobalVariables scene) : base(scene)
 	{
 	}
 }

@@ -9,7 +9,7 @@ public class O2936
 	public const int SPOTS_DRAWN = 20;
 	public const int FRAMES_PER_SPOT = 8;
 
-	public O2117 O2939;
+	public GlobalVariables O2939;
 
 	private int drawnCount = SPOTS_DRAWN;
 	private int frameCounter;
@@ -27,17 +27,17 @@ public class O2936
 
 	public void startDraw()
 	{
-		KenoGameLogicSupport board = O2939.O2121;
-		GameStats bank = O2939.O2129;
+		KenoGameLogicSupport board = O2939.m_kenoLogic;
+		GameStats bank = O2939.m_bank;
 		if(board.checkCardsBetsAll() == false)
 		{
-			O2939.O2134.Show("NO CARDS IN PLAY", "BET ON A CARD AND MARK\n" + O2939.O2126.FindFirstPayingSpot() + " OR MORE SPOTS\nBEFORE TOUCHING START");
+			O2939.m_info.Show("NO CARDS IN PLAY", "BET ON A CARD AND MARK\n" + O2939.m_return.FindFirstPayingSpot() + " OR MORE SPOTS\nBEFORE TOUCHING START");
 			return;
 		}
 		long totalBet = board.getTotalBet();
 		if(bank.GetPennies() < totalBet)
 		{
-			O2939.O2134.Show("NOT ENOUGH CREDITS", "TOTAL BET IS " + totalBet + "\nLOWER YOUR BETS OR GET\nFREE CHIPS IN OPTIONS");
+			O2939.m_info.Show("NOT ENOUGH CREDITS", "TOTAL BET IS " + totalBet + "\nLOWER YOUR BETS OR GET\nFREE CHIPS IN OPTIONS");
 			return;
 		}
 
@@ -49,8 +49,8 @@ public class O2936
 
 		board.betEachCard();
 		board.resetAllMarks();
-		O2939.O2130.DisableButtons();
-		O2939.O2128.setWinAmount(0);
+		O2939.m_cardSwitcher.DisableButtons();
+		O2939.m_creditMeter.setWinAmount(0);
 
 		undrawn.Clear();
 		for(int spot = 0; spot < 80; spot++)
@@ -77,7 +77,7 @@ public class O2936
 		int pick = (int)(random.O3058() % (ulong)undrawn.Count);
 		int spotIndex = undrawn[pick];
 		undrawn.RemoveAt(pick);
-		KenoGameLogicSupport board = O2939.O2121;
+		KenoGameLogicSupport board = O2939.m_kenoLogic;
 		board.drawSpot(spotIndex);
 		drawnCount++;
 
@@ -85,12 +85,12 @@ public class O2936
 		{
 			long win = board.getTotalWin(1);
 			board.updateBetDisplay();
-			GameStats bank = O2939.O2129;
+			GameStats bank = O2939.m_bank;
 			bank.ChangePenniesBy(win);
 			bank.ChangeTotalPennyOutBy(win);
 			bank.O2229();
-			O2939.O2128.setWinAmount(win);
-			O2939.O2130.EnableButtons();
+			O2939.m_creditMeter.setWinAmount(win);
+			O2939.m_cardSwitcher.EnableButtons();
 		}
 	}
 }

@@ -4,7 +4,7 @@
 /// </summary>
 public class O2960 : FContainer
 {
-	public O2117 O2961;
+	public GlobalVariables O2961;
 
 	private long shownCredits;
 	private FLabel creditsLabel;
@@ -54,7 +54,7 @@ public class O2960 : FContainer
 
 	public void O2985()
 	{
-		long balance = O2961.O2129.GetPennies();
+		long balance = O2961.m_bank.GetPennies();
 		if(shownCredits == balance)
 		{
 			return;

@@ -4,18 +4,18 @@
 /// </summary>
 public class O3097
 {
-	private O2117 scene;
+	private GlobalVariables scene;
 
-	public O3097(O2117 scene, float width, float height)
+	public O3097(GlobalVariables scene, float width, float height)
 	{
 		this.scene = scene;
 	}
 
 	public void O3111()
 	{
-		if(scene.O2131.O2256())
+		if(scene.m_menus.O2256())
 		{
-			scene.O2142.TryShow();
+			scene.m_advert.TryShow();
 		}
 	}
 

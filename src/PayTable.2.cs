@@ -12,12 +12,12 @@ public partial class PayTable : FContainer
 		int num_played = 0;
 		for( int i = 0; i < 4; ++i )
 		{
-			KenoGameBoard cards = App.O2121.getCardBoardAtIndex( i );
+			KenoGameBoard cards = App.m_kenoLogic.getCardBoardAtIndex( i );
 
 			int hitMultiplier = cards.getCardSpotCount();
 			int hits = cards.m_bet;
-			int handMultiplier = App.O2121.calculateGuessVolatility( i );
-			long handPays = App.O2121.getCardWin( 1, i );
+			int handMultiplier = App.m_kenoLogic.calculateGuessVolatility( i );
+			long handPays = App.m_kenoLogic.getCardWin( 1, i );
 			HandRow ref_hand = hands[ i ];
 			ref_hand.HitsLabel.text = "" + hits + " / " + hitMultiplier;
 			ref_hand.MultiplierLabel.text = "" + handMultiplier;
@@ -172,7 +172,7 @@ public partial class PayTable : FContainer
 
 	private FLabel cardsPlayedTitle = null;
 	private FLabel cardsPlayedLabel = null;
-	public O2117 App = null;
+	public GlobalVariables App = null;
 	System.Collections.Generic.List<HandRow> hands = new System.Collections.Generic.List<HandRow>();
 	private List<FLabel> hitLabels = new List<FLabel>();
 	private List<FLabel> winLabels = new List<FLabel>();

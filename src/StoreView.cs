@@ -8,7 +8,7 @@ public class StoreView : O2265 {
     private System.Collections.Generic.List<FButton> productButtons = new System.Collections.Generic.List<FButton>();
     private System.Collections.Generic.List<IAPProduct> products = new System.Collections.Generic.List<IAPProduct>();
     private static System.Action<string> restoreCallback;
-    public StoreView(O2117 game) : base(game) {
+    public StoreView(GlobalVariables game) : base(game) {
         InitStore();
         RequestProducts();
     }
@@ -32,11 +32,11 @@ public class StoreView : O2265 {
     }
     public void AwardPurchase(string productId) {
         long credits = GetCreditsForProduct(productId);
-        O2266.O2129.SetTotalCycleCount(0L);
-        O2266.O2121.setCurrentCardCount(O2266.O2129.GetPennies() + credits);
+        O2266.m_bank.SetTotalCycleCount(0L);
+        O2266.m_kenoLogic.setCurrentCardCount(O2266.m_bank.GetPennies() + credits);
         Analytics.Send("STORE&step=AWARD&productid=" + productId + "&penny=" + credits);
         Close();
-        O2266.O2134.Show("WOOO HOOO!", "WE LOVE YOU\nAWARD " + credits + " CREDITS");
+        O2266.m_info.Show("WOOO HOOO!", "WE LOVE YOU\nAWARD " + credits + " CREDITS");
     }
     public void OnPurchaseSucceeded(string productId) {
         this.AwardPurchase(productId);
@@ -60,7 +60,7 @@ public class StoreView : O2265 {
         }
         if (showMessage) {
             string message = "PURCHASE FAILED\n" + errorText;
-            O2266.O2134.Show("FAILED", message);
+            O2266.m_info.Show("FAILED", message);
         }
     }
     public void PurchaseProduct(string productId) {
@@ -95,25 +95,25 @@ public class StoreView : O2265 {
     public long GetCreditsForProduct(string productId) {
         long credits = 0L;
         if (productId.Equals("com.aldero.keno20free.chip1")) {
-            credits = O2266.O2135.O2300();
+            credits = O2266.m_remoteConfig.O2300();
         }
         if (productId.Equals("com.aldero.keno20free.chip2")) {
-            credits = O2266.O2135.O2307();
+            credits = O2266.m_remoteConfig.O2307();
         }
         if (productId.Equals("com.aldero.keno20free.chip3")) {
-            credits = O2266.O2135.O2314();
+            credits = O2266.m_remoteConfig.O2314();
         }
         if (productId.Equals("com.aldero.keno20free.chip4")) {
-            credits = O2266.O2135.O2321();
+            credits = O2266.m_remoteConfig.O2321();
         }
         if (productId.Equals("com.aldero.keno20free.chip5")) {
-            credits = O2266.O2135.O2328();
+            credits = O2266.m_remoteConfig.O2328();
         }
         if (productId.Equals("com.aldero.keno20free.chip6")) {
-            credits = O2266.O2135.O2335();
+            credits = O2266.m_remoteConfig.O2335();
         }
         if (productId.Equals("com.aldero.keno20free.chip7")) {
-            credits = O2266.O2135.O2342();
+            credits = O2266.m_remoteConfig.O2342();
         }
         return credits;
     }
@@ -133,7 +133,7 @@ public class StoreView : O2265 {
         int count = this.products.Count;
         if (count == 0) {
             UnityEngine.Debug.Log("NO PRODUCTS ARE AVAILABLE NOW!");
-            O2266.O2134.Show("CANT CONNECT TO STORE", "INTERNET DOWN?\nBE SURE INTERNET IS UP\nAND TRY AGAIN IN A FEW MINUTES");
+            O2266.m_info.Show("CANT CONNECT TO STORE", "INTERNET DOWN?\nBE SURE INTERNET IS UP\nAND TRY AGAIN IN A FEW MINUTES");
             Analytics.Send("STORE&step=NOLOAD");
             this.RequestProducts();
             return;

@@ -1,5 +1,5 @@
 // Stand-in for the Unity host that would run the game (not rebuilt): it sets the screen size and
-// the data folder, creates O2239 and calls O2244() as Unity's start would, then plays host events
+// the data folder, creates KenoMain and calls Start() as Unity's start would, then plays host events
 // read one a line from standard input until the input ends or "quit":
 //   frames N | down X Y | move X Y | up X Y | tap X Y | pause | resume | focus | blur | quit | screen
 // Touch points are screen points with the origin at the bottom left.
@@ -12,7 +12,7 @@ using UnityEngine;
 
 public class KenoPlayer
 {
-	public O2239 game;
+	public KenoMain game;
 
 	public KenoPlayer(string dataFolder, int pixelWidth, int pixelHeight)
 	{
@@ -20,8 +20,8 @@ public class KenoPlayer
 		Application.persistentDataPath = dataFolder;
 		UnityEngine.Screen.width = pixelWidth;
 		UnityEngine.Screen.height = pixelHeight;
-		game = new O2239();
-		game.O2244();
+		game = new KenoMain();
+		game.Start();
 	}
 
 	public void Frames(int count)
@@ -115,12 +115,12 @@ public class KenoPlayer
 			case "move": Touch(TouchPhase.Moved, Number(words[1]), Number(words[2])); break;
 			case "up": Touch(TouchPhase.Ended, Number(words[1]), Number(words[2])); break;
 			case "tap": Tap(Number(words[1]), Number(words[2])); break;
-			case "pause": game.O2248(true); break;
-			case "resume": game.O2248(false); break;
-			case "focus": game.O2246(true); break;
-			case "blur": game.O2246(false); break;
+			case "pause": game.OnApplicationPause(true); break;
+			case "resume": game.OnApplicationPause(false); break;
+			case "focus": game.OnApplicationFocus(true); break;
+			case "blur": game.OnApplicationFocus(false); break;
 			case "screen": output.Write(Screen()); output.WriteLine("--"); break;
-			case "quit": game.O2245(); WWW.WaitForPending(TimeSpan.FromSeconds(10)); return false;
+			case "quit": game.OnApplicationQuit(); WWW.WaitForPending(TimeSpan.FromSeconds(10)); return false;
 			default: output.WriteLine("unknown event: " + words[0]); break;
 		}
 		return true;

@@ -99,8 +99,8 @@ public class BoardTests
 		Game game = new Game();
 		game.OpenCard('B');
 		Assert.Equal(1, game.Board.getCurrentCard());
-		Assert.True(game.scene.O2126.isVisible);
-		Assert.False(game.scene.O2127.isVisible);
+		Assert.True(game.scene.m_return.isVisible);
+		Assert.False(game.scene.m_cardInfo.isVisible);
 		game.OpenCard('T');
 		Assert.Equal(19, game.Board.getCurrentCard());
 	}
@@ -117,7 +117,7 @@ public class BoardTests
 		game.Press("CLOSE");
 		game.player.Frames(60);
 		Assert.False(game.MenuUp);
-		Assert.Empty(game.scene.O2131.childNodes);
+		Assert.Empty(game.scene.m_menus.childNodes);
 		Assert.DoesNotContain("BEFORE SELECTING SPOTS", game.Screen());
 	}
 

@@ -15,7 +15,7 @@ public class Game
 {
 	public readonly string folder;
 	public readonly KenoPlayer player;
-	public readonly O2117 scene;
+	public readonly GlobalVariables scene;
 
 	public static string NewFolder()
 	{
@@ -47,7 +47,7 @@ public class Game
 			WriteJson("playerData.txt", "{\"PENNIES\":" + credits + "}");
 		}
 		player = new KenoPlayer(this.folder, 960, 640);
-		scene = Field<O2117>(player.game, "scene");
+		scene = Field<GlobalVariables>(player.game, "scene");
 		player.Frames(2);
 	}
 
@@ -69,7 +69,7 @@ public class Game
 		return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
 	}
 
-	public KenoGameLogicSupport Board { get { return scene.O2121; } }
+	public KenoGameLogicSupport Board { get { return scene.m_kenoLogic; } }
 
 	public KenoGameBoard Card(int index) { return Board.getCardBoardAtIndex(index); }
 
@@ -109,7 +109,7 @@ public class Game
 
 	public string Screen() { return player.Screen(); }
 
-	public bool MenuUp { get { return !scene.O2131.O2256(); } }
+	public bool MenuUp { get { return !scene.m_menus.O2256(); } }
 }
 
 public static class SpotLook

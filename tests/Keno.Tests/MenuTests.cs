@@ -10,7 +10,7 @@ public class MenuTests
 		Game game = new Game();
 		game.Press("OPTIONS");
 		game.Press("MAIN VOLUME ON");
-		Assert.Equal(0, game.scene.O2140.O2464);
+		Assert.Equal(0, game.scene.m_options.O2464);
 		Assert.Equal(0f, Sounds.GetSoundVolume());
 		game.Press("CLOSE");
 
@@ -29,20 +29,20 @@ public class MenuTests
 		game.Press("FREE GIFT");
 		game.Press("COLLECT");
 		game.player.Frames(120);
-		Assert.Equal(500 + O2503.GIFT_CREDITS, game.scene.O2129.GetPennies());
+		Assert.Equal(500 + O2503.GIFT_CREDITS, game.scene.m_bank.GetPennies());
 		Assert.Contains("label \"CREDITS " + (500 + O2503.GIFT_CREDITS) + "\"", game.Screen());
-		Assert.False(game.scene.O2141.O2522());
+		Assert.False(game.scene.m_freeGift.O2522());
 
 		game.Press("OPTIONS");
 		game.Press("FREE GIFT");
 		Assert.Contains("NEXT FREE GIFT IN", game.Screen());
 		game.Press("COLLECT");
-		Assert.Equal(500 + O2503.GIFT_CREDITS, game.scene.O2129.GetPennies());
+		Assert.Equal(500 + O2503.GIFT_CREDITS, game.scene.m_bank.GetPennies());
 
 		game.WriteJson("freegift.txt", "{\"LAST_GIFT_TIME\":" + (Utils.GetUnixTime() - 4 * 60 * 60 + 60) + "}");
-		Assert.False(new Game(game.folder, giftTaken: false).scene.O2141.O2522());
+		Assert.False(new Game(game.folder, giftTaken: false).scene.m_freeGift.O2522());
 		game.WriteJson("freegift.txt", "{\"LAST_GIFT_TIME\":" + (Utils.GetUnixTime() - 4 * 60 * 60 - 1) + "}");
-		Assert.True(new Game(game.folder, giftTaken: false).scene.O2141.O2522());
+		Assert.True(new Game(game.folder, giftTaken: false).scene.m_freeGift.O2522());
 	}
 
 	[Fact]
@@ -57,8 +57,8 @@ public class MenuTests
 			File.WriteAllText(Path.Combine(server.folder, "keno", "config_" + O2207.O2212() + ".txt"), "{\"CHIP1\": 777}");
 			Game game = new Game(server: url);
 			game.player.Frames(5);
-			Assert.Equal(777, game.scene.O2135.O2300());
-			Assert.Equal(1000, game.scene.O2135.O2307());
+			Assert.Equal(777, game.scene.m_remoteConfig.O2300());
+			Assert.Equal(1000, game.scene.m_remoteConfig.O2307());
 			game.Press("CLOSE");
 			game.Press("OPTIONS");
 			game.Press("STORE");
@@ -85,7 +85,7 @@ public class MenuTests
 		game.Tap(Product("chip2"));
 		game.player.Frames(40);
 		Assert.Contains("label \"FAILED\"", game.Screen());
-		Assert.Equal(5000, game.scene.O2129.GetPennies());
+		Assert.Equal(5000, game.scene.m_bank.GetPennies());
 	}
 
 	[Fact]
@@ -105,6 +105,6 @@ public class MenuTests
 		}
 		game.player.Frames(40);
 		Assert.Contains("AWARD 1000 CREDITS", game.Screen());
-		Assert.Equal(6000, game.scene.O2129.GetPennies());
+		Assert.Equal(6000, game.scene.m_bank.GetPennies());
 	}
 }

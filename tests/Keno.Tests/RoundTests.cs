@@ -46,8 +46,8 @@ public class RoundTests
 		game.OpenCard('C');
 		game.Press("CARDS");
 		Assert.Equal(20, game.Board.getCurrentCard());
-		Assert.True(game.scene.O2127.isVisible);
-		Assert.False(game.scene.O2126.isVisible);
+		Assert.True(game.scene.m_cardInfo.isVisible);
+		Assert.False(game.scene.m_return.isVisible);
 		Assert.Contains("label \"MARKED\"", game.Screen());
 	}
 
@@ -55,9 +55,9 @@ public class RoundTests
 	static int[] Draw(Game game)
 	{
 		game.Press("START");
-		Assert.False(game.scene.O2122.isDone());
+		Assert.False(game.scene.m_startTimer.isDone());
 		game.player.Frames(O2936.SPOTS_DRAWN * O2936.FRAMES_PER_SPOT + 10);
-		Assert.True(game.scene.O2122.isDone());
+		Assert.True(game.scene.m_startTimer.isDone());
 		return Enumerable.Range(0, 80).Where(i => game.Spot(i).image() != game.Spot(i).m_spriteNameMark).ToArray();
 	}
 
@@ -86,13 +86,13 @@ public class RoundTests
 		Assert.Equal(20, drawn.Length);
 		int hits = drawn.Count(spot => spot < 2);
 		long win = new long[] { 0, 2, 18 }[hits];
-		Assert.Equal(1000 - 2 + win, game.scene.O2129.GetPennies());
-		Assert.Equal(1, game.scene.O2129.GetTotalPlayCount());
+		Assert.Equal(1000 - 2 + win, game.scene.m_bank.GetPennies());
+		Assert.Equal(1, game.scene.m_bank.GetTotalPlayCount());
 		game.player.Frames(200);
 		string screen = game.Screen();
 		Assert.Contains("label \"WIN " + win + "\"", screen);
 		Assert.Contains("label \"CREDITS " + (1000 - 2 + win) + "\"", screen);
-		Assert.All(game.scene.O2130.childNodes.OfType<FButton>(), b => Assert.True(b.isEnabled));
+		Assert.All(game.scene.m_cardSwitcher.childNodes.OfType<FButton>(), b => Assert.True(b.isEnabled));
 		// The table shows card B again, with the bar on the row that paid.
 		Assert.Equal(rows, TableRows(screen));
 		if (hits > 0)
@@ -108,8 +108,8 @@ public class RoundTests
 		// Twenty cards at a bet of 10 against the 100 credits a new player has.
 		game.Press("START");
 		Assert.Contains("NOT ENOUGH CREDITS", game.Screen());
-		Assert.True(game.scene.O2122.isDone());
-		Assert.Equal(100, game.scene.O2129.GetPennies());
+		Assert.True(game.scene.m_startTimer.isDone());
+		Assert.Equal(100, game.scene.m_bank.GetPennies());
 		game.Press("CLOSE");
 
 		// The only card with a bet has one spot, and the pay table pays from two.
@@ -124,8 +124,8 @@ public class RoundTests
 		Assert.Equal(1, card.getCardSpotCount());
 		game.Press("START");
 		Assert.Contains("NO CARDS IN PLAY", game.Screen());
-		Assert.True(game.scene.O2122.isDone());
-		Assert.Equal(100, game.scene.O2129.GetPennies());
+		Assert.True(game.scene.m_startTimer.isDone());
+		Assert.Equal(100, game.scene.m_bank.GetPennies());
 	}
 
 	[Fact]
@@ -137,10 +137,10 @@ public class RoundTests
 		game.Press("MAX BET");
 		Draw(game);
 		int[] spots = Enumerable.Range(0, 80).Where(game.Card(0).isSpotInBoard).ToArray();
-		long credits = game.scene.O2129.GetPennies();
+		long credits = game.scene.m_bank.GetPennies();
 
 		Game again = new Game(game.folder);
-		Assert.Equal(credits, again.scene.O2129.GetPennies());
+		Assert.Equal(credits, again.scene.m_bank.GetPennies());
 		Assert.Equal(spots, Enumerable.Range(0, 80).Where(again.Card(0).isSpotInBoard));
 		Assert.Equal(10, again.Card(0).m_bet);
 		Assert.Equal(0, again.Card(1).m_bet);

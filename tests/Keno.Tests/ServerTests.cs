@@ -26,11 +26,11 @@ public class ServerTests : IDisposable
 	{
 		Game first = new Game(server: url);
 		Assert.Contains("label \"WELCOME\"", first.Screen());
-		Assert.Equal(15000, first.scene.O2129.GetPennies());
+		Assert.Equal(15000, first.scene.m_bank.GetPennies());
 
 		Game second = new Game(server: url);
 		Assert.DoesNotContain("WELCOME", second.Screen());
-		Assert.Equal(100, second.scene.O2129.GetPennies());
+		Assert.Equal(100, second.scene.m_bank.GetPennies());
 	}
 
 	[Fact]
@@ -43,12 +43,12 @@ public class ServerTests : IDisposable
 		game.player.Frames(100);
 		Assert.Contains("label \"KENO & MORE\"", game.Screen());
 		// Each showing halves the wait.
-		Assert.Equal(21600.0, Game.Field<O2213>(game.scene.O2142, "settings").O2222("TIME_TILL_SHOW"));
+		Assert.Equal(21600.0, Game.Field<O2213>(game.scene.m_advert, "settings").O2222("TIME_TILL_SHOW"));
 
 		Application.openedUrls.Clear();
 		game.Press("OKAY!");
 		Assert.Equal(new[] { "http://127.0.0.1/more" }, Application.openedUrls);
-		Assert.Equal(43200.0, Game.Field<O2213>(game.scene.O2142, "settings").O2222("TIME_TILL_SHOW"));
+		Assert.Equal(43200.0, Game.Field<O2213>(game.scene.m_advert, "settings").O2222("TIME_TILL_SHOW"));
 		game.player.Frames(60);
 		Assert.False(game.MenuUp);
 		// The message reaches the analytics as one field.
@@ -56,7 +56,7 @@ public class ServerTests : IDisposable
 		Assert.Equal("KENO & MORE", HttpUtility.ParseQueryString(logged)["txt"]);
 
 		// Once the download is processed, the list still gives its adverts.
-		AdvertList adverts = Game.Field<AdvertList>(game.scene.O2142, "adverts");
+		AdvertList adverts = Game.Field<AdvertList>(game.scene.m_advert, "adverts");
 		adverts.ProcessDownload();
 		Assert.Equal("KENO & MORE|http://127.0.0.1/more", adverts.GetNextAdvert());
 	}
