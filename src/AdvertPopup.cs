@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// A pop-up that cycles through downloaded "message|url" adverts, spaced out by a backoff interval.
 /// </summary>
-public class AdvertPopup : O2265
+public class AdvertPopup : ScrollMenu
 {
 	// background 
 	// msg
@@ -91,7 +91,7 @@ public class AdvertPopup : O2265
 		settings.O2229();
 
 		Utils.PopIn( this, 1.0f );
-		this.O2281();
+		this.pushMenu();
 
 		return true;
 	}
@@ -155,7 +155,7 @@ public class AdvertPopup : O2265
 		theButton2.SignalPress += OnNoThanksPressed;
 		this.AddChild( theButton2 );
 
-		this.O2267 = false;
+		this.scrollEnabled = false;
 	}
 
 	public void LogResponse( string msg, int response )
@@ -174,7 +174,7 @@ public class AdvertPopup : O2265
 		settings.O2219( "TIME_TILL_SHOW", time_till_show );
 		settings.O2229();
 
-		this.O2282();
+		this.popMenu();
 
 		UnityEngine.Application.OpenURL( advertUrl );
 	}
@@ -200,7 +200,7 @@ public class AdvertPopup : O2265
 
 		settings.O2229();
 
-		this.O2282();
+		this.popMenu();
 
 		Sounds.PlayButton();
 	}

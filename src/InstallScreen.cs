@@ -88,7 +88,7 @@ public class InstallScreen : MessagePopup {
         // Provide a bonus:
         Analytics.Send("FIRST_INSTALL");
         Show("WELCOME", "Here are some FREE Chips!\nGet More FREE chips\nEvery FOUR hours!");
-        O2266.m_kenoLogic.processNewCount(15000);
+        m_globalVar.m_kenoLogic.processNewCount(15000);
         startCoins();
     }
 

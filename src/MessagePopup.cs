@@ -4,7 +4,7 @@ using UnityEngine;
 /// A generic pop-up with a title and a message. createView must run before Show, because the labels
 /// are created there.
 /// </summary>
-public class MessagePopup : O2265
+public class MessagePopup : ScrollMenu
 {
 	// background 
 	// title
@@ -28,7 +28,7 @@ public class MessagePopup : O2265
 		// BaseScale is the scale recorded when the view was built, so each pop-in settles back at
 		// that size.
 		Utils.PopIn( this, BaseScale );
-		this.O2281();
+		this.pushMenu();
 	}
 
 	public float BaseScale;
@@ -82,7 +82,7 @@ public class MessagePopup : O2265
 
 		BaseScale = this.scale;
 
-		this.O2267 = false;
+		this.scrollEnabled = false;
 	}
 
 	/// <summary>
@@ -123,7 +123,7 @@ public class MessagePopup : O2265
 
 	public void OnClosePressed( FButton button ) // close
 	{
-		this.O2282();
+		this.popMenu();
         Sounds.PlayButton();
 	}
 

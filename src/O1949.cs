@@ -1,7 +1,7 @@
 /// <summary>
 /// A menu that the scene builds; nothing in the game opens it.
 /// </summary>
-public class O1949 : O2265
+public class O1949 : ScrollMenu
 {
 	public O1949(GlobalVariables scene) : base(scene)
 	{

@@ -19,17 +19,17 @@ public class GlobalVariables
 	public O2960 m_creditMeter;
 	public GameStats m_bank;
 	public CardSwitchOverlay m_cardSwitcher;
-	public O2251 m_menus;
+	public MenuSystem m_menus;
 	public int m_frameCount;
 	public double m_startTime;
 	public MessagePopup m_info;
-	public O2297 m_remoteConfig;
+	public RemoteConfig m_remoteConfig;
 	public O3097 m_advertRunner;
 	public O2801 O2137;
 	public O1949 O2138;
 	public O2557 O2139;
-	public O2459 m_options;
-	public O2503 m_freeGift;
+	public OptionsMenu m_options;
+	public FreeGift m_freeGift;
 	public AdvertPopup m_advert;
 	public StoreView m_store;
 	public InstallScreen m_installScreen;
@@ -141,8 +141,8 @@ public class GlobalVariables
 		m_bank = new GameStats();
 		m_bank.init("PLAYER_DATA","playerData.txt",null);
 		
-        m_menus = new O2251();
-        m_menus.O2257(m_width,m_height);
+        m_menus = new MenuSystem();
+        m_menus.createView(m_width,m_height);
 		
 		m_info = new MessagePopup(this);
 		m_info.createView(m_width,m_height);
@@ -246,7 +246,7 @@ public class GlobalVariables
 		m_creditMeter.ViewUpdateCredits();
 		
 
-		m_remoteConfig = new O2297();
+		m_remoteConfig = new RemoteConfig();
 		
 		int deviceHashGuess = O2207.O2212();
 		
@@ -269,16 +269,16 @@ public class GlobalVariables
 		O2139.createView(m_width,m_height);
 		
 		
-		m_options = new O2459(this);
+		m_options = new OptionsMenu(this);
 		m_options.createView(m_width,m_height);
 		
 
 		// Daily Gifts
-		m_freeGift = new O2503(this);
+		m_freeGift = new FreeGift(this);
 		m_freeGift.createView(m_width,m_height);
 		
 		// Checked only after the message view exists, since the notice is shown through it.
-		if(m_freeGift.O2522() == true)
+		if(m_freeGift.isReady() == true)
 		{
 			// Tell the player they got daily free chips
 			m_info.Show("FREE GIFT!","YOUR FREE GIFT\nIS READY!\n\nLOOK IN OPTIONS!");
@@ -305,7 +305,7 @@ public class GlobalVariables
 		
 		// Muted main volume is both reported to the player and applied to the sound system at
 		// startup.
-		if(m_options.O2464 == 0)
+		if(m_options.mainVolume == 0)
 		{
 			m_info.Show("MAIN VOLUME IS OFF","WARNING\nALL AUDIO DISABLED.\nGO IN OPTIONS AND\nENABLE MAIN VOLUME");
 			
@@ -343,7 +343,7 @@ public class GlobalVariables
         string notifyTickText = "Your FREE GIFT of CHIPS are READY!";
         // A positive value means the gift is not ready yet, so the reminder fires when it is;
         // otherwise it fires after 10 seconds.
-        int secondsleft = m_freeGift.O2523();
+        int secondsleft = m_freeGift.secondsUntilReady();
         if (secondsleft > 0)
         {
             EtceteraAndroid.scheduleNotification(secondsleft, notifyTitle, notifyText, notifyTickText, "GIFT_RETURN");
@@ -432,7 +432,7 @@ public class GlobalVariables
 		
 		if(m_menus != null)
 		{
-			m_menus.O2264();
+			m_menus.process();
 		}
 		
 		// Set by the focus and resume handlers; a burst of increments still triggers one refresh,

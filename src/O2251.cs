@@ -4,21 +4,21 @@ using System.Collections.Generic;
 /// <summary>
 /// Stack of popup menus over a dimming layer; only the top menu is processed each frame.
 /// </summary>
-public class O2251 : FContainer
+public class MenuSystem : FContainer
 {
-	private List<O2265> menuStack = new List<O2265>();
+	private List<ScrollMenu> menuStack = new List<ScrollMenu>();
 	
 	private FSprite grayBlocker;
 	
 	private float targetAlpha;
 	private float currentAlpha;
 	
-	public O2251()
+	public MenuSystem()
 	{
 	}
 	
 	
-	public bool O2256()
+	public bool isEmpty()
 	{
 		// True only once the fade has fully finished at zero, meaning no menu is showing.
 		if(targetAlpha == currentAlpha && targetAlpha == 0)
@@ -27,7 +27,7 @@ public class O2251 : FContainer
 		return false;
 	}
 	
-	public void O2257(float width, float height)
+	public void createView(float width, float height)
 	{
 		
 		//Create the shade
@@ -48,7 +48,7 @@ public class O2251 : FContainer
 		
 	}
 	
-	public void O2260(O2265 menu)
+	public void push(ScrollMenu menu)
 	{
 		targetAlpha = 1f;
 		
@@ -66,17 +66,17 @@ public class O2251 : FContainer
 		AddChild(menu);
 		
 		//tell the menusytem its being pushed
-		menu.O2283();
+		menu.onPushed();
 	}
 	
 
-	public  void O2262()
+	public  void pop()
 	{
 		
-		O2265 menu = O1410.Pop(menuStack);
+		ScrollMenu menu = O1410.Pop(menuStack);
 
 		
-		menu.O2284();
+		menu.onPopped();
 
 		RemoveChild(menu);
 		
@@ -124,7 +124,7 @@ public class O2251 : FContainer
 		
 	}
 	
-	public void O2264()
+	public void process()
 	{
 		
 		UpdateBlockerFade();
@@ -134,7 +134,7 @@ public class O2251 : FContainer
 		//process the top most menu item only
 		if(vecLength > 0)
 		{
-			O2265 topMenu = menuStack[vecLength-1];
+			ScrollMenu topMenu = menuStack[vecLength-1];
 			topMenu.process();
 		}
 		

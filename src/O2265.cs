@@ -4,11 +4,11 @@ using UnityEngine;
 /// Base for scrolling popup menus: vertical drag, fling with decay, and soft snapping back inside
 /// bounds.
 /// </summary>
-public class O2265 : FContainer,FSingleTouchableInterface,FMultiTouchableInterface
+public class ScrollMenu : FContainer,FSingleTouchableInterface,FMultiTouchableInterface
 {
-	public GlobalVariables O2266;
+	public GlobalVariables m_globalVar;
 	
-	public bool O2267 = false;
+	public bool scrollEnabled = false;
 	
 	//touch position when the drag began
 	private Vector2 touchStart;
@@ -18,13 +18,13 @@ public class O2265 : FContainer,FSingleTouchableInterface,FMultiTouchableInterfa
 	
 	public float O2268 = 0;
 	
-	public float O2269 = 0;
+	public float flingSpeed = 0;
 	public float O2270 = 0;
 	
 	//used for scrolling
 	private Vector2 scrollTarget;
 			
-	public FSprite O2271;
+	public FSprite menuBackground;
 
 	private bool isTouching = false;
 	
@@ -36,9 +36,9 @@ public class O2265 : FContainer,FSingleTouchableInterface,FMultiTouchableInterfa
 	
 	private bool isPushed = false;
 	
-	public O2265(GlobalVariables scene)
+	public ScrollMenu(GlobalVariables scene)
 	{
-		O2266 = scene;
+		m_globalVar = scene;
 		
 		EnableMultiTouch();
 		EnableSingleTouch();
@@ -49,27 +49,27 @@ public class O2265 : FContainer,FSingleTouchableInterface,FMultiTouchableInterfa
 		}
 		historyIndex = 0;
 
-		O2269 = 0;
+		flingSpeed = 0;
 	}
 	
 	
-	public void O2281()
+	public void pushMenu()
 	{
-		O2266.m_menus.O2260(this);
+		m_globalVar.m_menus.push(this);
 	}
 	
-	public void O2282()
+	public void popMenu()
 	{
-		O2266.m_menus.O2262();
+		m_globalVar.m_menus.pop();
 	}
 	
-	public void O2283()
+	public void onPushed()
 	{
 		isDragging = false;
 		isPushed = true;
 	}
 	
-	public void O2284()
+	public void onPopped()
 	{
 		isPushed = false;
 	}
@@ -98,7 +98,7 @@ public class O2265 : FContainer,FSingleTouchableInterface,FMultiTouchableInterfa
 	public bool HandleMultiTouch(FTouch[] touches)
     {
 		// While disabled, touches are still claimed so they do not reach the board underneath.
-		if(O2267 == false)
+		if(scrollEnabled == false)
 		{
 			return true;
 		}
@@ -173,7 +173,7 @@ public class O2265 : FContainer,FSingleTouchableInterface,FMultiTouchableInterfa
 					
 					
 					
-					O2269 = totDiff;
+					flingSpeed = totDiff;
 					
 				}
 				
@@ -210,7 +210,7 @@ public class O2265 : FContainer,FSingleTouchableInterface,FMultiTouchableInterfa
 		return background;
     }
 	
-	public void O2292(float width, float height)
+	public void createMenuBackground(float width, float height)
     {
 		O1802 textureMaker = new O1802();
 		Texture2D texture = textureMaker.O1811(0,0,0,0);
@@ -219,14 +219,14 @@ public class O2265 : FContainer,FSingleTouchableInterface,FMultiTouchableInterfa
 
 
 		//Used for the background of the menus
-		O2271 = new FSprite("MenuSystemBG_SMALL");
-		O2271.SetAnchor(new Vector2(0,0));
+		menuBackground = new FSprite("MenuSystemBG_SMALL");
+		menuBackground.SetAnchor(new Vector2(0,0));
 		
-		O2271.width = width;
-		O2271.height = height;
+		menuBackground.width = width;
+		menuBackground.height = height;
 
 		
-		AddChild(O2271);
+		AddChild(menuBackground);
 		
 		scrollTarget = GetPosition();
     }
@@ -236,7 +236,7 @@ public class O2265 : FContainer,FSingleTouchableInterface,FMultiTouchableInterfa
     {
 		
 		//no need to process this if we are not enabled
-		if(O2267 == false)
+		if(scrollEnabled == false)
 		{
 			return;
 		}
@@ -247,9 +247,9 @@ public class O2265 : FContainer,FSingleTouchableInterface,FMultiTouchableInterfa
 		//then reduce until bounds are hit
 		if(isTouching == false)
 		{
-			y += O2269;
+			y += flingSpeed;
 			// Fling speed decays 1% a frame once the finger is lifted.
-			O2269 *= 0.99f;
+			flingSpeed *= 0.99f;
 		}
 		
 		float pos = 0.800f;
@@ -259,18 +259,18 @@ public class O2265 : FContainer,FSingleTouchableInterface,FMultiTouchableInterfa
 		//top check bounds
 		if(y>0){
 			scrollTarget.y = 0;
-			O2269 *= pos;
+			flingSpeed *= pos;
 		}
 		
 		
 		//get bottom
-		float bottomMenuBounds = (System.Math.Abs(O2271.height)-Futile.screen.height )*-1;
+		float bottomMenuBounds = (System.Math.Abs(menuBackground.height)-Futile.screen.height )*-1;
 		
 		
 		if(y < bottomMenuBounds)
 		{
 			scrollTarget.y = bottomMenuBounds;
-			O2269 *= pos;
+			flingSpeed *= pos;
 		}
 
 		float dif = scrollTarget.y-y;
@@ -290,9 +290,9 @@ public class O2265 : FContainer,FSingleTouchableInterface,FMultiTouchableInterfa
 
     public virtual void createView(float width, float height)
     {
-	    O2292(width,height);
+	    createMenuBackground(width,height);
 		
-		float sceneHeight = O2266.m_height;
+		float sceneHeight = m_globalVar.m_height;
 		// Moves the menu down by the difference in height, so a menu taller than the scene starts
 		// with its top at the top of the screen.
 		y = (height - sceneHeight) * -1;

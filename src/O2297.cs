@@ -2,19 +2,19 @@
 /// Remote config: the credits of the seven store products, CHIP1 to CHIP7. The server's
 /// config_N.txt is merged over the defaults and saved.
 /// </summary>
-public class O2297 : O2213
+public class RemoteConfig : O2213
 {
-	public O2297()
+	public RemoteConfig()
 	{
 	}
 
-	public long O2300() { return O2227("CHIP1"); }
-	public long O2307() { return O2227("CHIP2"); }
-	public long O2314() { return O2227("CHIP3"); }
-	public long O2321() { return O2227("CHIP4"); }
-	public long O2328() { return O2227("CHIP5"); }
-	public long O2335() { return O2227("CHIP6"); }
-	public long O2342() { return O2227("CHIP7"); }
+	public long getChip1Credits() { return O2227("CHIP1"); }
+	public long getChip2Credits() { return O2227("CHIP2"); }
+	public long getChip3Credits() { return O2227("CHIP3"); }
+	public long getChip4Credits() { return O2227("CHIP4"); }
+	public long getChip5Credits() { return O2227("CHIP5"); }
+	public long getChip6Credits() { return O2227("CHIP6"); }
+	public long getChip7Credits() { return O2227("CHIP7"); }
 
 	/// <summary>
 	/// Defaults rise with the price of the product.

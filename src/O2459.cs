@@ -2,28 +2,28 @@
 /// Options menu: MAIN VOLUME on or off (kept in its own file and applied to Sounds), FREE GIFT,
 /// STORE and CLOSE.
 /// </summary>
-public class O2459 : MessagePopup
+public class OptionsMenu : MessagePopup
 {
 	/// <summary>
 	/// Main volume: 1 on, 0 off.
 	/// </summary>
-	public int O2464;
+	public int mainVolume;
 
 	private O2213 settings;
 	private FButton volumeButton;
 
-	public O2459(GlobalVariables scene) : base(scene)
+	public OptionsMenu(GlobalVariables scene) : base(scene)
 	{
 		settings = new O2213();
 		settings.O2224("MAIN_VOLUME", 1L);
 		settings.init("OPTIONS", "options.txt", null);
-		O2464 = (int)settings.O2227("MAIN_VOLUME");
+		mainVolume = (int)settings.O2227("MAIN_VOLUME");
 		ApplyVolume();
 	}
 
 	private void ApplyVolume()
 	{
-		Sounds.MasterVolume = O2464;
+		Sounds.MasterVolume = mainVolume;
 		Sounds.MusicVolume = 1f;
 		Sounds.SoundVolume = 1f;
 		Sounds.ExtraVolume = 1f;
@@ -35,7 +35,7 @@ public class O2459 : MessagePopup
 
 	private string VolumeText()
 	{
-		return O2464 == 0 ? "MAIN VOLUME OFF" : "MAIN VOLUME ON";
+		return mainVolume == 0 ? "MAIN VOLUME OFF" : "MAIN VOLUME ON";
 	}
 
 	public override void createView(float width, float height)
@@ -49,8 +49,8 @@ public class O2459 : MessagePopup
 
 	private void OnVolumePressed(FButton button)
 	{
-		O2464 = O2464 == 0 ? 1 : 0;
-		settings.O2224("MAIN_VOLUME", O2464);
+		mainVolume = mainVolume == 0 ? 1 : 0;
+		settings.O2224("MAIN_VOLUME", mainVolume);
 		settings.O2229();
 		ApplyVolume();
 		volumeButton.label.text = VolumeText();
@@ -60,12 +60,12 @@ public class O2459 : MessagePopup
 	private void OnFreeGiftPressed(FButton button)
 	{
 		Sounds.PlayButton();
-		O2266.m_freeGift.Open();
+		m_globalVar.m_freeGift.Open();
 	}
 
 	private void OnStorePressed(FButton button)
 	{
 		Sounds.PlayButton();
-		O2266.m_store.Show();
+		m_globalVar.m_store.Show();
 	}
 }

@@ -1,7 +1,7 @@
 /// <summary>
 /// A menu that the scene builds; nothing in the game opens it.
 /// </summary>
-public class O2557 : O2265
+public class O2557 : ScrollMenu
 {
 	public O2557(GlobalVariables scene) : base(scene)
 	{

@@ -13,7 +13,7 @@ public class O3097
 
 	public void O3111()
 	{
-		if(scene.m_menus.O2256())
+		if(scene.m_menus.isEmpty())
 		{
 			scene.m_advert.TryShow();
 		}

@@ -1,4 +1,4 @@
-public class StoreView : O2265 {
+public class StoreView : ScrollMenu {
     private float nextButtonY;
     private float buttonSpacing;
     private float viewWidth;
@@ -32,11 +32,11 @@ public class StoreView : O2265 {
     }
     public void AwardPurchase(string productId) {
         long credits = GetCreditsForProduct(productId);
-        O2266.m_bank.SetTotalCycleCount(0L);
-        O2266.m_kenoLogic.setCurrentCardCount(O2266.m_bank.GetPennies() + credits);
+        m_globalVar.m_bank.SetTotalCycleCount(0L);
+        m_globalVar.m_kenoLogic.setCurrentCardCount(m_globalVar.m_bank.GetPennies() + credits);
         Analytics.Send("STORE&step=AWARD&productid=" + productId + "&penny=" + credits);
         Close();
-        O2266.m_info.Show("WOOO HOOO!", "WE LOVE YOU\nAWARD " + credits + " CREDITS");
+        m_globalVar.m_info.Show("WOOO HOOO!", "WE LOVE YOU\nAWARD " + credits + " CREDITS");
     }
     public void OnPurchaseSucceeded(string productId) {
         this.AwardPurchase(productId);
@@ -60,7 +60,7 @@ public class StoreView : O2265 {
         }
         if (showMessage) {
             string message = "PURCHASE FAILED\n" + errorText;
-            O2266.m_info.Show("FAILED", message);
+            m_globalVar.m_info.Show("FAILED", message);
         }
     }
     public void PurchaseProduct(string productId) {
@@ -95,25 +95,25 @@ public class StoreView : O2265 {
     public long GetCreditsForProduct(string productId) {
         long credits = 0L;
         if (productId.Equals("com.aldero.keno20free.chip1")) {
-            credits = O2266.m_remoteConfig.O2300();
+            credits = m_globalVar.m_remoteConfig.getChip1Credits();
         }
         if (productId.Equals("com.aldero.keno20free.chip2")) {
-            credits = O2266.m_remoteConfig.O2307();
+            credits = m_globalVar.m_remoteConfig.getChip2Credits();
         }
         if (productId.Equals("com.aldero.keno20free.chip3")) {
-            credits = O2266.m_remoteConfig.O2314();
+            credits = m_globalVar.m_remoteConfig.getChip3Credits();
         }
         if (productId.Equals("com.aldero.keno20free.chip4")) {
-            credits = O2266.m_remoteConfig.O2321();
+            credits = m_globalVar.m_remoteConfig.getChip4Credits();
         }
         if (productId.Equals("com.aldero.keno20free.chip5")) {
-            credits = O2266.m_remoteConfig.O2328();
+            credits = m_globalVar.m_remoteConfig.getChip5Credits();
         }
         if (productId.Equals("com.aldero.keno20free.chip6")) {
-            credits = O2266.m_remoteConfig.O2335();
+            credits = m_globalVar.m_remoteConfig.getChip6Credits();
         }
         if (productId.Equals("com.aldero.keno20free.chip7")) {
-            credits = O2266.m_remoteConfig.O2342();
+            credits = m_globalVar.m_remoteConfig.getChip7Credits();
         }
         return credits;
     }
@@ -133,7 +133,7 @@ public class StoreView : O2265 {
         int count = this.products.Count;
         if (count == 0) {
             UnityEngine.Debug.Log("NO PRODUCTS ARE AVAILABLE NOW!");
-            O2266.m_info.Show("CANT CONNECT TO STORE", "INTERNET DOWN?\nBE SURE INTERNET IS UP\nAND TRY AGAIN IN A FEW MINUTES");
+            m_globalVar.m_info.Show("CANT CONNECT TO STORE", "INTERNET DOWN?\nBE SURE INTERNET IS UP\nAND TRY AGAIN IN A FEW MINUTES");
             Analytics.Send("STORE&step=NOLOAD");
             this.RequestProducts();
             return;
@@ -141,7 +141,7 @@ public class StoreView : O2265 {
         Analytics.Send("STORE&step=ENTER");
         this.UpdateButtonLabels();
         this.SlideIn();
-        this.O2281();
+        this.pushMenu();
     }
     public FButton CreateButton(string text, float width, float height) {
         string elementName = "TheCycleButton" + width + height;
@@ -224,14 +224,14 @@ public class StoreView : O2265 {
         closeButton.x = panelWidth / 2f;
         closeButton.y += panelHeight - closeMargin - buttonHeight;
         closeButton.SignalPress += new FButton.ButtonSignalDelegate(this.OnCloseButtonPressed);
-        this.O2267 = false;
+        this.scrollEnabled = false;
     }
     public void OnProductButtonPressed(FButton button) {
         this.PurchaseProduct(button.data.ToString());
     }
     public void Close() {
         Analytics.Send("STORE&step=EXIT");
-        O2282();
+        popMenu();
     }
     public void OnCloseButtonPressed(FButton button) {
         Sounds.PlayButton();

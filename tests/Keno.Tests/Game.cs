@@ -109,7 +109,7 @@ public class Game
 
 	public string Screen() { return player.Screen(); }
 
-	public bool MenuUp { get { return !scene.m_menus.O2256(); } }
+	public bool MenuUp { get { return !scene.m_menus.isEmpty(); } }
 }
 
 public static class SpotLook

@@ -10,7 +10,7 @@ public class MenuTests
 		Game game = new Game();
 		game.Press("OPTIONS");
 		game.Press("MAIN VOLUME ON");
-		Assert.Equal(0, game.scene.m_options.O2464);
+		Assert.Equal(0, game.scene.m_options.mainVolume);
 		Assert.Equal(0f, Sounds.GetSoundVolume());
 		game.Press("CLOSE");
 
@@ -29,20 +29,20 @@ public class MenuTests
 		game.Press("FREE GIFT");
 		game.Press("COLLECT");
 		game.player.Frames(120);
-		Assert.Equal(500 + O2503.GIFT_CREDITS, game.scene.m_bank.GetPennies());
-		Assert.Contains("label \"CREDITS " + (500 + O2503.GIFT_CREDITS) + "\"", game.Screen());
-		Assert.False(game.scene.m_freeGift.O2522());
+		Assert.Equal(500 + FreeGift.GIFT_CREDITS, game.scene.m_bank.GetPennies());
+		Assert.Contains("label \"CREDITS " + (500 + FreeGift.GIFT_CREDITS) + "\"", game.Screen());
+		Assert.False(game.scene.m_freeGift.isReady());
 
 		game.Press("OPTIONS");
 		game.Press("FREE GIFT");
 		Assert.Contains("NEXT FREE GIFT IN", game.Screen());
 		game.Press("COLLECT");
-		Assert.Equal(500 + O2503.GIFT_CREDITS, game.scene.m_bank.GetPennies());
+		Assert.Equal(500 + FreeGift.GIFT_CREDITS, game.scene.m_bank.GetPennies());
 
 		game.WriteJson("freegift.txt", "{\"LAST_GIFT_TIME\":" + (Utils.GetUnixTime() - 4 * 60 * 60 + 60) + "}");
-		Assert.False(new Game(game.folder, giftTaken: false).scene.m_freeGift.O2522());
+		Assert.False(new Game(game.folder, giftTaken: false).scene.m_freeGift.isReady());
 		game.WriteJson("freegift.txt", "{\"LAST_GIFT_TIME\":" + (Utils.GetUnixTime() - 4 * 60 * 60 - 1) + "}");
-		Assert.True(new Game(game.folder, giftTaken: false).scene.m_freeGift.O2522());
+		Assert.True(new Game(game.folder, giftTaken: false).scene.m_freeGift.isReady());
 	}
 
 	[Fact]
@@ -57,8 +57,8 @@ public class MenuTests
 			File.WriteAllText(Path.Combine(server.folder, "keno", "config_" + O2207.O2212() + ".txt"), "{\"CHIP1\": 777}");
 			Game game = new Game(server: url);
 			game.player.Frames(5);
-			Assert.Equal(777, game.scene.m_remoteConfig.O2300());
-			Assert.Equal(1000, game.scene.m_remoteConfig.O2307());
+			Assert.Equal(777, game.scene.m_remoteConfig.getChip1Credits());
+			Assert.Equal(1000, game.scene.m_remoteConfig.getChip2Credits());
 			game.Press("CLOSE");
 			game.Press("OPTIONS");
 			game.Press("STORE");
