@@ -8,20 +8,20 @@ using UnityEngine;
 /// </summary>
 public class AdvertList
 {
-	public O2950 Downloader;
+	public WebRequest Downloader;
 	private List<String> messages = new List<String>();
 	private List<String> urls = new List<String>(); 
-	O2213 indexStore;
+	SimpleFile indexStore;
 
 	public AdvertList()
 	{
-		indexStore = new O2213();
-        indexStore.O2224( "INDEX", 0L );
+		indexStore = new SimpleFile();
+        indexStore.setLong( "INDEX", 0L );
         indexStore.init( "ADVERTDATA", "popupadvertindex.txt", null );
 
-		Downloader = new O2950();
-		string apk_path = O1916.O1943();
-		Downloader.O2954( apk_path + "/popup.txt" );
+		Downloader = new WebRequest();
+		string apk_path = DebugRunner.getConfigFolder();
+		Downloader.start( apk_path + "/popup.txt" );
 	}
 
 	public void ParseData( string data )
@@ -63,7 +63,7 @@ public class AdvertList
 			return null;
 		}
 
-		long index = indexStore.O2227( "INDEX" );
+		long index = indexStore.getLong( "INDEX" );
 
 		// The saved index can be past the end if the list is shorter than last time, so it wraps
 		// to 0.
@@ -82,15 +82,15 @@ public class AdvertList
 			index = 0;
 		}
 
-		indexStore.O2224( "INDEX", index );
-		indexStore.O2229();
+		indexStore.setLong( "INDEX", index );
+		indexStore.write();
 
 		return theString;
 	}
 
 	public bool IsReady()
 	{
-		if( Downloader == null || ( Downloader.O2956() && Downloader.O2957() == false ) )
+		if( Downloader == null || ( Downloader.isDone() && Downloader.isError() == false ) )
 		{
 			return true;
 		}
@@ -101,11 +101,11 @@ public class AdvertList
 	{
 		if( Downloader != null )
 		{
-			if( Downloader.O2956() )
+			if( Downloader.isDone() )
 			{
-				if( Downloader.O2957() == false )
+				if( Downloader.isError() == false )
 				{
-					string data = Downloader.O2959();
+					string data = Downloader.getString();
 					ParseData( data );
 				}
 

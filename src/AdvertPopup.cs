@@ -15,20 +15,20 @@ public class AdvertPopup : ScrollMenu
 	float backgroundWidth;
 	string advertUrl = string.Empty;
 	string advertMessage = string.Empty;
-	O2213 settings;
+	SimpleFile settings;
 
 	public AdvertPopup( GlobalVariables app )
 		: base( app )
 	{
 		adverts = new AdvertList();
 
-		settings = new O2213();
+		settings = new SimpleFile();
 		
 		// in seconds
 		double RESET_TIME_DEFAULT = 43200;
-		settings.O2219( "RESET_TIME", RESET_TIME_DEFAULT );
-		settings.O2219( "LAST_SHOW_TIME", 0.0 );
-		settings.O2219( "TIME_TILL_SHOW", RESET_TIME_DEFAULT );
+		settings.setDouble( "RESET_TIME", RESET_TIME_DEFAULT );
+		settings.setDouble( "LAST_SHOW_TIME", 0.0 );
+		settings.setDouble( "TIME_TILL_SHOW", RESET_TIME_DEFAULT );
 		settings.init( "POPUPADVERT", "popupadvert.txt", null );
 	}
 
@@ -37,9 +37,9 @@ public class AdvertPopup : ScrollMenu
 		advertUrl = string.Empty;
 		advertMessage = string.Empty;
 
-		double last_show_time = settings.O2222( "LAST_SHOW_TIME" );
-		double time_till_show = settings.O2222( "TIME_TILL_SHOW" );
-		double reset_time = settings.O2222( "RESET_TIME" );
+		double last_show_time = settings.getDouble( "LAST_SHOW_TIME" );
+		double time_till_show = settings.getDouble( "TIME_TILL_SHOW" );
+		double reset_time = settings.getDouble( "RESET_TIME" );
 
 		double cur_time = Utils.GetUnixTime();
 		double diff_time = cur_time - last_show_time;
@@ -85,10 +85,10 @@ public class AdvertPopup : ScrollMenu
 		// The new wait and the show time are saved before the pop-up appears, so the backoff still
 		// advances if the app closes.
 		last_show_time = Utils.GetUnixTime();
-		settings.O2219( "LAST_SHOW_TIME", last_show_time );
-		settings.O2219( "TIME_TILL_SHOW", time_till_show );
-		settings.O2219( "RESET_TIME", reset_time );
-		settings.O2229();
+		settings.setDouble( "LAST_SHOW_TIME", last_show_time );
+		settings.setDouble( "TIME_TILL_SHOW", time_till_show );
+		settings.setDouble( "RESET_TIME", reset_time );
+		settings.write();
 
 		Utils.PopIn( this, 1.0f );
 		this.pushMenu();
@@ -166,13 +166,13 @@ public class AdvertPopup : ScrollMenu
 
 	public void OpenAdvert()
 	{
-		double time_till_show = settings.O2222( "TIME_TILL_SHOW" );
-		double reset_time = settings.O2222( "RESET_TIME" );
+		double time_till_show = settings.getDouble( "TIME_TILL_SHOW" );
+		double reset_time = settings.getDouble( "RESET_TIME" );
 
 		time_till_show = reset_time;
 
-		settings.O2219( "TIME_TILL_SHOW", time_till_show );
-		settings.O2229();
+		settings.setDouble( "TIME_TILL_SHOW", time_till_show );
+		settings.write();
 
 		this.popMenu();
 
@@ -198,7 +198,7 @@ public class AdvertPopup : ScrollMenu
 		}
 		LogResponse( advertMessage, 0 );
 
-		settings.O2229();
+		settings.write();
 
 		this.popMenu();
 

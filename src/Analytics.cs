@@ -49,11 +49,11 @@ public class Analytics
 	{
 		// The raw device ID is sent only as an MD5 hex hash.
 		string info_hash = Utils.HashString( SystemInfo.deviceUniqueIdentifier );
-		int case_group = O2207.O2212();
+		int case_group = DeviceId.getCaseGroup();
 		string cohort = Cohort;
 
 		// The message is appended after "&mz=", so each message has to already be query-encoded.
-		string url = O1916.O1917 + "/u.txt?m=" + O1916.O1919 + "&cid=" + info_hash + "&grp=" + case_group + "&coh=" + cohort + "&mz=";
+		string url = DebugRunner.serverUrl + "/u.txt?m=" + DebugRunner.m_appName + "&cid=" + info_hash + "&grp=" + case_group + "&coh=" + cohort + "&mz=";
 
 		return url;
 	}
@@ -63,7 +63,7 @@ public class Analytics
 		string info = string.Empty;
 
 		string info_hash = Utils.HashString( SystemInfo.deviceUniqueIdentifier );
-		int case_group = O2207.O2212();
+		int case_group = DeviceId.getCaseGroup();
 		
 		// This prints the raw device ID to the log, unlike the hashed ID that is sent.
 		info += "UNIQUE DEVICE ID = " + SystemInfo.deviceUniqueIdentifier + "\n";

@@ -24,7 +24,7 @@ public static class ButtonFactory
     // Function to create a customizable label tile
     public static FButton CreateColoredButton(string text, float buttonWidth, float buttonHeight, Vector3 color)
     {
-        O1802 textureMaker = new O1802();
+        KenoGameTexture textureMaker = new KenoGameTexture();
         // Texture names are keyed only by colour, so two buttons with the same colour but
         // different sizes share one atlas name.
         string upName = "SwitchCardUP" + color.x + color.y + color.z;
@@ -44,9 +44,9 @@ public static class ButtonFactory
         byte b = (byte)((float)color.x * 0.5f);
         byte g = (byte)((float)color.y * 0.5f);
         byte r = (byte)((float)color.z * 0.5f);
-        Texture2D tex = textureMaker.O1874((int)width, (int)height, (int)num3, (byte)color.x, (byte)color.y, (byte)color.z);
+        Texture2D tex = textureMaker.createButtonUp((int)width, (int)height, (int)num3, (byte)color.x, (byte)color.y, (byte)color.z);
         Futile.atlasManager.LoadAtlasFromTexture(upName, tex);
-        Texture2D tex2 = textureMaker.O1881((int)width, (int)height, (int)num3, b, g, r);
+        Texture2D tex2 = textureMaker.createButtonDown((int)width, (int)height, (int)num3, b, g, r);
         Futile.atlasManager.LoadAtlasFromTexture(downName, tex2);
         FButton o814 = new FButton(upName, downName);
         FSprite element = o814.sprite;

@@ -52,17 +52,17 @@ public class CardSummaryView : FContainer {
     }
     public void Build(float width, float height) {
         float margin = width * 0.05f;
-        O1802 textureMaker = new O1802();
+        KenoGameTexture textureMaker = new KenoGameTexture();
         float resourceScale = Futile.resourceScale;
         float cornerRadius = width * 0.02f * resourceScale;
-        UnityEngine.Texture2D backgroundTexture = textureMaker.O1860((int)(width * resourceScale), (int)(height * resourceScale), (int)cornerRadius, 0, 0, 200);
+        UnityEngine.Texture2D backgroundTexture = textureMaker.createRoundedRectangle((int)(width * resourceScale), (int)(height * resourceScale), (int)cornerRadius, 0, 0, 200);
         Futile.atlasManager.LoadAtlasFromTexture("PayTableBG", backgroundTexture);
         FSprite background = new FSprite("PayTableBG");
         background.SetAnchor(new UnityEngine.Vector2(0f, 0f));
         background.width = width;
         background.height = height;
         this.AddChild(background);
-        UnityEngine.Texture2D barTexture = textureMaker.O1811(255, 255, 255, 255);
+        UnityEngine.Texture2D barTexture = textureMaker.createTile(255, 255, 255, 255);
         Futile.atlasManager.LoadAtlasFromTexture("payTableBar_SMALL", barTexture);
         FLabel hitsHeader = new FLabel("Helvetica", "HITS");
         hitsHeader.SetAnchor(new UnityEngine.Vector2(0f, 0f));

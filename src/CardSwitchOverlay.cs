@@ -69,7 +69,7 @@ public class CardSwitchOverlay : FContainer
     public FButton CreateCardButton(string text, float buttonWidth, float buttonHeight, Vector3 color)
     {
 
-        O1802 textureMaker = new O1802();
+        KenoGameTexture textureMaker = new KenoGameTexture();
         // Same colour-keyed names as ButtonFactory; an identical colour there would register the
         // same atlas name.
         string upName = "SwitchCardUP" + color.x + color.y + color.z;
@@ -87,9 +87,9 @@ public class CardSwitchOverlay : FContainer
         byte g = (byte)((float)color.y * 0.75f);
         byte r = (byte)((float)color.z * 0.75f);
         
-        Texture2D tex = textureMaker.O1874((int)width, (int)height, (int)num3, (byte)color.x, (byte)color.y, (byte)color.z);
+        Texture2D tex = textureMaker.createButtonUp((int)width, (int)height, (int)num3, (byte)color.x, (byte)color.y, (byte)color.z);
         Futile.atlasManager.LoadAtlasFromTexture(upName, tex);
-        Texture2D tex2 = textureMaker.O1881((int)width, (int)height, (int)num3, b, g, r);
+        Texture2D tex2 = textureMaker.createButtonDown((int)width, (int)height, (int)num3, b, g, r);
         Futile.atlasManager.LoadAtlasFromTexture(downName, tex2);
 
         FButton o814 = new FButton(upName, downName);
@@ -226,8 +226,8 @@ public class CardSwitchOverlay : FContainer
     // BLACK SPRITE UNDERNEATH
     public void Setup(float width, float height)
     {
-        O1802 textureMaker = new O1802();
-        Texture2D tex = textureMaker.O1811(255, 255, 0, 255);
+        KenoGameTexture textureMaker = new KenoGameTexture();
+        Texture2D tex = textureMaker.createTile(255, 255, 0, 255);
         string elementName = Utils.AddAtlas("myFlatBlack", tex);
         FSprite backdrop = new FSprite(elementName)
         {

@@ -1,10 +1,10 @@
 using System;
 
 /// <summary>
-/// Persistent counters kept as longs in the O2218 store under fixed string keys. Changing a key
+/// Persistent counters kept as longs in the m_values store under fixed string keys. Changing a key
 /// string loses the value already saved under the old key.
 /// </summary>
-public class GameStats : O2213
+public class GameStats : SimpleFile
 {
 	public GameStats()
 	{
@@ -13,13 +13,13 @@ public class GameStats : O2213
 	public void SetPennies( long val )
 	{
 		string key = "PENNIES";
-		O2218[ key ] = val;
+		m_values[ key ] = val;
 	}
 
 	public long GetPennies()
 	{
 		string key = "PENNIES";
-		object val = O2218[ key ];
+		object val = m_values[ key ];
 		
 		// The stored object goes through Convert.ToInt64 because a value loaded back from storage
 		// may not come back as a long.
@@ -52,13 +52,13 @@ public class GameStats : O2213
 	public void SetLastDenom( long val )
 	{
 		string key = "LAST_DENOM";
-		O2218[ key ] = val;
+		m_values[ key ] = val;
 	}
 
 	public long GetLastDenom()
 	{
 		string key = "LAST_DENOM";
-		object val = O2218[ key ];
+		object val = m_values[ key ];
 		
 		return Convert.ToInt64( val );
 	}
@@ -79,26 +79,26 @@ public class GameStats : O2213
 		long cur_val = GetLastDenom();
 	}
 
-	public void SetTotalPennyIn( long val ) { string key = "TOTAL_PENNY_IN"; O2218[ key ] = val; }
-	public long GetTotalPennyIn() { string key = "TOTAL_PENNY_IN"; object val = O2218[ key ]; return Convert.ToInt64( val ); }
+	public void SetTotalPennyIn( long val ) { string key = "TOTAL_PENNY_IN"; m_values[ key ] = val; }
+	public long GetTotalPennyIn() { string key = "TOTAL_PENNY_IN"; object val = m_values[ key ]; return Convert.ToInt64( val ); }
 	public void ChangeTotalPennyInBy( long val ) { long cur_val = GetTotalPennyIn(); cur_val += val; SetTotalPennyIn( cur_val ); }
 	public void ResetTotalPennyIn() {   SetTotalPennyIn( 0 );    }
 	public void PrintTotalPennyIn() { long cur_val = GetTotalPennyIn(); }
 
-	public void SetTotalPennyOut( long val ) { string key = "TOTAL_PENNY_OUT"; O2218[ key ] = val; }
-	public long GetTotalPennyOut() { string key = "TOTAL_PENNY_OUT"; object val = O2218[ key ]; return Convert.ToInt64( val ); }
+	public void SetTotalPennyOut( long val ) { string key = "TOTAL_PENNY_OUT"; m_values[ key ] = val; }
+	public long GetTotalPennyOut() { string key = "TOTAL_PENNY_OUT"; object val = m_values[ key ]; return Convert.ToInt64( val ); }
 	public void ChangeTotalPennyOutBy( long val ) { long cur_val = GetTotalPennyOut(); cur_val += val; SetTotalPennyOut( cur_val ); }
 	public void ResetTotalPennyOut() {   SetTotalPennyOut( 0 );    }
 	public void PrintTotalPennyOut() { long cur_val = GetTotalPennyOut(); }
 
-	public void SetTotalPlayCount( long val ) { string key = "TOTAL_PLAY_COUNT"; O2218[ key ] = val; }
-	public long GetTotalPlayCount() { string key = "TOTAL_PLAY_COUNT"; object val = O2218[ key ]; return Convert.ToInt64( val ); }
+	public void SetTotalPlayCount( long val ) { string key = "TOTAL_PLAY_COUNT"; m_values[ key ] = val; }
+	public long GetTotalPlayCount() { string key = "TOTAL_PLAY_COUNT"; object val = m_values[ key ]; return Convert.ToInt64( val ); }
 	public void ChangeTotalPlayCountBy( long val ) { long cur_val = GetTotalPlayCount(); cur_val += val; SetTotalPlayCount( cur_val ); }
 	public void ResetTotalPlayCount() {   SetTotalPlayCount( 0 );    }
 	public void PrintTotalPlayCount() { long cur_val = GetTotalPlayCount(); }
 
-	public void SetTotalCycleCount( long val ) { string key = "TOTAL_CYCLE_COUNT"; O2218[ key ] = val; }
-	public long GetTotalCycleCount() { string key = "TOTAL_CYCLE_COUNT"; object val = O2218[ key ]; return Convert.ToInt64( val ); }
+	public void SetTotalCycleCount( long val ) { string key = "TOTAL_CYCLE_COUNT"; m_values[ key ] = val; }
+	public long GetTotalCycleCount() { string key = "TOTAL_CYCLE_COUNT"; object val = m_values[ key ]; return Convert.ToInt64( val ); }
 	public void ChangeTotalCycleCountBy( long val ) { long cur_val = GetTotalCycleCount(); cur_val += val; SetTotalCycleCount( cur_val ); }
 	public void ResetTotalCycleCount() {   SetTotalCycleCount( 0 );    }
 	public void PrintTotalCycleCount() { long cur_val = GetTotalCycleCount(); }

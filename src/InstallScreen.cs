@@ -6,27 +6,27 @@ using System.Runtime.Serialization.Formatters.Binary;
 /// </summary>
 public class InstallScreen : MessagePopup {
 
-    O2213 m_file;
+    SimpleFile m_file;
     bool m_isNewInstall;
 
-    O2950 m_installTestWebRequest = null;
+    WebRequest m_installTestWebRequest = null;
 
     System.Collections.Generic.List<CoinAnimation> m_coins = new System.Collections.Generic.List<CoinAnimation>();
 
 	public InstallScreen(GlobalVariables globalVar): base(globalVar) {
-        m_file = new O2213();
+        m_file = new SimpleFile();
         // The default is set before init so a missing or unreadable file reads back as 0, which
         // falls below the 100 threshold and marks a new install.
-        m_file.O2219("COHORT", 0d);
+        m_file.setDouble("COHORT", 0d);
         m_file.init("FIRST_INSTALL", "install.txt", null);
-        double cohort = m_file.O2222("COHORT");
+        double cohort = m_file.getDouble("COHORT");
 
         // Any stored cohort under 100 counts as unassigned, so a fresh cohort is drawn and written
         // back at once.
         if (cohort < 100d) {
             cohort = Utils.getRandomCohort();
-            m_file.O2219("COHORT", cohort);
-            m_file.O2229();
+            m_file.setDouble("COHORT", cohort);
+            m_file.write();
             m_isNewInstall = true;
         }
 
@@ -36,7 +36,7 @@ public class InstallScreen : MessagePopup {
 	}
 
     public long getIntCohort() {
-        double cohortD = m_file.O2222("COHORT");
+        double cohortD = m_file.getDouble("COHORT");
         // The cast truncates toward zero, e.g. 123.9 becomes 123.
         long cohort = (long)cohortD;
         return cohort;
@@ -96,19 +96,19 @@ public class InstallScreen : MessagePopup {
     /// Starts an asynchronous check; process polls the request each frame until it is done.
     /// </summary>
     public void verifyNewUser() {
-        m_installTestWebRequest = new O2950();
-        string url = O1916.O1917;
-        string uuid = O2207.O2211();
-        string fullUrl = url + "/verify.php?cid=" + uuid + "&appname=" + O1916.O1919;
-        m_installTestWebRequest.O2954(fullUrl);
+        m_installTestWebRequest = new WebRequest();
+        string url = DebugRunner.serverUrl;
+        string uuid = DeviceId.getUuid();
+        string fullUrl = url + "/verify.php?cid=" + uuid + "&appname=" + DebugRunner.m_appName;
+        m_installTestWebRequest.start(fullUrl);
     }
 
     override public void process() {
         base.process();
         if(m_installTestWebRequest != null) {
-            if (m_installTestWebRequest.O2956()) {
-                if (!m_installTestWebRequest.O2957()) {
-                    string s = m_installTestWebRequest.O2959();
+            if (m_installTestWebRequest.isDone()) {
+                if (!m_installTestWebRequest.isError()) {
+                    string s = m_installTestWebRequest.getString();
                     if (!string.IsNullOrEmpty(s)) {
                         // Only the first character of the reply decides the result; "1" grants the
                         // bonus and anything else grants nothing.

@@ -40,7 +40,7 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
     /// </summary>
     bool[] m_checkedSquares = new bool[80];
 
-    O3037 m_globalRandomGenerator = new O3037();
+    RandomGenerator m_globalRandomGenerator = new RandomGenerator();
 
     public FLabel m_infoFont;
 
@@ -55,7 +55,7 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
         m_infoOnDisplay = true;
         m_boardEnable = true;
 
-        O3037 rg = new O3037();
+        RandomGenerator rg = new RandomGenerator();
 
         // Builds 21 boards so index 20 exists; card 20 acts as the all-cards overview rather than
         // a playable card.
@@ -98,33 +98,33 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
     }
 
     public void createSpotTilesFour() {
-        O1802 texGen = new O1802();
+        KenoGameTexture texGen = new KenoGameTexture();
         Texture2D tex = texGen.createRectangleWithMode(264, 264, 0, 0, 229);
         Futile.atlasManager.LoadAtlasFromTexture("kenoBlue", tex);
 
-        O1802 texGen1 = new O1802();
+        KenoGameTexture texGen1 = new KenoGameTexture();
         Texture2D tex1 = texGen1.createRectangleWithMode(264, 264, 229, 0, 0);
         Futile.atlasManager.LoadAtlasFromTexture("kenoRed", tex1);
 
-        O1802 texGen2 = new O1802();
+        KenoGameTexture texGen2 = new KenoGameTexture();
         Texture2D tex2 = texGen2.createRectangleWithMode(264, 264, 128, 0, 229);
         Futile.atlasManager.LoadAtlasFromTexture("kenoBGA", tex2);
 
-        O1802 texGen3 = new O1802();
+        KenoGameTexture texGen3 = new KenoGameTexture();
         Texture2D tex3 = texGen3.createRectangleWithMode(264, 264, 0, 179, 0);
         Futile.atlasManager.LoadAtlasFromTexture("kenoBGB", tex3);
 
-        O1802 texGen4 = new O1802();
+        KenoGameTexture texGen4 = new KenoGameTexture();
         Texture2D tex4 = texGen4.createRectangleWithMode(264, 264, 255, 128, 0);
         Futile.atlasManager.LoadAtlasFromTexture("kenoBGC", tex4);
 
-        O1802 texGen5 = new O1802();
+        KenoGameTexture texGen5 = new KenoGameTexture();
         Texture2D tex5 = texGen5.createRectangleWithMode(264, 264, 255, 102, 204);
         Futile.atlasManager.LoadAtlasFromTexture("kenoBGD", tex5);
     }
 
     public void createFiveSquareTile(string squareName, int pixelsw, int pixelsh, byte r, byte g, byte b) {
-        O1802 texGen = new O1802();
+        KenoGameTexture texGen = new KenoGameTexture();
         Texture2D tex = texGen.createRectangleWithGradientMode(pixelsw, pixelsh, 24, r, g, b);
         Futile.atlasManager.LoadAtlasFromTexture(squareName, tex);
     }
@@ -251,7 +251,7 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
         m_globalVariables.m_kenoLogic.setBetMultiplier(1);
         m_globalVariables.m_creditMeter.setCredits(credits);
         m_globalVariables.m_bank.SetPennies(credits);
-        m_globalVariables.m_bank.O2229();
+        m_globalVariables.m_bank.write();
     }
 
     /// <summary>
@@ -784,11 +784,11 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
         int seed = 0;
         // Masks to 0 to 127, then draws again while the value is 80 or more, so every spot is
         // equally likely.
-        seed = (int)m_globalRandomGenerator.O3058() & 0x7f;
+        seed = (int)m_globalRandomGenerator.getGlobalRandomValue() & 0x7f;
 
         //Simple hack to prevent values from going out of bounds
         while (seed >= 80) {
-            seed = (int)m_globalRandomGenerator.O3058() & 0x7f;
+            seed = (int)m_globalRandomGenerator.getGlobalRandomValue() & 0x7f;
         }
 
         return seed;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-public static class O1410
+public static class ListUtils
 {
 	/// <summary>
 	/// Removes the last item of the list and returns it.

@@ -3,27 +3,27 @@ using UnityEngine;
 /// <summary>
 /// Makes the panel, button and spot textures, drawn on a TextureCanvas.
 /// </summary>
-public class O1802
+public class KenoGameTexture
 {
 	/// <summary>
 	/// White panel with rounded corners, for nine-sliced backgrounds.
 	/// </summary>
-	public Texture2D O1805(int width, int height)
+	public Texture2D createPanel(int width, int height)
 	{
-		return O1860(width, height, System.Math.Min(width, height) / 4, 255, 255, 255);
+		return createRoundedRectangle(width, height, System.Math.Min(width, height) / 4, 255, 255, 255);
 	}
 
 	/// <summary>
 	/// Small tile of one colour.
 	/// </summary>
-	public Texture2D O1811(byte r, byte g, byte b, byte a)
+	public Texture2D createTile(byte r, byte g, byte b, byte a)
 	{
 		TextureCanvas canvas = new TextureCanvas(8, 8);
 		canvas.Fill(r, g, b, a);
 		return canvas.GetTexture();
 	}
 
-	public Texture2D O1860(int width, int height, int radius, byte r, byte g, byte b)
+	public Texture2D createRoundedRectangle(int width, int height, int radius, byte r, byte g, byte b)
 	{
 		TextureCanvas canvas = new TextureCanvas(width, height);
 		canvas.FillProcessed(r, g, b, 255, radius);
@@ -33,7 +33,7 @@ public class O1802
 	/// <summary>
 	/// Button face: a dark rim of the given width around the colour.
 	/// </summary>
-	public Texture2D O1874(int width, int height, int border, byte r, byte g, byte b)
+	public Texture2D createButtonUp(int width, int height, int border, byte r, byte g, byte b)
 	{
 		return CreateFramed(width, height, border, (byte)(r / 2), (byte)(g / 2), (byte)(b / 2), r, g, b);
 	}
@@ -41,7 +41,7 @@ public class O1802
 	/// <summary>
 	/// Pressed button face: the colour as the rim around a darker middle.
 	/// </summary>
-	public Texture2D O1881(int width, int height, int border, byte r, byte g, byte b)
+	public Texture2D createButtonDown(int width, int height, int border, byte r, byte g, byte b)
 	{
 		return CreateFramed(width, height, border, r, g, b, (byte)(r / 2), (byte)(g / 2), (byte)(b / 2));
 	}

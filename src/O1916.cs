@@ -3,9 +3,9 @@ using System;
 /// <summary>
 /// Server and store constants. The server address comes from the KENO_SERVER_URL setting.
 /// </summary>
-public static class O1916
+public static class DebugRunner
 {
-	public static string O1917
+	public static string serverUrl
 	{
 		get
 		{
@@ -18,11 +18,11 @@ public static class O1916
 		}
 	}
 
-	public const string O1919 = "keno";
+	public const string m_appName = "keno";
 
-	public const string O1922 = "";
+	public const string storeKey = "";
 
-	public static readonly string[] O1923 = new string[]
+	public static readonly string[] androidProductIds = new string[]
 	{
 		"com.aldero.keno20free.chip1",
 		"com.aldero.keno20free.chip2",
@@ -33,13 +33,13 @@ public static class O1916
 		"com.aldero.keno20free.chip7"
 	};
 
-	public static readonly string[] O1924 = O1923;
+	public static readonly string[] iosProductIds = androidProductIds;
 
 	/// <summary>
 	/// The folder on the server that holds config_N.txt and popup.txt.
 	/// </summary>
-	public static string O1943()
+	public static string getConfigFolder()
 	{
-		return O1917 + "/" + O1919;
+		return serverUrl + "/" + m_appName;
 	}
 }

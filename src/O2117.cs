@@ -241,16 +241,16 @@ public class GlobalVariables
 			m_bank.SetPennies(chips);
 		}
 
-		m_bank.O2229();
+		m_bank.write();
 		
 		m_creditMeter.ViewUpdateCredits();
 		
 
 		m_remoteConfig = new RemoteConfig();
 		
-		int deviceHashGuess = O2207.O2212();
+		int deviceHashGuess = DeviceId.getCaseGroup();
 		
-		string configDir = O1916.O1943();
+		string configDir = DebugRunner.getConfigFolder();
 		
 		// The per-device config file name comes from the cached device hash, so each device pulls
 		// its own remote overrides.
@@ -400,7 +400,7 @@ public class GlobalVariables
 		// Get received data
 		if(m_remoteConfig != null)
 		{
-			m_remoteConfig.O2238();
+			m_remoteConfig.process();
 		}
 		
 		if(m_advertRunner != null)
@@ -446,7 +446,7 @@ public class GlobalVariables
 			// Refresh Configuration
 			if(m_remoteConfig != null)
 			{
-				m_remoteConfig.O2234();
+				m_remoteConfig.refresh();
 			}
 			
 			if(m_advertRunner != null)

@@ -20,18 +20,18 @@ public class KenoGameBoard
 		
 		m_markSquare = new bool[80];
 		
-		O2179();
+		clearAllSpots();
 		
 		// The default path is replaced whenever a card index is set.
 		filePath = UnityEngine.Application.persistentDataPath+"/kenoCard.txt";
 		
-		O2179();
+		clearAllSpots();
 	}	
 	
-	public void init(O3037 random)
+	public void init(RandomGenerator random)
 	{
 		
-		O2179();
+		clearAllSpots();
 		
 		UnityEngine.Debug.Log("-----------");
 		for(int i=0;getCardSpotCount()<10;i++)
@@ -48,18 +48,18 @@ public class KenoGameBoard
 	/// Takes the low 7 bits (0-127) and draws again while they are 80 or more, so each spot from 0
 	/// to 79 is equally likely. init draws until ten different spots are marked.
 	/// </summary>
-	private ulong NextSpot(O3037 random)
+	private ulong NextSpot(RandomGenerator random)
 	{
 		
 		//we need to generate a number from 0 to 79
 		ulong result = 0;
 		
 		//first grab the lower 7 bits 0 - 127
-		result = random.O3058() & 127;
+		result = random.getGlobalRandomValue() & 127;
 		
 		while(result >= 80)
 		{
-			result = random.O3058() & 127;
+			result = random.getGlobalRandomValue() & 127;
 		}
 		
 		return result;
@@ -83,7 +83,7 @@ public class KenoGameBoard
 		}
 	}
 	
-	public void O2173(int spot)
+	public void clearSpot(int spot)
 	{
 		m_markSquare[spot] = false;
 	}
@@ -112,7 +112,7 @@ public class KenoGameBoard
 		return isFlagged;
 	}
 	
-	public void O2179()
+	public void clearAllSpots()
 	{
 		for(int i=0;i<80;i++)
 		{

@@ -178,7 +178,7 @@ public class KenoGameCardSpot : FContainer
 		
 		Sounds.PlaySound("snd_ball");
 		
-		O2206();
+		bounce();
 	}
 	
 	public bool setCheckedMode()
@@ -229,14 +229,14 @@ public class KenoGameCardSpot : FContainer
 		{
 			Sounds.PlaySound("snd_got");
 
-			O2206();
+			bounce();
 			isHit = true;
 		}
 		
 		return isHit;
 	}
 	
-	public void O2206()
+	public void bounce()
 	{
 		
 		// Moves the spot to the top of its parent so the 1.5x bounce draws over the spots next to

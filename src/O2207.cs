@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class O2207
+public class DeviceId
 {
 	/// <summary>
 	/// -1 means not computed yet; a hash that is itself -1 is simply recomputed on every call.
@@ -8,16 +8,16 @@ public class O2207
 	private static int cachedHash = -1;
 	private static string cachedHashString = null;
 	
-    public O2207()
+    public DeviceId()
     {
     }
 	
-	public static string O2210()
+	public static string getDeviceId()
 	{
     	return SystemInfo.deviceUniqueIdentifier;
 	}
 	
-	public static string O2211()
+	public static string getUuid()
 	{
 		if(cachedHashString == null)
 		{
@@ -30,7 +30,7 @@ public class O2207
 	    return cachedHashString;
 	}
 	
-	public static int O2212()
+	public static int getCaseGroup()
 	{
 		if(cachedHash == -1){
 			string guess  = SystemInfo.deviceUniqueIdentifier;

@@ -5,33 +5,33 @@ using System.Collections.Generic;
 /// Key-value store kept in a local file and optionally merged with a remote file whose changes are
 /// saved back.
 /// </summary>
-public class O2213
+public class SimpleFile
 {
-	public string O2214;
-	public string O2215;
-	public System.Collections.Generic.Dictionary<string,object> O2218;
+	public string m_localPath;
+	public string m_remotePath;
+	public System.Collections.Generic.Dictionary<string,object> m_values;
 	
-	public string O2217 = "NOT_ASSIGNED";
+	public string m_name = "NOT_ASSIGNED";
 	
-	public double O2222(string key)
+	public double getDouble(string key)
 	{
-		object value = O2218[key];
+		object value = m_values[key];
 		double outputNumber = System.Convert.ToDouble(value);
 		return outputNumber;
 	}
-	public void O2224(string key,  long value)
+	public void setLong(string key,  long value)
 	{
-		O2218[key] = value;
+		m_values[key] = value;
 	}
 	
-	public long O2227(string key)
+	public long getLong(string key)
 	{
-		object value = O2218[key];
+		object value = m_values[key];
 		long outputNumber = System.Convert.ToInt64(value);
 		return outputNumber;
 	}
 	
-	private O2950 request;
+	private WebRequest request;
 
 	public virtual void setAllDefaultValues()
 	{
@@ -42,30 +42,30 @@ public class O2213
 	}
 
 	// Constructor
-    public O2213()
+    public SimpleFile()
     {
-		O2218 = new Dictionary<string, object>();
+		m_values = new Dictionary<string, object>();
     }
 	
-	public void O2219(string key,double value)
+	public void setDouble(string key,double value)
 	{
 	
 		
-		O2218[key] = value;
+		m_values[key] = value;
 	}
 	
-	public void O2229()
+	public void write()
 	{
 	
        if (UnityEngine.Application.isWebPlayer)
 	   {
     		return;
 	   }
-	   Utils.SaveJsonToFile(O2218,O2214);
+	   Utils.SaveJsonToFile(m_values,m_localPath);
 
 	}
 	
-	public void O2230(string path)
+	public void read(string path)
 	{
 		if (UnityEngine.Application.isWebPlayer)
 		{
@@ -75,27 +75,27 @@ public class O2213
 		if(Utils.FileExists(path) == false)
 		{
 			//if file does not exist create it right here
-			O2229();
+			write();
 			return;
 		}
 		
 		// The file values are merged over the defaults set just before, so keys absent from the
 		// file keep their defaults.
-		O2218 = Utils.MergeJsonFile(O2218,path);
+		m_values = Utils.MergeJsonFile(m_values,path);
 	}
 	
-	public void O2232(string remotePath)
+	public void requestRemote(string remotePath)
 	{
-		O2215 = remotePath;
-		request = new O2950();
-		request.O2954(remotePath);
+		m_remotePath = remotePath;
+		request = new WebRequest();
+		request.start(remotePath);
 	}
 	
-	public void O2234()
+	public void refresh()
 	{
-		if(O2215 != null)
+		if(m_remotePath != null)
 		{
-			O2232(O2215);
+			requestRemote(m_remotePath);
 		}
 	}
 	
@@ -105,37 +105,37 @@ public class O2213
 	
 	public void init(string name, string fileName, string remotePath)
 	{
-		O2217 = name;
-		O2214 = Utils.GetPersistentPath(fileName);
-		O2215 = remotePath;
+		m_name = name;
+		m_localPath = Utils.GetPersistentPath(fileName);
+		m_remotePath = remotePath;
 		setAllDefaultValues();
-		O2230(O2214);
+		read(m_localPath);
 		if(remotePath != null)
 		{
-			O2232(remotePath);
+			requestRemote(remotePath);
 		}
 		
 	}
 	
 	/// <summary>
 	/// Polled each frame. Once the request finishes it is dropped, whether or not it failed, so a
-	/// failed fetch is not retried until O2234.
+	/// failed fetch is not retried until refresh.
 	/// </summary>
-	public void O2238()
+	public void process()
 	{
 		if(request != null)
 		{
-			if(request.O2956() == true)
+			if(request.isDone() == true)
 			{
-				if(request.O2957() == false)
+				if(request.isError() == false)
 				{
-					string text = request.O2959();
+					string text = request.getString();
 					Dictionary<string,object> changes = Utils.ParseJson(text);
 					
 					
 					// Remote changes are merged into the current values and saved right away.
-					O2218 = Utils.MergeJson(O2218,changes);
-					O2229();
+					m_values = Utils.MergeJson(m_values,changes);
+					write();
 				}
 				
 				

@@ -36,8 +36,8 @@ public class MenuSystem : FContainer
 		if(grayBlocker == null)
 		{
 			//create a simple dark texture and set it as a sprite
-			O1802 textureMaker = new O1802();
-			Texture2D tempBackground = textureMaker.O1811(0,0,0,180);
+			KenoGameTexture textureMaker = new KenoGameTexture();
+			Texture2D tempBackground = textureMaker.createTile(0,0,0,180);
 			Futile.atlasManager.LoadAtlasFromTexture("SHADE_BLOCKER_TEXTURE_SMALL",tempBackground);
 			
 			grayBlocker = new FSprite("SHADE_BLOCKER_TEXTURE_SMALL");
@@ -73,7 +73,7 @@ public class MenuSystem : FContainer
 	public  void pop()
 	{
 		
-		ScrollMenu menu = O1410.Pop(menuStack);
+		ScrollMenu menu = ListUtils.Pop(menuStack);
 
 		
 		menu.onPopped();

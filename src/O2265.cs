@@ -194,8 +194,8 @@ public class ScrollMenu : FContainer,FSingleTouchableInterface,FMultiTouchableIn
 		string spriteName = "MS9";
 		if(!Futile.atlasManager.HasImage(spriteName))
 		{
-			O1802 textureMaker = new O1802();
-			Texture2D texture = textureMaker.O1805((int)(64*Futile.resourceScale),(int)(64*Futile.resourceScale));
+			KenoGameTexture textureMaker = new KenoGameTexture();
+			Texture2D texture = textureMaker.createPanel((int)(64*Futile.resourceScale),(int)(64*Futile.resourceScale));
 			Futile.atlasManager.LoadAtlasFromTexture(spriteName,texture);
 		}
 		
@@ -212,8 +212,8 @@ public class ScrollMenu : FContainer,FSingleTouchableInterface,FMultiTouchableIn
 	
 	public void createMenuBackground(float width, float height)
     {
-		O1802 textureMaker = new O1802();
-		Texture2D texture = textureMaker.O1811(0,0,0,0);
+		KenoGameTexture textureMaker = new KenoGameTexture();
+		Texture2D texture = textureMaker.createTile(0,0,0,0);
 
 		Futile.atlasManager.LoadAtlasFromTexture("MenuSystemBG_SMALL",texture);
 

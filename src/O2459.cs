@@ -9,15 +9,15 @@ public class OptionsMenu : MessagePopup
 	/// </summary>
 	public int mainVolume;
 
-	private O2213 settings;
+	private SimpleFile settings;
 	private FButton volumeButton;
 
 	public OptionsMenu(GlobalVariables scene) : base(scene)
 	{
-		settings = new O2213();
-		settings.O2224("MAIN_VOLUME", 1L);
+		settings = new SimpleFile();
+		settings.setLong("MAIN_VOLUME", 1L);
 		settings.init("OPTIONS", "options.txt", null);
-		mainVolume = (int)settings.O2227("MAIN_VOLUME");
+		mainVolume = (int)settings.getLong("MAIN_VOLUME");
 		ApplyVolume();
 	}
 
@@ -50,8 +50,8 @@ public class OptionsMenu : MessagePopup
 	private void OnVolumePressed(FButton button)
 	{
 		mainVolume = mainVolume == 0 ? 1 : 0;
-		settings.O2224("MAIN_VOLUME", mainVolume);
-		settings.O2229();
+		settings.setLong("MAIN_VOLUME", mainVolume);
+		settings.write();
 		ApplyVolume();
 		volumeButton.label.text = VolumeText();
 		Sounds.PlayButton();

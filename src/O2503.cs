@@ -8,12 +8,12 @@ public class FreeGift : MessagePopup
 	public const int GIFT_SECONDS = 4 * 60 * 60;
 	public const long GIFT_CREDITS = 1000;
 
-	private O2213 giftTime;
+	private SimpleFile giftTime;
 
 	public FreeGift(GlobalVariables scene) : base(scene)
 	{
-		giftTime = new O2213();
-		giftTime.O2219("LAST_GIFT_TIME", 0.0);
+		giftTime = new SimpleFile();
+		giftTime.setDouble("LAST_GIFT_TIME", 0.0);
 		giftTime.init("FREE_GIFT", "freegift.txt", null);
 	}
 
@@ -27,7 +27,7 @@ public class FreeGift : MessagePopup
 	/// </summary>
 	public int secondsUntilReady()
 	{
-		double next = giftTime.O2222("LAST_GIFT_TIME") + GIFT_SECONDS;
+		double next = giftTime.getDouble("LAST_GIFT_TIME") + GIFT_SECONDS;
 		return (int)Math.Ceiling(next - Utils.GetUnixTime());
 	}
 
@@ -56,8 +56,8 @@ public class FreeGift : MessagePopup
 			Sounds.PlayWrong();
 			return;
 		}
-		giftTime.O2219("LAST_GIFT_TIME", Utils.GetUnixTime());
-		giftTime.O2229();
+		giftTime.setDouble("LAST_GIFT_TIME", Utils.GetUnixTime());
+		giftTime.write();
 		popMenu();
 		Sounds.PlayButton();
 		m_globalVar.m_kenoLogic.processNewCount(m_globalVar.m_bank.GetPennies() + GIFT_CREDITS);

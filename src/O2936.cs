@@ -14,7 +14,7 @@ public class O2936
 	private int drawnCount = SPOTS_DRAWN;
 	private int frameCounter;
 	private List<int> undrawn = new List<int>();
-	private O3037 random = new O3037();
+	private RandomGenerator random = new RandomGenerator();
 
 	public O2936()
 	{
@@ -45,7 +45,7 @@ public class O2936
 		bank.ChangeTotalPennyInBy(totalBet);
 		bank.ChangeTotalPlayCountBy(1);
 		bank.ChangeTotalCycleCountBy(1);
-		bank.O2229();
+		bank.write();
 
 		board.betEachCard();
 		board.resetAllMarks();
@@ -74,7 +74,7 @@ public class O2936
 		}
 		frameCounter = 0;
 
-		int pick = (int)(random.O3058() % (ulong)undrawn.Count);
+		int pick = (int)(random.getGlobalRandomValue() % (ulong)undrawn.Count);
 		int spotIndex = undrawn[pick];
 		undrawn.RemoveAt(pick);
 		KenoGameLogicSupport board = O2939.m_kenoLogic;
@@ -88,7 +88,7 @@ public class O2936
 			GameStats bank = O2939.m_bank;
 			bank.ChangePenniesBy(win);
 			bank.ChangeTotalPennyOutBy(win);
-			bank.O2229();
+			bank.write();
 			O2939.m_creditMeter.setWinAmount(win);
 			O2939.m_cardSwitcher.EnableButtons();
 		}

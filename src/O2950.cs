@@ -1,26 +1,26 @@
 /// <summary>
 /// One GET request, polled each frame until it is done.
 /// </summary>
-public class O2950
+public class WebRequest
 {
 	private UnityEngine.WWW www;
 
-	public void O2954(string url)
+	public void start(string url)
 	{
 		www = new UnityEngine.WWW(url);
 	}
 
-	public bool O2956()
+	public bool isDone()
 	{
 		return www.isDone;
 	}
 
-	public bool O2957()
+	public bool isError()
 	{
 		return !string.IsNullOrEmpty(www.error);
 	}
 
-	public string O2959()
+	public string getString()
 	{
 		return www.text;
 	}

@@ -4,20 +4,20 @@ using UnityEngine;
 /// <summary>
 /// RGBA pixel canvas, four bytes a pixel, row by row.
 /// </summary>
-public class O2995
+public class PixelCanvas
 {
 	public int width;
 	public int height;
 	public byte[] pixels;
 
-	public O2995(int w, int h)
+	public PixelCanvas(int w, int h)
 	{
 		width = w;
 		height = h;
 		pixels = new byte[width * height * 4];
 	}
 
-	public void O3001(byte r, byte g, byte b, byte a)
+	public void Fill(byte r, byte g, byte b, byte a)
 	{
 		for(int i = 0; i < pixels.Length; i += 4)
 		{
@@ -32,7 +32,7 @@ public class O2995
 	/// Draws the layer over this canvas with its corner at x,y, blending by the layer's alpha;
 	/// what falls outside the canvas is cut off.
 	/// </summary>
-	public void O3017(O2995 layer, int x, int y)
+	public void DrawLayer(PixelCanvas layer, int x, int y)
 	{
 		for(int row = 0; row < layer.height; row++)
 		{
@@ -63,7 +63,7 @@ public class O2995
 	/// <summary>
 	/// Clears the pixels outside a quarter circle of the given radius in each corner.
 	/// </summary>
-	public void O3034(int radius)
+	public void RoundCorners(int radius)
 	{
 		radius = Math.Min(radius, Math.Min(width, height) / 2);
 		for(int row = 0; row < height; row++)
@@ -82,7 +82,7 @@ public class O2995
 		}
 	}
 
-	public Texture2D O3036()
+	public Texture2D ToTexture()
 	{
 		Texture2D texture = new Texture2D(width, height);
 		Array.Copy(pixels, texture.pixels, pixels.Length);

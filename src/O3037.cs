@@ -5,12 +5,12 @@ using System.Threading;
 /// Random source (xorshift64*), seeded from the clock; each instance also mixes in its own count,
 /// so two sources made in the same tick still differ.
 /// </summary>
-public class O3037
+public class RandomGenerator
 {
 	private static long instanceCount;
 	private ulong state;
 
-	public O3037()
+	public RandomGenerator()
 	{
 		ulong count = (ulong)Interlocked.Increment(ref instanceCount);
 		state = (ulong)DateTime.UtcNow.Ticks ^ (count * 0x9E3779B97F4A7C15UL);
@@ -20,7 +20,7 @@ public class O3037
 		}
 	}
 
-	public ulong O3058()
+	public ulong getGlobalRandomValue()
 	{
 		state ^= state >> 12;
 		state ^= state << 25;

@@ -57,12 +57,12 @@ public partial class PayTable : FContainer
 		// The side margin is 5% of the width, so a width of 400 gives a margin of 20.
 		float pad = width * 0.05f; // 5%
 
-		O1802 theCreator = new O1802();
+		KenoGameTexture theCreator = new KenoGameTexture();
 		float sc = Futile.resourceScale;
 		// The corner radius is multiplied by resourceScale because the texture is built in
 		// resource pixels and the sprite is then sized back to point width and height.
 		float corner = width * 0.02f * sc;
-		Texture2D atlas_texture = theCreator.O1860( (int)( width * sc ), (int)( height * sc ), (int)corner, 0, 0, 200 );
+		Texture2D atlas_texture = theCreator.createRoundedRectangle( (int)( width * sc ), (int)( height * sc ), (int)corner, 0, 0, 200 );
 		// The atlas is registered under a fixed name, so calling BuildView again registers
 		// "PayTableBG" a second time.
 		Futile.atlasManager.LoadAtlasFromTexture( "PayTableBG", atlas_texture );
@@ -72,7 +72,7 @@ public partial class PayTable : FContainer
 		coffeeCup.height = height;
 		AddChild( coffeeCup );
 
-		Texture2D white_bar_texture = theCreator.O1811( 255, 255, 255, 255 );
+		Texture2D white_bar_texture = theCreator.createTile( 255, 255, 255, 255 );
 		Futile.atlasManager.LoadAtlasFromTexture( "payTableBar_SMALL", white_bar_texture );
 
 		float start_y;

@@ -18,13 +18,13 @@ public class StoreView : ScrollMenu {
         return stripped;
     }
     public void InitStore() {
-        string storeKey = O1916.O1922;
+        string storeKey = DebugRunner.storeKey;
         IAP.init(storeKey);
     }
     public void RequestProducts() {
         productRequestFailed = false;
-        string[] iosProductIds = O1916.O1924;
-        string[] androidProductIds = O1916.O1923;
+        string[] iosProductIds = DebugRunner.iosProductIds;
+        string[] androidProductIds = DebugRunner.androidProductIds;
         products = new System.Collections.Generic.List<IAPProduct>();
         System.Action<System.Collections.Generic.List<IAPProduct>> callback = new System.Action<System.Collections.Generic.List<IAPProduct>>(this.OnProductsReceived); 
         Analytics.Send("STORE&step=REQUEST_PRODUCTS");
@@ -146,8 +146,8 @@ public class StoreView : ScrollMenu {
     public FButton CreateButton(string text, float width, float height) {
         string elementName = "TheCycleButton" + width + height;
         if (!Futile.atlasManager.HasImage(elementName)) {
-            O1802 textureMaker = new O1802();
-            UnityEngine.Texture2D texture = textureMaker.O1805((int)(width * Futile.resourceScale), (int)(height * Futile.resourceScale));
+            KenoGameTexture textureMaker = new KenoGameTexture();
+            UnityEngine.Texture2D texture = textureMaker.createPanel((int)(width * Futile.resourceScale), (int)(height * Futile.resourceScale));
             Futile.atlasManager.LoadAtlasFromTexture(elementName, texture);
         }
         FButton button = new FButton(elementName);

@@ -8,12 +8,12 @@ public class TextureCanvas
         this.offsetY = 0;
         this.width = width;
         this.height = height;
-        this.canvas = new O2995(this.width, this.height);
+        this.canvas = new PixelCanvas(this.width, this.height);
     }
 
     public Texture2D GetTexture()
     {
-        Texture2D texture = this.canvas.O3036();
+        Texture2D texture = this.canvas.ToTexture();
         texture.filterMode = FilterMode.Bilinear;
         return texture;
     }
@@ -30,49 +30,49 @@ public class TextureCanvas
         this.height -= amount * 2;
     }
 
-    public O2995 CreateFilled(byte r, byte g, byte b, byte a)
+    public PixelCanvas CreateFilled(byte r, byte g, byte b, byte a)
     {
         // The layer is the inset size and is later placed at the current offset.
-        O2995 layer = new O2995(this.width, this.height);
+        PixelCanvas layer = new PixelCanvas(this.width, this.height);
         this.FillLayer(layer, r, g, b, a);
         return layer;
     }
 
     public void Fill(byte r, byte g, byte b, byte a)
     {
-        this.canvas.O3017(this.CreateFilled(r, g, b, a), this.offsetX, this.offsetY);
+        this.canvas.DrawLayer(this.CreateFilled(r, g, b, a), this.offsetX, this.offsetY);
     }
 
     public void FillProcessed(byte r, byte g, byte b, byte a, int amount)
     {
-        O2995 layer = this.CreateFilled(r, g, b, a);
-        layer.O3034(amount);
-        this.canvas.O3017(layer, this.offsetX, this.offsetY);
+        PixelCanvas layer = this.CreateFilled(r, g, b, a);
+        layer.RoundCorners(amount);
+        this.canvas.DrawLayer(layer, this.offsetX, this.offsetY);
     }
 
-    public void FillLayer(O2995 target, byte r, byte g, byte b, byte a)
+    public void FillLayer(PixelCanvas target, byte r, byte g, byte b, byte a)
     {
         // A temporary layer covers the whole target from its origin.
-        O2995 layer = new O2995(this.width, this.height);
-        layer.O3001(r, g, b, a);
-        target.O3017(layer, 0, 0);
+        PixelCanvas layer = new PixelCanvas(this.width, this.height);
+        layer.Fill(r, g, b, a);
+        target.DrawLayer(layer, 0, 0);
     }
 
-    public O2995 CreateHorizontalBar(int barHeight, byte r, byte g, byte b, byte a, int amount)
+    public PixelCanvas CreateHorizontalBar(int barHeight, byte r, byte g, byte b, byte a, int amount)
     {
         // The bar spans the current inset width but is built in a fresh canvas, so its own offset
         // is zero.
         TextureCanvas bar = new TextureCanvas(this.width, barHeight);
-        O2995 layer = bar.CreateFilled(r, g, b, a);
-        layer.O3034(amount);
+        PixelCanvas layer = bar.CreateFilled(r, g, b, a);
+        layer.RoundCorners(amount);
         return layer;
     }
 
-    public O2995 CreateVerticalBar(int barWidth, byte r, byte g, byte b, byte a, int amount)
+    public PixelCanvas CreateVerticalBar(int barWidth, byte r, byte g, byte b, byte a, int amount)
     {
         TextureCanvas bar = new TextureCanvas(barWidth, this.height);
-        O2995 layer = bar.CreateFilled(r, g, b, a);
-        layer.O3034(amount);
+        PixelCanvas layer = bar.CreateFilled(r, g, b, a);
+        layer.RoundCorners(amount);
         return layer;
     }
 
@@ -80,8 +80,8 @@ public class TextureCanvas
     {
         // Both bars are drawn at the inset corner and not centred, so they cross at the top-left
         // of the inset area.
-        this.canvas.O3017(this.CreateHorizontalBar(size, r, g, b, a, amount), this.offsetX, this.offsetY);
-        this.canvas.O3017(this.CreateVerticalBar(size, r, g, b, a, amount), this.offsetX, this.offsetY);
+        this.canvas.DrawLayer(this.CreateHorizontalBar(size, r, g, b, a, amount), this.offsetX, this.offsetY);
+        this.canvas.DrawLayer(this.CreateVerticalBar(size, r, g, b, a, amount), this.offsetX, this.offsetY);
     }
 
     public int offsetX;
@@ -92,5 +92,5 @@ public class TextureCanvas
 
     public int height;
 
-    public O2995 canvas;
+    public PixelCanvas canvas;
 }

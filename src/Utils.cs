@@ -7,7 +7,7 @@ using UnityEngine;
 
 public static class Utils
 {
-	private static O3037 random;
+	private static RandomGenerator random;
 	private static int atlasCount;
 	static Dictionary<string, int> atlasNames;
 	/// <summary>
@@ -16,7 +16,7 @@ public static class Utils
 	/// </summary>
 	public static void Init()
 	{
-		random = new O3037();
+		random = new RandomGenerator();
 		atlasCount = 0;
 
 		atlasNames = new Dictionary<string, int>();
@@ -54,7 +54,7 @@ public static class Utils
 
 	public static double RandomPercent()
 	{
-		long rand_count = (long)random.O3058();
+		long rand_count = (long)random.getGlobalRandomValue();
 		// The value is masked to 28 bits and then divided by 2^28-1, which gives a number from 0.0
 		// to 1.0 inclusive.
 		rand_count = rand_count & 0x0FFFFFFF;
@@ -269,7 +269,7 @@ public static class Utils
 
 	public static int RandomInt()
 	{
-		return (int)random.O3058();
+		return (int)random.getGlobalRandomValue();
 	}
 
 	public static void RandomizeList<T>( List<T> list )
@@ -278,7 +278,7 @@ public static class Utils
 		// equally likely.
 		for( int i = list.Count - 1; i > 0; i-- )
 		{
-			int j = (int)( random.O3058() % (ulong)( i + 1 ) );
+			int j = (int)( random.getGlobalRandomValue() % (ulong)( i + 1 ) );
 			T swap = list[ i ];
 			list[ i ] = list[ j ];
 			list[ j ] = swap;

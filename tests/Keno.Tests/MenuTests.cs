@@ -54,7 +54,7 @@ public class MenuTests
 		try
 		{
 			Directory.CreateDirectory(Path.Combine(server.folder, "keno"));
-			File.WriteAllText(Path.Combine(server.folder, "keno", "config_" + O2207.O2212() + ".txt"), "{\"CHIP1\": 777}");
+			File.WriteAllText(Path.Combine(server.folder, "keno", "config_" + DeviceId.getCaseGroup() + ".txt"), "{\"CHIP1\": 777}");
 			Game game = new Game(server: url);
 			game.player.Frames(5);
 			Assert.Equal(777, game.scene.m_remoteConfig.getChip1Credits());

@@ -43,12 +43,12 @@ public class ServerTests : IDisposable
 		game.player.Frames(100);
 		Assert.Contains("label \"KENO & MORE\"", game.Screen());
 		// Each showing halves the wait.
-		Assert.Equal(21600.0, Game.Field<O2213>(game.scene.m_advert, "settings").O2222("TIME_TILL_SHOW"));
+		Assert.Equal(21600.0, Game.Field<SimpleFile>(game.scene.m_advert, "settings").getDouble("TIME_TILL_SHOW"));
 
 		Application.openedUrls.Clear();
 		game.Press("OKAY!");
 		Assert.Equal(new[] { "http://127.0.0.1/more" }, Application.openedUrls);
-		Assert.Equal(43200.0, Game.Field<O2213>(game.scene.m_advert, "settings").O2222("TIME_TILL_SHOW"));
+		Assert.Equal(43200.0, Game.Field<SimpleFile>(game.scene.m_advert, "settings").getDouble("TIME_TILL_SHOW"));
 		game.player.Frames(60);
 		Assert.False(game.MenuUp);
 		// The message reaches the analytics as one field.
