@@ -2,17 +2,17 @@
 /// Chip runner: created and updated by the scene, but laid out only when given a width, which
 /// the scene never does.
 /// </summary>
-public class O1615 : FContainer
+public class ChipRunner : FContainer
 {
-	public O1615(GlobalVariables scene)
+	public ChipRunner(GlobalVariables scene)
 	{
 	}
 
-	public void O1629()
+	public void process()
 	{
 	}
 
-	public void O1631(float width, float height)
+	public void createView(float width, float height)
 	{
 	}
 }

@@ -4,9 +4,9 @@ using UnityEngine;
 /// Bet panel in the bottom band: BET, MAX BET, CLEAR BETS, QUICK PICK, CARDS, START and OPTIONS.
 /// Its buttons do nothing while a draw runs.
 /// </summary>
-public class O1666 : FContainer
+public class BetPanel : FContainer
 {
-	public GlobalVariables O1667;
+	public GlobalVariables scene;
 
 	/// <summary>
 	/// True on the all-cards overview and on a card whose bet is 0.
@@ -15,12 +15,12 @@ public class O1666 : FContainer
 
 	private FLabel multiplierLabel;
 
-	public O1666(GlobalVariables scene)
+	public BetPanel(GlobalVariables scene)
 	{
-		O1667 = scene;
+		scene = scene;
 	}
 
-	public void O1711(float width, float height)
+	public void createView(float width, float height)
 	{
 		string[] names = new string[] { "BET", "MAX BET", "CLEAR BETS", "QUICK PICK", "CARDS", "START", "OPTIONS" };
 		// One slot more than buttons: the last one shows the multiplier.
@@ -40,7 +40,7 @@ public class O1666 : FContainer
 		AddChild(multiplierLabel);
 	}
 
-	public void O1691()
+	public void process()
 	{
 		ViewUpdate();
 	}
@@ -52,24 +52,24 @@ public class O1666 : FContainer
 
 	public void ViewUpdate()
 	{
-		KenoGameLogicSupport board = O1667.m_kenoLogic;
+		KenoGameLogicSupport board = scene.m_kenoLogic;
 		m_isBetMode = board.getCurrentCard() == 20 || board.getCurrentBet() == 0;
 	}
 
 	private void OnButtonPressed(FButton button)
 	{
-		if(O1667.m_startTimer.isDone() == false)
+		if(scene.m_startTimer.isDone() == false)
 		{
 			return;
 		}
 		Sounds.PlayButton();
 
-		KenoGameLogicSupport board = O1667.m_kenoLogic;
+		KenoGameLogicSupport board = scene.m_kenoLogic;
 		int id = (int)button.data;
 		// BET, MAX BET and QUICK PICK work on one card, which the overview is not.
 		if(id != 2 && id < 4 && board.getCurrentCard() == 20)
 		{
-			O1667.m_info.Show("SELECT A CARD", "SELECT A CARD\nBEFORE BETTING");
+			scene.m_info.Show("SELECT A CARD", "SELECT A CARD\nBEFORE BETTING");
 			return;
 		}
 		switch(id)
@@ -91,10 +91,10 @@ public class O1666 : FContainer
 			board.setCurrentCard(20);
 			break;
 		case 5:
-			O1667.m_startTimer.startDraw();
+			scene.m_startTimer.startDraw();
 			break;
 		case 6:
-			O1667.m_options.Show("OPTIONS", string.Empty);
+			scene.m_options.Show("OPTIONS", string.Empty);
 			break;
 		}
 		ViewUpdate();

@@ -10,13 +10,13 @@ public class GlobalVariables
 	public float m_height;
 	public FContainer m_content;
 	public KenoGameLogicSupport m_kenoLogic;
-	public O2936 m_startTimer;
+	public DrawTimer m_startTimer;
 	public O1634 O2123;
-	public O1666 m_betPanel;
-	public O1615 m_chipRunner;
+	public BetPanel m_betPanel;
+	public ChipRunner m_chipRunner;
 	public PayTableView m_return;
 	public CardSummaryView m_cardInfo;
-	public O2960 m_creditMeter;
+	public CreditMeter m_creditMeter;
 	public GameStats m_bank;
 	public CardSwitchOverlay m_cardSwitcher;
 	public MenuSystem m_menus;
@@ -24,7 +24,7 @@ public class GlobalVariables
 	public double m_startTime;
 	public MessagePopup m_info;
 	public RemoteConfig m_remoteConfig;
-	public O3097 m_advertRunner;
+	public AdvertRunner m_advertRunner;
 	public O2801 O2137;
 	public O1949 O2138;
 	public O2557 O2139;
@@ -159,11 +159,11 @@ public class GlobalVariables
 		m_kenoLogic.y = m_height*(bannerBarPercent+footerBarPercent);
 		m_content.AddChild(m_kenoLogic);
 		
-		m_chipRunner = new O1615(this);
+		m_chipRunner = new ChipRunner(this);
 		
 		if(adjustChipRunnerWidth != 0)
 		{
-		m_chipRunner.O1631(adjustChipRunnerWidth,gameBoardHeight);
+		m_chipRunner.createView(adjustChipRunnerWidth,gameBoardHeight);
 		m_chipRunner.x = m_width - adjustChipRunnerWidth;
 		m_chipRunner.y = m_kenoLogic.y;
 		m_content.AddChild(m_chipRunner);
@@ -190,18 +190,18 @@ public class GlobalVariables
 		m_cardInfo.y = m_kenoLogic.y;
 		m_content.AddChild(m_cardInfo);
 		
-		m_creditMeter = new O2960();
-		m_creditMeter.O2961 = this;
-		m_creditMeter.O2992(m_width,footerBarPercent*m_height);
+		m_creditMeter = new CreditMeter();
+		m_creditMeter.scene = this;
+		m_creditMeter.createView(m_width,footerBarPercent*m_height);
 		m_creditMeter.y += m_height * bannerBarPercent;
 		m_content.AddChild(m_creditMeter);
 		
-		m_betPanel = new O1666(this);
+		m_betPanel = new BetPanel(this);
 		float bannerHeight = m_height*bannerBarPercent;
-		m_betPanel.O1711(m_width,bannerHeight);
+		m_betPanel.createView(m_width,bannerHeight);
 		m_betPanel.x = m_width/2;
 		m_betPanel.y = bannerHeight/2;
-		m_betPanel.O1667 = this;
+		m_betPanel.scene = this;
 		m_content.AddChild(m_betPanel);
 		
 		
@@ -226,8 +226,8 @@ public class GlobalVariables
         
         m_content.AddChild(m_menus);
 		
-		m_startTimer = new O2936();
-		m_startTimer.O2939 = this;
+		m_startTimer = new DrawTimer();
+		m_startTimer.scene = this;
 
 		O2123 = new O1634();
 		O2123.O1657();
@@ -257,7 +257,7 @@ public class GlobalVariables
 		string customConfig = configDir + "/config_" + deviceHashGuess +".txt";
 		m_remoteConfig.init("NETWORK_CONFIG","networkconfig.txt", customConfig);
 		
-		m_advertRunner = new O3097(this,m_width,m_height);
+		m_advertRunner = new AdvertRunner(this,m_width,m_height);
 		
 		O2137 = new O2801(this);
 		O2137.createView(m_width,m_height);
@@ -405,7 +405,7 @@ public class GlobalVariables
 		
 		if(m_advertRunner != null)
 		{
-			m_advertRunner.O3111();
+			m_advertRunner.process();
 		}
 		
 		if(m_store != null)
@@ -421,14 +421,14 @@ public class GlobalVariables
 	
 		m_kenoLogic.updateInfoText();
 		
-		m_startTimer.O2949();
+		m_startTimer.process();
 		
-		m_chipRunner.O1629();
+		m_chipRunner.process();
 
-		m_creditMeter.O2985();
+		m_creditMeter.process();
 		
 		// Banner
-		m_betPanel.O1691();
+		m_betPanel.process();
 		
 		if(m_menus != null)
 		{
@@ -451,7 +451,7 @@ public class GlobalVariables
 			
 			if(m_advertRunner != null)
 			{
-				m_advertRunner.O3107();
+				m_advertRunner.onResume();
 			}
 		}
 	}

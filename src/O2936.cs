@@ -4,19 +4,19 @@ using System.Collections.Generic;
 /// The draw: START takes the bet, then one of the 80 spots is drawn every few frames, 20 in all,
 /// and the pay table's win for every card is paid at the end, after which the table shows the current card again.
 /// </summary>
-public class O2936
+public class DrawTimer
 {
 	public const int SPOTS_DRAWN = 20;
 	public const int FRAMES_PER_SPOT = 8;
 
-	public GlobalVariables O2939;
+	public GlobalVariables scene;
 
 	private int drawnCount = SPOTS_DRAWN;
 	private int frameCounter;
 	private List<int> undrawn = new List<int>();
 	private RandomGenerator random = new RandomGenerator();
 
-	public O2936()
+	public DrawTimer()
 	{
 	}
 
@@ -27,17 +27,17 @@ public class O2936
 
 	public void startDraw()
 	{
-		KenoGameLogicSupport board = O2939.m_kenoLogic;
-		GameStats bank = O2939.m_bank;
+		KenoGameLogicSupport board = scene.m_kenoLogic;
+		GameStats bank = scene.m_bank;
 		if(board.checkCardsBetsAll() == false)
 		{
-			O2939.m_info.Show("NO CARDS IN PLAY", "BET ON A CARD AND MARK\n" + O2939.m_return.FindFirstPayingSpot() + " OR MORE SPOTS\nBEFORE TOUCHING START");
+			scene.m_info.Show("NO CARDS IN PLAY", "BET ON A CARD AND MARK\n" + scene.m_return.FindFirstPayingSpot() + " OR MORE SPOTS\nBEFORE TOUCHING START");
 			return;
 		}
 		long totalBet = board.getTotalBet();
 		if(bank.GetPennies() < totalBet)
 		{
-			O2939.m_info.Show("NOT ENOUGH CREDITS", "TOTAL BET IS " + totalBet + "\nLOWER YOUR BETS OR GET\nFREE CHIPS IN OPTIONS");
+			scene.m_info.Show("NOT ENOUGH CREDITS", "TOTAL BET IS " + totalBet + "\nLOWER YOUR BETS OR GET\nFREE CHIPS IN OPTIONS");
 			return;
 		}
 
@@ -49,8 +49,8 @@ public class O2936
 
 		board.betEachCard();
 		board.resetAllMarks();
-		O2939.m_cardSwitcher.DisableButtons();
-		O2939.m_creditMeter.setWinAmount(0);
+		scene.m_cardSwitcher.DisableButtons();
+		scene.m_creditMeter.setWinAmount(0);
 
 		undrawn.Clear();
 		for(int spot = 0; spot < 80; spot++)
@@ -61,7 +61,7 @@ public class O2936
 		frameCounter = 0;
 	}
 
-	public void O2949()
+	public void process()
 	{
 		if(isDone())
 		{
@@ -77,7 +77,7 @@ public class O2936
 		int pick = (int)(random.getGlobalRandomValue() % (ulong)undrawn.Count);
 		int spotIndex = undrawn[pick];
 		undrawn.RemoveAt(pick);
-		KenoGameLogicSupport board = O2939.m_kenoLogic;
+		KenoGameLogicSupport board = scene.m_kenoLogic;
 		board.drawSpot(spotIndex);
 		drawnCount++;
 
@@ -85,12 +85,12 @@ public class O2936
 		{
 			long win = board.getTotalWin(1);
 			board.updateBetDisplay();
-			GameStats bank = O2939.m_bank;
+			GameStats bank = scene.m_bank;
 			bank.ChangePenniesBy(win);
 			bank.ChangeTotalPennyOutBy(win);
 			bank.write();
-			O2939.m_creditMeter.setWinAmount(win);
-			O2939.m_cardSwitcher.EnableButtons();
+			scene.m_creditMeter.setWinAmount(win);
+			scene.m_cardSwitcher.EnableButtons();
 		}
 	}
 }

@@ -2,20 +2,20 @@
 /// Credit meter above the bet panel: CREDITS, BET and WIN. The shown credits move toward the
 /// bank's balance a little each frame.
 /// </summary>
-public class O2960 : FContainer
+public class CreditMeter : FContainer
 {
-	public GlobalVariables O2961;
+	public GlobalVariables scene;
 
 	private long shownCredits;
 	private FLabel creditsLabel;
 	private FLabel betLabel;
 	private FLabel winLabel;
 
-	public O2960()
+	public CreditMeter()
 	{
 	}
 
-	public void O2992(float width, float height)
+	public void createView(float width, float height)
 	{
 		creditsLabel = CreateLabel("CREDITS 0", width * 0.2f, height);
 		betLabel = CreateLabel("BET 0", width * 0.5f, height);
@@ -52,9 +52,9 @@ public class O2960 : FContainer
 		creditsLabel.text = "CREDITS " + shownCredits;
 	}
 
-	public void O2985()
+	public void process()
 	{
-		long balance = O2961.m_bank.GetPennies();
+		long balance = scene.m_bank.GetPennies();
 		if(shownCredits == balance)
 		{
 			return;

@@ -2,16 +2,16 @@
 /// Advert runner: each frame, when no menu is up, it lets the advert popup show if its wait has
 /// passed.
 /// </summary>
-public class O3097
+public class AdvertRunner
 {
 	private GlobalVariables scene;
 
-	public O3097(GlobalVariables scene, float width, float height)
+	public AdvertRunner(GlobalVariables scene, float width, float height)
 	{
 		this.scene = scene;
 	}
 
-	public void O3111()
+	public void process()
 	{
 		if(scene.m_menus.isEmpty())
 		{
@@ -19,7 +19,7 @@ public class O3097
 		}
 	}
 
-	public void O3107()
+	public void onResume()
 	{
 	}
 }

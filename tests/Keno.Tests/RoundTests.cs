@@ -56,7 +56,7 @@ public class RoundTests
 	{
 		game.Press("START");
 		Assert.False(game.scene.m_startTimer.isDone());
-		game.player.Frames(O2936.SPOTS_DRAWN * O2936.FRAMES_PER_SPOT + 10);
+		game.player.Frames(DrawTimer.SPOTS_DRAWN * DrawTimer.FRAMES_PER_SPOT + 10);
 		Assert.True(game.scene.m_startTimer.isDone());
 		return Enumerable.Range(0, 80).Where(i => game.Spot(i).image() != game.Spot(i).m_spriteNameMark).ToArray();
 	}
