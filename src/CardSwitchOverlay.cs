@@ -77,34 +77,34 @@ public class CardSwitchOverlay : FContainer
         float resourceScale = Futile.resourceScale;
         float width = buttonWidth * resourceScale;
         float height = buttonHeight * resourceScale;
-        float num3 = height * 0.08f;
-        if (num3 < 4.0)
+        float border = height * 0.08f;
+        if (border < 4.0)
         {
-            num3 = 4f;
+            border = 4f;
         }
         // Pressed textures are darkened to 75%, where ButtonFactory uses 50%.
-        byte b = (byte)((float)color.x * 0.75f);
-        byte g = (byte)((float)color.y * 0.75f);
-        byte r = (byte)((float)color.z * 0.75f);
+        byte b = (byte)(color.x * 0.75f);
+        byte g = (byte)(color.y * 0.75f);
+        byte r = (byte)(color.z * 0.75f);
         
-        Texture2D tex = textureMaker.createButtonUp((int)width, (int)height, (int)num3, (byte)color.x, (byte)color.y, (byte)color.z);
+        Texture2D tex = textureMaker.createButtonUp((int)width, (int)height, (int)border, (byte)color.x, (byte)color.y, (byte)color.z);
         Futile.atlasManager.LoadAtlasFromTexture(upName, tex);
-        Texture2D tex2 = textureMaker.createButtonDown((int)width, (int)height, (int)num3, b, g, r);
+        Texture2D tex2 = textureMaker.createButtonDown((int)width, (int)height, (int)border, b, g, r);
         Futile.atlasManager.LoadAtlasFromTexture(downName, tex2);
 
-        FButton o814 = new FButton(upName, downName);
-        FSprite element = o814.sprite;
+        FButton button = new FButton(upName, downName);
+        FSprite element = button.sprite;
         element.width = buttonWidth;
         element.height = buttonHeight;
-        o814.AddLabel("Helvetica", text, new Color(1, 1, 1));
-        FLabel label = o814.label;
+        button.AddLabel("Helvetica", text, new Color(1, 1, 1));
+        FLabel label = button.label;
         label.SetAnchor(new Vector2(0.5f, 0.6f));
-        float scale2 = buttonHeight / label.textRect.height;
+        float labelFit = buttonHeight / label.textRect.height;
         // The label ends up at about 49% of the button height.
-        label.scale = scale2 * 0.7f * 0.7f;
+        label.scale = labelFit * 0.7f * 0.7f;
         // Records the button's scale, which PulseButton reuses for every button.
-        buttonScale = o814.scale;
-        return o814;
+        buttonScale = button.scale;
+        return button;
     }
 
     // button OVERLAY for DECK
@@ -154,31 +154,31 @@ public class CardSwitchOverlay : FContainer
         "S",
         "T"
         };
-        int text2 = 0;
+        int cardIndex = 0;
         // Two rows, each half the overlay height; row 0 sits above row 1.
-        float num = height / 2f;
+        float rowHeight = height / 2f;
         for (int i = 0; i < 2; i++)
         {
             for (int j = 0; j < 10; j++)
             {
-                float num2 = width / 10f;
-                FButton button = this.CreateCardButton(text[text2], num2, num, color[text2]);
+                float columnWidth = width / 10f;
+                FButton button = this.CreateCardButton(text[cardIndex], columnWidth, rowHeight, color[cardIndex]);
                 if (i == 0)
                 {
-                    button.y = num / 2f + num;
+                    button.y = rowHeight / 2f + rowHeight;
                 }
                 if (i == 1)
                 {
-                    button.y = num / 2f;
+                    button.y = rowHeight / 2f;
                 }
-                button.x = (float)j * num2;
+                button.x = j * columnWidth;
                 // Shift by half a column because buttons are positioned by their centre.
-                button.x += num2 / 2f;
+                button.x += columnWidth / 2f;
                 AddChild(button);
                 // Ids 0 to 19 match the letters A to T and index both arrays.
-                button.data = (uint)text2;
+                button.data = (uint)cardIndex;
                 button.SignalPress += OnButtonPress;
-                text2++;
+                cardIndex++;
                 this.buttons.Add(button);
             }
         }
@@ -205,16 +205,16 @@ public class CardSwitchOverlay : FContainer
         };
         for (int i = 0; i < 5; i++)
         {
-            float num = width / 5f;
-            FButton button = this.CreateCardButton(text[i], num, height, color[i]);
+            float columnWidth = width / 5f;
+            FButton button = this.CreateCardButton(text[i], columnWidth, height, color[i]);
             if (i == 0)
             {
                 button.label.color = new Color(0f, 0f, 0f);
             }
             // Centred half a height up, on the area the overlay covers.
             button.y = height * 0.5f;
-            button.x = (float)i * num;
-            button.x += num / 2f;
+            button.x = i * columnWidth;
+            button.x += columnWidth / 2f;
             AddChild(button);
             // The switch button gets -1, stored as uint, and CARD A to CARD D get 0 to 3.
             button.data = (uint)(i - 1);

@@ -35,9 +35,7 @@ public class DeviceId
 		if(cachedHash == -1){
 			string guess  = SystemInfo.deviceUniqueIdentifier;
 			
-			int chars = Utils.GetCaseGroup(guess);
-
-			cachedHash = (int)chars;
+			cachedHash = Utils.GetCaseGroup(guess);
 			
 		}
 	    return cachedHash;

@@ -399,8 +399,8 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
     public void resetSquaresColors() {
         for (int i = 0; i < 8; ++i) {
             for (int j = 0; j < 10; ++j) {
-                int siden = i * 10 + j;
-                KenoGameCardSpot reference = m_squares[siden];
+                int spotIndex = i * 10 + j;
+                KenoGameCardSpot reference = m_squares[spotIndex];
                 reference.m_spriteNameMark = "kenoWhite";
                 reference.m_spriteNameMarkOver = "kenoRed";
                 reference.m_spriteNameUnMark = "kenoBlue";
@@ -442,7 +442,7 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
                 }
 
                 // Drawn state is applied last so it overrides the marked or unmarked look.
-                if (m_checkedSquares[siden] == true) {
+                if (m_checkedSquares[spotIndex] == true) {
                     reference.setCheckedMode();
                 }
             }
@@ -514,8 +514,8 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
 
         for (int i = 0; i < 8; ++i) {
             for (int j = 0; j < 10; ++j) {
-                int siden = i * 10 + j;
-                KenoGameCardSpot reference = m_squares[siden];
+                int spotIndex = i * 10 + j;
+                KenoGameCardSpot reference = m_squares[spotIndex];
                 setSquareColorsForIndex(reference, cardIndex);
 
                 string letter = "ABCDEFGHIJKLMNOPQRST";
@@ -535,14 +535,14 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
                     reference.m_spriteButtonColor = new Color(1.0f, 0.4f, 0.8f);
                 }
 
-                if (board.isSpotInBoard(siden) == true) {
+                if (board.isSpotInBoard(spotIndex) == true) {
                     reference.setMarkedMode();
                 }
                 else {
                     reference.setUnmarkedMode();
                 }
 
-                if (m_checkedSquares[siden]) {
+                if (m_checkedSquares[spotIndex]) {
                     reference.setCheckedMode();
                 }
             }
@@ -716,8 +716,8 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
         KenoGameBoard theCardBoard = getCurrentCardBoard();
         for (int i = 0; i < 8; ++i) {
             for (int j = 0; j < 10; ++j) {
-                int siden = i * 10 + j;
-                if (theCardBoard.isSpotInBoard(siden) == true) {
+                int spotIndex = i * 10 + j;
+                if (theCardBoard.isSpotInBoard(spotIndex) == true) {
                     // markSquare takes column then row, so j is passed before i.
                     markSquare(j, i, true);
                 }
@@ -848,19 +848,19 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
             return;
         }
 
-        int siden = squarej * 10 + squarei;
-        int siden2 = theCardBoard.getCardSpotCount();
+        int spotIndex = squarej * 10 + squarei;
+        int spotCount = theCardBoard.getCardSpotCount();
 
-        KenoGameCardSpot reference = m_squares[siden];
+        KenoGameCardSpot reference = m_squares[spotIndex];
         // The ten-spot cap applies only when adding a spot; removing one is always allowed.
-        if (theCardBoard.isSpotInBoard(siden) == false) {
-            if (siden2 == 10) {
+        if (theCardBoard.isSpotInBoard(spotIndex) == false) {
+            if (spotCount == 10) {
                 m_globalVariables.m_info.Show("MAX SPOTS SELECTED", "MAXIMUM SPOTS YOU CAN\nSELECT IS 10");
                 Sounds.PlayButton();
                 return;
             }
         }
-        theCardBoard.toggleSpot(siden);
+        theCardBoard.toggleSpot(spotIndex);
 
         if (showCompleted) {
             reference.toggleMarkInstant();
@@ -870,9 +870,9 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
         }
 
         calcNextGuess();
-        siden2 = theCardBoard.getCardSpotCount();
-        // The launcher is enabled only while fewer than two spots are marked.
-        if(siden2 < 2) {
+        spotCount = theCardBoard.getCardSpotCount();
+        // The card switcher is enabled only while fewer than two spots are marked.
+        if(spotCount < 2) {
             m_globalVariables.m_cardSwitcher.EnableButtons();
         }
         else {
@@ -979,8 +979,8 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
     /// </summary>
     private bool examineSectors(Vector2 fPos, bool finalCondition) {
         bool retVal = finalCondition;
-        float dx = (float)Math.Abs(fPos.x - m_previousMouseDownX);
-        float dy = (float)Math.Abs(fPos.y - m_previousMouseDownY);
+        float dx = Math.Abs(fPos.x - m_previousMouseDownX);
+        float dy = Math.Abs(fPos.y - m_previousMouseDownY);
 
         float cellthreshold = m_buttonSize / 2;
         bool wasLargeMove = false;
@@ -1123,10 +1123,10 @@ public class KenoGameLogicSupport : FContainer, FMultiTouchableInterface {
                 kbutton.m_buttonSize = m_buttonSize;
                 kbutton.m_verticalGap = m_verticalGap;
                 // The spot computes its own index, which becomes the key in m_squares.
-                int siden = kbutton.init(j, i);
+                int spotIndex = kbutton.init(j, i);
 
 
-                m_squares.Add(siden, kbutton);
+                m_squares.Add(spotIndex, kbutton);
                 AddChild(kbutton);
             }
         }

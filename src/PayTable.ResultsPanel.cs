@@ -12,15 +12,15 @@ public partial class PayTable : FContainer
 		int num_played = 0;
 		for( int i = 0; i < 4; ++i )
 		{
-			KenoGameBoard cards = App.m_kenoLogic.getCardBoardAtIndex( i );
+			KenoGameBoard card = App.m_kenoLogic.getCardBoardAtIndex( i );
 
-			int hitMultiplier = cards.getCardSpotCount();
-			int hits = cards.m_bet;
-			int handMultiplier = App.m_kenoLogic.calculateGuessVolatility( i );
+			int spotCount = card.getCardSpotCount();
+			int bet = card.m_bet;
+			int hits = App.m_kenoLogic.calculateGuessVolatility( i );
 			long handPays = App.m_kenoLogic.getCardWin( 1, i );
 			HandRow ref_hand = hands[ i ];
-			ref_hand.HitsLabel.text = "" + hits + " / " + hitMultiplier;
-			ref_hand.MultiplierLabel.text = "" + handMultiplier;
+			ref_hand.HitsLabel.text = "" + bet + " / " + spotCount;
+			ref_hand.MultiplierLabel.text = "" + hits;
 			// The payout row shows only when the hand pays more than zero, but its text is still
 			// updated so it is current when it shows again.
 			if( handPays > 0 )
@@ -36,9 +36,9 @@ public partial class PayTable : FContainer
 
 			ref_hand.PaysLabel.text = "" + handPays;
 
-			// A card with no hits is hidden completely and does not count toward the cards-played
+			// A card with no bet is hidden completely and does not count toward the cards-played
 			// total.
-			if( hits == 0 )
+			if( bet == 0 )
 			{
 				ref_hand.isVisible = false;
 			}
@@ -57,22 +57,22 @@ public partial class PayTable : FContainer
 		// The side margin is 5% of the width, so a width of 400 gives a margin of 20.
 		float pad = width * 0.05f; // 5%
 
-		KenoGameTexture theCreator = new KenoGameTexture();
-		float sc = Futile.resourceScale;
+		KenoGameTexture textureMaker = new KenoGameTexture();
+		float resourceScale = Futile.resourceScale;
 		// The corner radius is multiplied by resourceScale because the texture is built in
 		// resource pixels and the sprite is then sized back to point width and height.
-		float corner = width * 0.02f * sc;
-		Texture2D atlas_texture = theCreator.createRoundedRectangle( (int)( width * sc ), (int)( height * sc ), (int)corner, 0, 0, 200 );
+		float corner = width * 0.02f * resourceScale;
+		Texture2D atlas_texture = textureMaker.createRoundedRectangle( (int)( width * resourceScale ), (int)( height * resourceScale ), (int)corner, 0, 0, 200 );
 		// The atlas is registered under a fixed name, so calling BuildView again registers
 		// "PayTableBG" a second time.
 		Futile.atlasManager.LoadAtlasFromTexture( "PayTableBG", atlas_texture );
-		FSprite coffeeCup = new FSprite( "PayTableBG" );
-		coffeeCup.SetAnchor( new Vector2( 0.0f, 0.0f ) );
-		coffeeCup.width = width;
-		coffeeCup.height = height;
-		AddChild( coffeeCup );
+		FSprite background = new FSprite( "PayTableBG" );
+		background.SetAnchor( new Vector2( 0.0f, 0.0f ) );
+		background.width = width;
+		background.height = height;
+		AddChild( background );
 
-		Texture2D white_bar_texture = theCreator.createTile( 255, 255, 255, 255 );
+		Texture2D white_bar_texture = textureMaker.createTile( 255, 255, 255, 255 );
 		Futile.atlasManager.LoadAtlasFromTexture( "payTableBar_SMALL", white_bar_texture );
 
 		float start_y;

@@ -15,9 +15,7 @@ public class SimpleFile
 	
 	public double getDouble(string key)
 	{
-		object value = m_values[key];
-		double outputNumber = System.Convert.ToDouble(value);
-		return outputNumber;
+		return System.Convert.ToDouble(m_values[key]);
 	}
 	public void setLong(string key,  long value)
 	{
@@ -26,9 +24,7 @@ public class SimpleFile
 	
 	public long getLong(string key)
 	{
-		object value = m_values[key];
-		long outputNumber = System.Convert.ToInt64(value);
-		return outputNumber;
+		return System.Convert.ToInt64(m_values[key]);
 	}
 	
 	private WebRequest request;

@@ -46,8 +46,7 @@ public class Sounds
 
 	public static UnityEngine.AudioSource GetMusicSource()
 	{
-		UnityEngine.AudioSource s = FSoundManager.GetMusicSource();
-		return s;
+		return FSoundManager.GetMusicSource();
 	}
 
 	public static void PlaySound( string _filename )
@@ -65,8 +64,7 @@ public class Sounds
 
 	public static UnityEngine.AudioSource GetSound( string file )
 	{
-		UnityEngine.AudioSource f = FSoundManager.GetSound( file );
-		return f;
+		return FSoundManager.GetSound( file );
 	}
 
 	public static void PlayButton()
