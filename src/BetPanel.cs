@@ -17,7 +17,7 @@ public class BetPanel : FContainer
 
 	public BetPanel(GlobalVariables scene)
 	{
-		scene = scene;
+		this.scene = scene;
 	}
 
 	public void createView(float width, float height)
